@@ -626,7 +626,7 @@ namespace Lorvolia
 
 					if ( !_bArrayRaw )
 					{
-						BindingContext[_alContractors].Refresh();
+						((CurrencyManager)BindingContext[_alContractors]).Refresh();
 					}
 					else
 					{
@@ -767,7 +767,7 @@ namespace Lorvolia
 				{
 					_alContractors.Remove( _activeCnt );
 
-					BindingContext[_alContractors].Refresh();
+					((CurrencyManager)BindingContext[_alContractors]).Refresh();
 
 					if ( _lbContractors.Items.Count < 1 )
 					{

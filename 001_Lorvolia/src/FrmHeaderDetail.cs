@@ -142,7 +142,7 @@ namespace Lorvolia
     /// and 7 with orders 1 and 2 give index 8 and order 3. An empty table makes Select return no
     /// rows, so the [0] access throws and the catch falls back to the passed index with order 1.
     /// </summary>
-    public FrmHeaderDetail(int nStartLeft, int nStartTop, ref DataSet dsMain, int nHeaderIndex, bool bNew, Utils.ProjectDetails prj, double dMinLen)
+    public FrmHeaderDetail(int nStartLeft, int nStartTop, ref DataSet dsMain, int nHeaderIndex, bool bNew, Utils.ProjectDetails prj, double dMinLen = 0)
     {
       InitializeComponent();
 

@@ -40,6 +40,8 @@ namespace Lorvolia
 		/// <param name="windowTrackingMouseHandle"></param>
 		public static void ResetMouseHover(IntPtr windowTrackingMouseHandle)
 		{
+			// Without user32 (Mono on Linux) there is nothing to rearm.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
 			Trackmouseevent trackMouseEvents = new Trackmouseevent(windowTrackingMouseHandle);
 			// Windows sends a hover only once per request, so this call rearms it.
 			TrackMouseEvent(ref trackMouseEvents);

@@ -333,6 +333,8 @@ namespace Lorvolia
             /// </summary>
             public static DialogResult ShowFolderBrowser(FolderBrowserDialog dlg, IWin32Window parent = null)
             {
+                // Without user32 (Mono on Linux) the dialog shows its selection itself.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return dlg.ShowDialog(parent);
                 var result = DialogResult.Cancel;
 
                 int retries = 10;
