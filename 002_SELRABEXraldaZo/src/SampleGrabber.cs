@@ -293,7 +293,7 @@ namespace SELRABEX.raldaZo
             mediaDet.CurrentStream = 0;
             if (mediaDet.StreamMediaType.majortype != MediaType.Video)
             {
-                throw new NotSupportedException("The media is not supported.\nExpected AVI", mediaDet.StreamMediaType.majortype.ToString());
+                throw new NotSupportedException("The media is not supported.\nExpected AVI\n" + mediaDet.StreamMediaType.majortype.ToString());
             }
             this.mFrameRate = mediaDet.FrameRate;
         }
