@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using System.ComponentModel;
-using Utils;
+using static Lorvolia.Utils;
 
 namespace Lorvolia
 {

@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Xsl;
-using static Utils;
+using static Lorvolia.Utils;
 
 namespace Lorvolia
 {

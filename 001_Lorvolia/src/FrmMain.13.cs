@@ -19,7 +19,7 @@ using Telerik.WinControls.RichTextEditor.UI;
 using Telerik.WinControls.RichTextEditor.UI.Export;
 using Telerik.WinControls.RichTextEditor.UI.Import;
 using Telerik.WinControls.UI;
-using Utils;
+using static Lorvolia.Utils;
 using Lorvolia.CoverImage;
 using Lorvolia.Forms;
 using Lorvolia.Forms.Report;

@@ -12,7 +12,7 @@ using AG.Controls.Help;
 using AG.Controls;
 using USDigital;
 using velteDor;
-using Utils;
+using static Lorvolia.Utils;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing.Drawing2D;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.IO.Pipes;
-using Utils;
+using static Lorvolia.Utils;
 
 namespace Lorvolia
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Utils; 
+using static Lorvolia.Utils;
 
 namespace Lorvolia
 {
