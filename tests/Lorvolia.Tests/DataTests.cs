@@ -118,6 +118,19 @@ namespace Lorvolia.Tests
         }
 
         [Fact]
+        public void FirstStartPointsTheListedDemoProjectsAtTheirFolders()
+        {
+            // projectVersion starts as "legacy", so FrmMain's first start runs this pass over the project list.
+            Assert.True(DataFolder.Seed());
+            UpgradeProjectFile.UpdateProjects();
+            var projects = new ArrayList();
+            DataManager.GetProjectCount(ref projects);
+            Assert.Equal(Path.Combine(DataFolder.Path, "Albemarle Terrace"),
+                projects.Cast<Utils.ProjectDetails>().Single(p => p.StrName == "Albemarle Terrace").StrLocation);
+            Assert.Equal("windows-10", Properties.Settings.Default.projectVersion);
+        }
+
+        [Fact]
         public void DemoProjectOpensFromTheDataFolder()
         {
             var prj = new Utils.ProjectDetails { StrName = "Metric Demo Project", StrLocation = Path.Combine(DataFolder.Path, "Metric Demo Project") };
