@@ -164,9 +164,6 @@ namespace Lorvolia
         #endregion
 
         #region delegates
-        #region Nested type: DeviceConnection
-        public delegate void DeviceConnection(bool connected);
-        #endregion
         #region Nested type: DataUpdate
         /// <summary>
         /// Carries a single raw count, unlike the two-string update that DistanceReader raises.
