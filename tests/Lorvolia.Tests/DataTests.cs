@@ -229,6 +229,33 @@ namespace Lorvolia.Tests
         }
 
         [Fact]
+        public void OlderLocalFileGetsTheContractorColumnsAndTheProfileTable()
+        {
+            string dir = Path.Combine(DataFolder.Path, "Old Local");
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(DataFolder.Path, "local.sdf"), Path.Combine(dir, "local.sdf"), true);
+            using (var c = new SqlCeConnection($"Data Source=\"{Path.Combine(dir, "local.sdf")}\""))
+            {
+                c.Open();
+                foreach (string sql in new[] { "DROP TABLE DistanceReaderProfile", "ALTER TABLE Contractors DROP COLUMN Surveyor",
+                    "ALTER TABLE Contractors DROP COLUMN Certificate", "ALTER TABLE Contractors DROP COLUMN CertificateImage" })
+                    new SqlCeCommand(sql, c).ExecuteNonQuery();
+            }
+            try
+            {
+                Assert.True(DataManager.Init(dir));
+                Assert.True(DataManager.LocalIs184() && DataManager.LocalIs184b());
+                var drp = new DistanceReaderProfile { profileName = "Wheel", circumference = 0.25, cpr = 100 };
+                DataManager.AddDistanceReaderProfile(drp);
+                Assert.Equal(1, drp.id);
+            }
+            finally
+            {
+                DataManager.Init(DataFolder.Path);
+            }
+        }
+
+        [Fact]
         public void GradesComeFromTheCodesOfTheSection()
         {
             var prj = NewProject("Graded");
