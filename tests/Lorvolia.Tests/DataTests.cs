@@ -55,7 +55,8 @@ namespace Lorvolia.Tests
         public void Dispose()
         {
             DataManager.CloseProject();
-            Directory.Delete(Path, true);
+            if (Directory.Exists(Path))
+                Directory.Delete(Path, true);
             if (Directory.Exists(_saved))
                 Directory.Move(_saved, Path);
         }
