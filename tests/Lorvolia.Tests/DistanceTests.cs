@@ -2,7 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Lorvolia.Tests
@@ -113,6 +115,51 @@ namespace Lorvolia.Tests
             finally
             {
                 if (!rausch.WaitForExit(3000)) rausch.Kill();
+            }
+        }
+    }
+
+    public class DistanceProfileTests : IClassFixture<DataFolder>
+    {
+        static T Find<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
+
+        [Fact]
+        public void ProfileAddedThroughTheFormIsStoredListedChangedAndDeleted()
+        {
+            using (var f = new FrmDistanceReader())
+            {
+                f.Show();
+                Application.DoEvents();
+                Find<Button>(f, "_cbNew").PerformClick();
+                Find<TextBox>(f, "_tbName").Text = "Crawler";
+                Find<NumericUpDown>(f, "_nudCircumference").Value = 31.42m;
+                Find<NumericUpDown>(f, "_nudCpr").Value = 400;
+                Find<Button>(f, "_cbSave").PerformClick();
+                DistanceReaderProfile p = DataManager.GetDistanceReaderProfiles().Single(x => x.profileName == "Crawler");
+                Assert.Equal(new object[] { "QSB", 31.42, 400 }, new object[] { p.deviceName, p.circumference, p.cpr });
+                Assert.Equal("Crawler", Find<ListBox>(f, "_lbProfiles").SelectedItem.ToString());
+
+                Find<TextBox>(f, "_tbName").Text = "Tractor";
+                Find<Button>(f, "_cbSave").PerformClick();
+                Assert.Equal("Tractor", DataManager.GetDistanceReaderProfiles().Single(x => x.id == p.id).profileName);
+
+                Find<Button>(f, "_cbDelete").PerformClick();
+                Assert.DoesNotContain(DataManager.GetDistanceReaderProfiles(), x => x.id == p.id);
+                Assert.DoesNotContain(Find<ListBox>(f, "_lbProfiles").Items.Cast<object>(), i => i.ToString() == "Tractor");
+            }
+        }
+
+        [Fact]
+        public void CalibrateCountsIntoCountsPerRevolution()
+        {
+            using (var f = new FrmDistanceReader())
+            {
+                f.Show();
+                Find<Button>(f, "_cbCalibrate").PerformClick();
+                for (int i = 0; i < 40; i++) { Thread.Sleep(10); Application.DoEvents(); }
+                Find<Button>(f, "_cbCalibrate").PerformClick();
+                Application.DoEvents();
+                Assert.InRange(Find<NumericUpDown>(f, "_nudCpr").Value, 4, 100);
             }
         }
     }
