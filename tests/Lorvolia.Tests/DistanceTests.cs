@@ -92,15 +92,23 @@ namespace Lorvolia.Tests
             }
         }
 
+        // Each look closes the key again: Mono keeps an open key's values cached and would not see the host's updates.
+        static bool HostPublishes()
+        {
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RauschTab\\InspectionSoftware"))
+                return key?.GetValue("Distance") != null;
+        }
+
         [Fact]
         public void RauschReaderFollowsTheInspectionSoftware()
         {
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\RauschTab\\InspectionSoftware", false);
             string host = Path.Combine(Path.GetDirectoryName(typeof(DistanceTests).Assembly.Location), "RauschInspectionSoftware.exe");
             var rausch = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             var connected = new BlockingCollection<bool>();
             try
             {
-                for (int i = 0; i < 50 && Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RauschTab\\InspectionSoftware")?.GetValue("Distance") == null; i++) Thread.Sleep(100);
+                for (int i = 0; i < 50 && !HostPublishes(); i++) Thread.Sleep(100);
                 var reader = new RauschDistanceReader();
                 reader.DstRead_OnDeviceConnection += connected.Add;
                 using (var feed = new Feed(reader))
