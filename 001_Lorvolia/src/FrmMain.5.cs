@@ -666,7 +666,7 @@ namespace Lorvolia
             videoInterface.VidChange += new VideoChanging(uCtrlVideo1_VidChange);
             videoInterface.CaptureComplete += new FrameCaptureComplete(uCtrlVideo1_CaptureComplete);
             videoInterface.DetachVideo += new Detach(uCtrlVideo1_DetachVideo);
-            videoInterface.VideoPathChanged += new SomeFunctionDelegate(uCtrlVideo1_VideoPathChanged);
+            videoInterface.VideoPathChanged += new velteDor.SomeFunctionDelegate(uCtrlVideo1_VideoPathChanged);
             videoInterface.RecordStart += new velteDor.RecordingStart(_uCtrlVideo1_RecordStart);
             videoInterface.RecordPause += new velteDor.RecordingPause(_uCtrlVideo1_RecordPause);
             videoInterface.RecordStop += new velteDor.RecordingStop(_uCtrlVideo1_RecordStop);
@@ -682,7 +682,7 @@ namespace Lorvolia
             videoInterface.VidChange -= new VideoChanging(uCtrlVideo1_VidChange);
             videoInterface.CaptureComplete -= new FrameCaptureComplete(uCtrlVideo1_CaptureComplete);
             videoInterface.DetachVideo -= new Detach(uCtrlVideo1_DetachVideo);
-            videoInterface.VideoPathChanged -= new SomeFunctionDelegate(uCtrlVideo1_VideoPathChanged);
+            videoInterface.VideoPathChanged -= new velteDor.SomeFunctionDelegate(uCtrlVideo1_VideoPathChanged);
             videoInterface.RecordStart -= new velteDor.RecordingStart(_uCtrlVideo1_RecordStart);
             videoInterface.RecordPause -= new velteDor.RecordingPause(_uCtrlVideo1_RecordPause);
             videoInterface.RecordStop -= new velteDor.RecordingStop(_uCtrlVideo1_RecordStop);

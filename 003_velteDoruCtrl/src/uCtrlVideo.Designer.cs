@@ -1,6 +1,6 @@
 namespace velteDor.uCtrl
 {
-    partial class uCtrlVideo
+    partial class UCtrlVideo
     {
         /// <summary> 
         /// Required designer variable.
@@ -39,7 +39,7 @@ namespace velteDor.uCtrl
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(uCtrlVideo));
+            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(UCtrlVideo));
             this.tabVidContext = new System.Windows.Forms.TabControl();
             this.tabVideo = new System.Windows.Forms.TabPage();
             this.cbVidManage = new System.Windows.Forms.Button();
@@ -69,6 +69,8 @@ namespace velteDor.uCtrl
             this.mnuRefresh = new System.Windows.Forms.MenuItem();
             this.txtDuration = new System.Windows.Forms.TextBox();
             this.saveTimer = new System.Windows.Forms.Timer(this.components);
+            this.cbDetach = new System.Windows.Forms.Button();
+            this.cbTouch = new System.Windows.Forms.Button();
             this.tabVidContext.SuspendLayout();
             this.tabVideo.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudFrame)).BeginInit();
@@ -401,9 +403,27 @@ namespace velteDor.uCtrl
             this.saveTimer.Interval = 1000;
             this.saveTimer.Tick += new System.EventHandler(this.saveTimer_Tick);
             // 
+            // cbDetach
+            // 
+            this.cbDetach.Location = new System.Drawing.Point(8, 376);
+            this.cbDetach.Name = "cbDetach";
+            this.cbDetach.TabIndex = 1;
+            this.cbDetach.Text = "En&large";
+            this.cbDetach.Click += new System.EventHandler(this.cbDetach_Click);
+            // 
+            // cbTouch
+            // 
+            this.cbTouch.Location = new System.Drawing.Point(88, 376);
+            this.cbTouch.Name = "cbTouch";
+            this.cbTouch.TabIndex = 2;
+            this.cbTouch.Text = "&Touch";
+            this.cbTouch.Click += new System.EventHandler(this.cbTouch_Click);
+            // 
             // uCtrlVideo
             // 
             this.Controls.Add(this.tabVidContext);
+            this.Controls.Add(this.cbDetach);
+            this.Controls.Add(this.cbTouch);
             this.Name = "uCtrlVideo";
             this.Size = new System.Drawing.Size(360, 408);
             this.EnabledChanged += new System.EventHandler(this.uCtrlVideo_EnabledChanged);
@@ -446,5 +466,7 @@ namespace velteDor.uCtrl
         private System.Windows.Forms.MenuItem mnuItemSettings;
         private System.Windows.Forms.MenuItem mnuRefresh;
         private System.Windows.Forms.Timer saveTimer;
+        private System.Windows.Forms.Button cbDetach;
+        private System.Windows.Forms.Button cbTouch;
     }
 }

@@ -7,6 +7,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Timers;
 using SELRABEX.raldaZo;
+using ghDShow;
 
 
 namespace velteDor.uCtrl
@@ -14,7 +15,7 @@ namespace velteDor.uCtrl
 	/// <summary>
 	/// Virtual Video player control
 	/// </summary>
-    public partial class uCtrlVideo : System.Windows.Forms.UserControl
+    public partial class UCtrlVideo : System.Windows.Forms.UserControl, IVideo
     {
         /// <summary>
         /// Video player object
@@ -67,7 +68,7 @@ namespace velteDor.uCtrl
         /// <summary>
         /// Main constructor
         /// </summary>
-        public uCtrlVideo()
+        public UCtrlVideo()
         {
             // This call is required by the Windows Form Designer.
             InitializeComponent();
@@ -95,22 +96,9 @@ namespace velteDor.uCtrl
         }
 
         /// <summary>
-        /// Media playback state changed
-        /// </summary>
-        /// <param name="bCapable">If true, player is capable to play request</param>
-        public delegate void CaptureCapable(bool bCapable);
-
-        /// <summary>
         /// The precise event for the onCapable event
         /// </summary>
         public event CaptureCapable CapCapable;
-
-        /// <summary>
-        /// Notification of a frame capture.  Delivered every time the video player captures a frame
-        /// </summary>
-        /// <param name="b">The captured bitmap</param>
-        /// <param name="frame">the capture frame</param>
-        public delegate void FrameCaptureComplete(Bitmap b, long frame);
 
         /// <summary>
         /// Capture event was fired by _video
@@ -118,20 +106,9 @@ namespace velteDor.uCtrl
         public event FrameCaptureComplete CaptureComplete;
 
         /// <summary>
-        /// Type of event for when a video delete request was sent
-        /// </summary>
-        public delegate void VideoDeleting();
-
-        /// <summary>
         /// Video Delete request event
         /// </summary>
         public event VideoDeleting VidDelete;
-
-        /// <summary>
-        /// Type of event for when the current video file is asked to be changed.
-        /// </summary>
-        /// <param name="sActiveVid">Current active video file</param>
-        public delegate void VideoChanging(string sActiveVid);
 
         /// <summary>
         /// Occurs when the current video is asked to be changed.
@@ -177,10 +154,12 @@ namespace velteDor.uCtrl
         {
             // Outside recording, frames from the preview go out with the frame number -2, which
             // tells the host the frame is not part of a recording.
+            using (Graphics g = Graphics.FromImage(bmp))
+                overlay.Draw(g, new Rectangle(Point.Empty, bmp.Size), new Size(CaptureWidth(), CaptureHeight()));
             if (capture.Recording)
-                CaptureComplete(bmp, publishedFrame);
+                CaptureComplete(bmp, publishedFrame, GetMediaPosition());
             else
-                CaptureComplete(bmp, -2);
+                CaptureComplete(bmp, -2, GetMediaPosition());
         }
 
         /// <summary>
@@ -189,6 +168,21 @@ namespace velteDor.uCtrl
         private void capture_MediaRecording()
         {
             captureTmr.Enabled = true;
+            // The capture raises MediaRecording both when a recording starts and when it resumes.
+            if (bRecordPaused)
+                OnRecord(RecordContinue, "Recording continued");
+            else
+                OnRecord(RecordStart, "Recording started");
+            bRecordPaused = false;
+        }
+
+        /// <summary>
+        /// Pausing event was fired by capture
+        /// </summary>
+        private void capture_Pausing()
+        {
+            bRecordPaused = true;
+            OnRecord(RecordPause, "Recording paused");
         }
 
         /// <summary>
@@ -214,6 +208,8 @@ namespace velteDor.uCtrl
         private void capture_Stopping()
         {
             captureTmr.Enabled = false;
+            bRecordPaused = false;
+            OnRecord(RecordStop, "Recording stopped");
             // Capability is dropped while the stop runs, and restored only if the post-stop UI
             // update succeeds.
             CapCapable(false);
@@ -277,7 +273,7 @@ namespace velteDor.uCtrl
         /// <param name="publishedFrame">released frame</param>
         void _video_CaptureComplete(System.Drawing.Bitmap bmp, long realFrame, long publishedFrame)
         {
-            CaptureComplete(bmp, publishedFrame);
+            CaptureComplete(bmp, publishedFrame, GetMediaPosition());
         }
 
         /// <summary>
@@ -442,7 +438,7 @@ namespace velteDor.uCtrl
                 {
                     // Any earlier temporary recording is removed first so the new capture starts
                     // from an empty file. A failure here, such as a missing file, is ignored.
-                    File.Delete(Application.StartupPath + "\\\\temp.avi");
+                    File.Delete(VideoSavePath + "\\\\temp.avi");
                 }
                 catch { }
                 try
@@ -456,7 +452,7 @@ namespace velteDor.uCtrl
                         gbCurrentRecording.Enabled = false;
                         // Recording writes under the startup folder. Save and export later read
                         // the same file, so the three paths must stay in step.
-                        capture.Record(Application.StartupPath + "\\\\temp.avi");
+                        capture.Record(VideoSavePath + "\\\\temp.avi");
                         txtDuration.Text = "";
                         cbRecord.Text = "Stop";
                         cbPause.Enabled = true;
@@ -554,7 +550,7 @@ namespace velteDor.uCtrl
             cbRecord.Enabled = true;
             try
             {
-                File.Delete(Application.StartupPath + "\\\\temp.avi");
+                File.Delete(VideoSavePath + "\\\\temp.avi");
             }
             catch { }
             lbStatus.Text = "Ready";
@@ -577,7 +573,7 @@ namespace velteDor.uCtrl
                         cbCaptureSave.BackColor = cbRecord.BackColor;
                         // Saving hands the temporary file path to the host through the change
                         // request. The host decides where the recording ends up.
-                        VidChange(Application.StartupPath + "\\temp.avi");
+                        VidChange(VideoSavePath + "\\temp.avi");
                         CapCapable(true);
                     }
                     catch
@@ -746,7 +742,9 @@ namespace velteDor.uCtrl
                         {
                             try
                             {
-                                File.Copy(Application.StartupPath + "\\temp.avi", dlg.FileName, true);
+                                File.Copy(VideoSavePath + "\\temp.avi", dlg.FileName, true);
+                                if (VideoPathChanged != null)
+                                    VideoPathChanged(Path.GetDirectoryName(dlg.FileName));
                             }
                             catch
                             {
@@ -833,7 +831,10 @@ namespace velteDor.uCtrl
         private void pnlCapturePreview_Paint(object sender, PaintEventArgs e)
         {
             if (capture != null && capture.IsReady())
+            {
                 capture.RepaintVideo();
+                overlay.Draw(e.Graphics, pnlCapturePreview.ClientRectangle, new Size(CaptureWidth(), CaptureHeight()));
+            }
         }
 
         /// <summary>
@@ -922,6 +923,7 @@ namespace velteDor.uCtrl
                     capture.MediaRecording += new VMR9Capture.PlayerStateDelegate(capture_MediaRecording);
                     capture.Offline += new VMR9Capture.PlayerStateDelegate(capture_Offline);
                     capture.Stopping += new VMR9Capture.PlayerStateDelegate(capture_Stopping);
+                    capture.Pausing += new VMR9Capture.PlayerStateDelegate(capture_Pausing);
                     capture.Ready += new VMR9Capture.PlayerStateDelegate(capture_Ready);
                     if (capture.IsReady())
                     {
@@ -1054,6 +1056,7 @@ namespace velteDor.uCtrl
                 capture.MediaRecording += new VMR9Capture.PlayerStateDelegate(capture_MediaRecording);
                 capture.Offline += new VMR9Capture.PlayerStateDelegate(capture_Offline);
                 capture.Stopping += new VMR9Capture.PlayerStateDelegate(capture_Stopping);
+                capture.Pausing += new VMR9Capture.PlayerStateDelegate(capture_Pausing);
                 capture.Ready += new VMR9Capture.PlayerStateDelegate(capture_Ready);
                 if (capture.IsReady())
                 {
@@ -1179,5 +1182,218 @@ namespace velteDor.uCtrl
             else
                 capture.CaptureFrame();
         }
+
+        #region Host interface
+
+        /// <summary>
+        /// Overlay text and logos drawn on the live picture and on the frames grabbed from it
+        /// </summary>
+        private VideoOverlayHelper overlay = new VideoOverlayHelper();
+
+        /// <summary>
+        /// True while a recording is paused, so that the next MediaRecording is a resume
+        /// </summary>
+        private bool bRecordPaused = false;
+
+        public event Detach DetachVideo;
+        public event SomeFunctionDelegate VideoPathChanged;
+        public event SomeFunctionDelegate LogUpdate;
+        public event RecordingStart RecordStart;
+        public event RecordingPause RecordPause;
+        public event RecordingStop RecordStop;
+        public event RecordContinue RecordContinue;
+
+        /// <summary>
+        /// True while playing, recording, or holding a recording not yet saved or discarded
+        /// </summary>
+        public bool Active
+        {
+            get { return bActive; }
+            set { bActive = value; }
+        }
+
+        /// <summary>
+        /// 0 is the video tab, 1 the capture tab
+        /// </summary>
+        public int ActiveTab
+        {
+            get { return tabVidContext.SelectedIndex; }
+            set { tabVidContext.SelectedIndex = value; }
+        }
+
+        /// <summary>
+        /// Whether the buttons that take the video to the enlarged window or the touch screen can be used
+        /// </summary>
+        public bool DetachEnabled
+        {
+            get { return cbDetach.Enabled; }
+            set { cbDetach.Enabled = value; cbTouch.Enabled = value; }
+        }
+
+        public bool IsRausch { get; set; }
+
+        /// <summary>
+        /// The folder recordings are made in
+        /// </summary>
+        public string VideoSavePath { get; set; } = Application.StartupPath;
+
+        private void cbDetach_Click(object sender, EventArgs e)
+        {
+            if (DetachVideo != null)
+                DetachVideo(false);
+        }
+
+        private void cbTouch_Click(object sender, EventArgs e)
+        {
+            if (DetachVideo != null)
+                DetachVideo(true);
+        }
+
+        private void Log(string message)
+        {
+            if (LogUpdate != null)
+                LogUpdate(message);
+        }
+
+        private void OnRecord(Delegate recordEvent, string message)
+        {
+            Log(message);
+            if (recordEvent != null)
+                recordEvent.DynamicInvoke();
+        }
+
+        /// <summary>
+        /// True if a frame can be grabbed from the visible tab
+        /// </summary>
+        public bool CanCapture()
+        {
+            if (tabVidContext.SelectedIndex == 0)
+                return _video != null && _video.Duration.TotalSeconds > 0;
+            return capture != null && capture.IsReady();
+        }
+
+        /// <summary>
+        /// Width of the captured picture; the preview's before the first recording tells it
+        /// </summary>
+        public int CaptureWidth()
+        {
+            return capture != null && capture.FrameWidth > 0 ? capture.FrameWidth : pnlCapturePreview.Width;
+        }
+
+        public int CaptureHeight()
+        {
+            return capture != null && capture.FrameHeight > 0 ? capture.FrameHeight : pnlCapturePreview.Height;
+        }
+
+        /// <summary>
+        /// The position of the visible tab: in the video, or in the recording. "h:mm:ss"
+        /// </summary>
+        public string GetMediaPosition()
+        {
+            TimeSpan t = TimeSpan.Zero;
+            if (tabVidContext.SelectedIndex == 0 && _video != null)
+                t = _video.Position;
+            else if (tabVidContext.SelectedIndex == 1 && capture != null)
+                t = capture.Position;
+            return string.Format("{0}:{1:00}:{2:00}", (int)t.TotalHours, t.Minutes, t.Seconds);
+        }
+
+        /// <summary>
+        /// Pause playback, and with recording true a running recording as well
+        /// </summary>
+        public void Pause(bool recording)
+        {
+            if (_video != null && _video.Playing)
+                cbVideoPause_Click(this, EventArgs.Empty);
+            if (recording && capture != null && capture.Recording && !capture.Paused)
+                cbPause_Click(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Let go of the capture device; entering the capture tab or RestartCapture takes it again
+        /// </summary>
+        public void CaptureRelease()
+        {
+            if (capture != null)
+            {
+                capture.Dispose();
+                capture = null;
+            }
+            captureTmr.Enabled = false;
+            cbRecord.Enabled = false;
+            lbStatus.ForeColor = Color.DarkRed;
+            lbStatus.Text = "No Device";
+            pnlCapturePreview.Invalidate();
+        }
+
+        /// <summary>
+        /// Rebuild a capture that is not ready, and show the preview again
+        /// </summary>
+        public void RefreshCapture()
+        {
+            if (capture != null && !capture.IsReady())
+                RestartCapture();
+            pnlCapturePreview.Invalidate();
+        }
+
+        /// <summary>
+        /// This control plays through DirectShow only; it holds no VLC player to release.
+        /// </summary>
+        public void VlcRelease()
+        {
+        }
+
+        /// <summary>
+        /// Remember that the LAV decoders are to be preferred for playback
+        /// </summary>
+        public void SetLavPrefered()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\velteDor"))
+                key.SetValue("LavPrefered", 1);
+        }
+
+        public bool IsLavPrefered()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\velteDor"))
+                return key != null && Convert.ToInt32(key.GetValue("LavPrefered", 0)) == 1;
+        }
+
+        /// <summary>
+        /// A description of the capture preview: device, compressor, picture and recording state
+        /// </summary>
+        public string DescribeCapturePreview()
+        {
+            if (capture == null)
+                return Environment.NewLine + "No capture graph." + Environment.NewLine;
+            return string.Format("{0}Device: {1}{0}Compressor: {2}{0}Ready: {3}{0}Picture: {4}x{5}{0}Recording: {6}{7}{0}Position: {8}{0}Frames captured: {9}, dropped: {10}{0}",
+                Environment.NewLine, capture.DeviceName, capture.CompressorName, capture.IsReady(), CaptureWidth(), CaptureHeight(),
+                capture.Recording, capture.Paused ? " (paused)" : "", capture.Position, capture.CapturedVideoFrames, capture.DroppedVideoFrames);
+        }
+
+        public void OverlayText(int slot, string text, VideoOverlayHelper.Alignment alignment, VideoOverlayHelper.FontStyle style, int fontSize, Color? colour, int x, int y, string fontName, bool border)
+        {
+            overlay.SetText(slot, text, alignment, style, fontSize, colour, x, y, fontName, border);
+            pnlCapturePreview.Invalidate();
+        }
+
+        public void HideText(int slot)
+        {
+            overlay.HideText(slot);
+            pnlCapturePreview.Invalidate();
+        }
+
+        public void OverlayImage(int slot, string file, int x, int y, int alpha, Size size)
+        {
+            overlay.SetImage(slot, file, x, y, alpha, size);
+            pnlCapturePreview.Invalidate();
+        }
+
+        public void HideImage(int slot)
+        {
+            overlay.HideImage(slot);
+            pnlCapturePreview.Invalidate();
+        }
+
+        #endregion
     }
 }

@@ -174,6 +174,7 @@ namespace DirectShowLib
     {
         public static void FreeAMMediaType(AMMediaType mt)
         {
+            if (mt == null) return;
             if (mt.formatPtr != IntPtr.Zero) Marshal.FreeCoTaskMem(mt.formatPtr);
             mt.formatPtr = IntPtr.Zero;
             mt.formatSize = 0;
