@@ -1374,7 +1374,7 @@ namespace SELRABEX.raldaZo
                 ArrayList alRemove = new ArrayList();
                 foreach (string sItemName in al)
                 {
-                    bSuccess = true;
+                    bSuccess = sItemName != "None";
                     foreach (DsDevice dev in DsDevice.GetDevicesOfCat(FilterCategory.VideoCompressorCategory))
                         if (sItemName == dev.Name || sItemName == "None")
                         {

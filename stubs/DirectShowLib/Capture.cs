@@ -125,7 +125,7 @@ namespace DirectShowLib
                 if (State != FilterState.Running) return;
                 if (ffmpeg == null)
                 {
-                    ffmpeg = Ffmpeg.Start("ffmpeg", "-v error -y -f rawvideo -pix_fmt bgr0 -s " + f.W + "x" + f.H + " -r 25 -i - -c:v mpeg4 -q:v 4 -pix_fmt yuv420p -f avi " + Ffmpeg.Quote(file), true);
+                    ffmpeg = Ffmpeg.Start("ffmpeg", "-v error -y -f rawvideo -pix_fmt bgr0 -s " + f.W + "x" + f.H + " -r 25 -i - -c:v mpeg4 -q:v 4 -pix_fmt yuv420p -flush_packets 1 -f avi " + Ffmpeg.Quote(file), true);
                     input = ffmpeg.StandardInput.BaseStream;
                 }
                 try { input.Write(f.Data, 0, f.Data.Length); input.Flush(); }

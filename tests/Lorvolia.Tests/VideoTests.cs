@@ -106,13 +106,51 @@ namespace Lorvolia.Tests
             Directory.Delete(dir, true);
         }
 
-        [Fact]
-        public void RecordsTheLivePictureWithItsOverlayToAnAviThatPlaysBack()
+        /// <summary>The device's verified compressor list, which the capture otherwise offers to make with a dialog.</summary>
+        static void CompressorList()
         {
-            // The device's verified compressor list, which the capture otherwise offers to make with a dialog.
             string list = Path.Combine(Application.StartupPath, "Test Picture Camera.xml");
             if (!File.Exists(list))
                 using (var w = new StreamWriter(list)) new XmlSerializer(typeof(string[])).Serialize(w, new[] { "None" });
+        }
+
+        [Fact]
+        public void CaptureSettingsOfferTheDeviceAndNoCompressor()
+        {
+            CompressorList();
+            using (Form f = new Form())
+            {
+                UCtrlVideo video = Show(f, new List<string>());
+                video.ActiveTab = 1;
+                Pump(300);
+                string[] sources = null, compressors = null;
+                string chosen = null;
+                var t = new Timer { Interval = 300 };
+                t.Tick += (s, e) =>
+                {
+                    Form settings = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Name == "frmVMR9CapSettings");
+                    if (settings == null) return;
+                    t.Stop();
+                    sources = Find<ComboBox>(settings, "cboxSources").Items.Cast<string>().ToArray();
+                    ComboBox c = Find<ComboBox>(settings, "cBoxCompressors");
+                    compressors = c.Items.Cast<string>().ToArray();
+                    chosen = c.Text;
+                    Find<Button>(settings, "btnOK").PerformClick();
+                };
+                t.Start();
+                ContextMenu menu = Find<Panel>(video, "pnlCapturePreview").ContextMenu;
+                menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Settings").PerformClick();
+                Assert.Equal(new[] { "Test Picture Camera" }, sources);
+                Assert.Equal(new[] { "None" }, compressors);
+                Assert.Equal("None", chosen);
+                video.CaptureRelease();
+            }
+        }
+
+        [Fact]
+        public void RecordsTheLivePictureWithItsOverlayToAnAviThatPlaysBack()
+        {
+            CompressorList();
             string dir = TempDir();
             var events = new List<string>();
             using (Form f = new Form())
