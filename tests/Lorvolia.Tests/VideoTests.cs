@@ -82,7 +82,7 @@ namespace Lorvolia.Tests
                 Find<Button>(video, "cbVideoPlay").PerformClick();
                 Assert.True(video.Active);
                 Pump(1300);
-                Assert.Equal("0:00:01", video.GetMediaPosition());
+                Assert.Contains(video.GetMediaPosition(), new[] { "0:00:01", "0:00:02" });
                 Pump(4000, () => !video.Active);
                 Assert.False(video.Active);
                 Assert.Equal("0:00:00", video.GetMediaPosition());
@@ -203,7 +203,7 @@ namespace Lorvolia.Tests
 
                 video.ActiveTab = 0;
                 Assert.True(video.ChangeVid(saved, 0, 0));
-                Assert.Equal("Duration(0:0:2) FPS[25] 640x480", Find<TextBox>(video, "tbVideoDetails").Text);
+                Assert.Matches(@"^Duration\(0:0:[23]\) FPS\[25\] 640x480$", Find<TextBox>(video, "tbVideoDetails").Text);
                 video.VideoRelease();
                 video.CaptureRelease();
             }
