@@ -240,8 +240,8 @@ namespace DirectShowLib
     }
 
     /// <summary>
-    /// Video Mixing Renderer 7, windowless: paints the latest frame into the clipping window. New frames make the window
-    /// repaint, and its Paint handler calls RepaintVideo, so whatever the host paints after that lies on top of the picture.
+    /// Video Mixing Renderer 7, windowless: shows the latest frame in the clipping window, as the window's background
+    /// picture, so the window paints it without flicker and whatever the host paints lies on top of the picture.
     /// </summary>
     public class VideoMixingRenderer : IBaseFilter, IVMRFilterConfig, IVMRFilterConfig9, IVMRWindowlessControl, IVMRWindowlessControl9, IQualProp, IGraphFilter, IFrameSink
     {
@@ -249,6 +249,7 @@ namespace DirectShowLib
         Control window;
         Rectangle dest;
         Frame frame;
+        Image shown;
         int drawn;
         internal IFrameSource Source;
 
@@ -288,27 +289,35 @@ namespace DirectShowLib
         {
             frame = f;
             drawn++;
+            Post(f);
+        }
+
+        /// <summary>Shows the frame on the window's thread, unless a newer one (or none) has come since.</summary>
+        void Post(Frame f)
+        {
             Control w = window;
             try
             {
-                if (w != null && w.IsHandleCreated && !w.IsDisposed) w.BeginInvoke((MethodInvoker)delegate { w.Invalidate(); });
+                if (w != null && w.IsHandleCreated && !w.IsDisposed) w.BeginInvoke((MethodInvoker)delegate { if (f == frame) Show(w, f); });
             }
             catch (InvalidOperationException) { }
         }
 
-        public int RepaintVideo(IntPtr hwnd, IntPtr hdc)
+        void Show(Control w, Frame f)
         {
-            Frame f = frame;
-            Control w = window;
-            if (f == null || w == null || w.IsDisposed) return 0;
-            using (Bitmap b = f.ToBitmap())
-            using (Graphics g = w.CreateGraphics())
-                g.DrawImage(b, dest.Width > 0 ? dest : w.ClientRectangle);
-            return 0;
+            if (w.IsDisposed) return;
+            Image old = shown;
+            shown = f != null ? f.ToBitmap() : null;
+            w.BackgroundImageLayout = ImageLayout.Stretch;
+            w.BackgroundImage = shown;
+            if (old != null) old.Dispose();
         }
 
+        /// <summary>The window paints the picture with its background; nothing more to draw.</summary>
+        public int RepaintVideo(IntPtr hwnd, IntPtr hdc) { return 0; }
+
         void IGraphFilter.SetState(FilterState state) { }
-        void IGraphFilter.Release() { frame = null; }
+        void IGraphFilter.Release() { frame = null; Post(null); }
     }
 
     /// <summary>VMR-9 behaves as VMR-7 here.</summary>
