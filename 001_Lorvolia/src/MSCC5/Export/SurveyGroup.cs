@@ -1,0 +1,138 @@
+namespace Lorvolia.MSCC5.Export {
+    using System.Collections.Generic;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Root of the MSCC5 export. StandardXmlReport.YieldXml fills Survey and calls Serialize; the
+    /// schema location is written as xsd:schemaLocation and taken out again when the schema is
+    /// not wanted.
+    /// </summary>
+    [XmlType(AnonymousType=true, Namespace="http://www.wrcplc.co.uk/srm/mscc")]
+    [XmlRoot(Namespace="http://www.wrcplc.co.uk/srm/mscc", IsNullable=false)]
+    public class SurveyGroup {
+
+        [XmlAttribute("schemaLocation", Namespace="http://www.w3.org/2001/XMLSchema")]
+        public string SchemaLocation = "http://www.wrcplc.co.uk/srm/schemas/mscc5_cctv_final_draft.xsd";
+
+        [XmlElement("Survey")]
+        public List<SurveyGroupSurvey> Survey { get; set; } = new List<SurveyGroupSurvey>();
+
+        /// <summary>
+        /// Indented UTF-8 XML with its declaration, which the report reads back through
+        /// XDocument.Declaration.
+        /// </summary>
+        public virtual string Serialize() {
+            using (var memoryStream = new System.IO.MemoryStream()) {
+                using (var xmlWriter = System.Xml.XmlWriter.Create(memoryStream, new System.Xml.XmlWriterSettings { Indent = true, IndentChars = "  " }))
+                    new XmlSerializer(GetType()).Serialize(xmlWriter, this);
+                memoryStream.Seek(0, System.IO.SeekOrigin.Begin);
+                using (var reader = new System.IO.StreamReader(memoryStream))
+                    return reader.ReadToEnd();
+            }
+        }
+    }
+
+    [XmlType(AnonymousType=true, Namespace="http://www.wrcplc.co.uk/srm/mscc")]
+    public class SurveyGroupSurvey {
+
+        public SurveyGroupSurveyHeader Header { get; set; } = new SurveyGroupSurveyHeader();
+
+        [XmlArrayItem("Observation", IsNullable=false)]
+        public List<SurveyGroupSurveyObservation> Observations { get; set; } = new List<SurveyGroupSurveyObservation>();
+    }
+
+    /// <summary>
+    /// One pipe observation. Band and Percentage are written only while their Specified flag is
+    /// set; empty strings are removed by the report after serialising.
+    /// </summary>
+    [XmlType(AnonymousType=true, Namespace="http://www.wrcplc.co.uk/srm/mscc")]
+    public class SurveyGroupSurveyObservation {
+
+        public string VideoRef { get; set; }
+
+        [XmlArrayItem("PhotographRef", IsNullable=false)]
+        public List<string> PhotographRefs { get; set; } = new List<string>();
+
+        public decimal Distance { get; set; }
+
+        public string ContinuousDefect { get; set; }
+
+        public string Code { get; set; }
+
+        public string Joint { get; set; }
+
+        public string Material { get; set; }
+
+        public BandType Band { get; set; }
+
+        [XmlIgnore]
+        public bool BandSpecified { get; set; }
+
+        public string Dimension1 { get; set; }
+
+        public string Dimension2 { get; set; }
+
+        public PercentIncrementType Percentage { get; set; }
+
+        [XmlIgnore]
+        public bool PercentageSpecified { get; set; }
+
+        public string ClockRefAtFrom { get; set; }
+
+        public string ClockRefTo { get; set; }
+
+        public string Remarks { get; set; }
+    }
+
+    [XmlType(AnonymousType=true, Namespace="http://www.wrcplc.co.uk/srm/mscc")]
+    public class SurveyGroupNodeSurveyHeaderManholeGridRef {
+
+        public string ManholeGridRefX { get; set; }
+
+        public string ManholeGridRefY { get; set; }
+    }
+
+    // The MSCC5 code lists. StandardXmlReport parses the codes stored in a project's header and
+    // observation rows against the member names, so each member is named as its code.
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum ABXCodeType { A, B, X }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum BandType { S, M, L, T }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum CoverShapeType { C, R, S, T, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum DrainSewerUseType { C, F, S, T, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum FlowControlType { N, BP, PL, PU, TK, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum InspectionPurposeType { A, B, C, D, E, F, G, H, I, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum InspectionStageType { A, B, C, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LandOwnershipType { PR, HA, LA, WC, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LiningType { CF, CIP, CP, LDP, M, SEG, SP, SW, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LocationType { RD, FW, VG, FD, GD, BG, WL, WA, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum ManholeUseType { C, F, S, T, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum MaterialType { AC, BL, BR, CI, CO, CS, DI, EP, FC, GRC, GRP, MAC, MAR, PE, PF, PP, PS, PVC, RC, SPC, ST, VC, X, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum MethodOfInspectionType { A, B, C, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum NodeType { MH, BR, OC, OF, RG, IC, LH, RE, BN, CP, GY, OS, SK, WR }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum PhotographicStorageFormatType { A, B, C, D, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum ShapeType { A, B, C, E, H, K, O, R, S, T, U, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum StepsMaterialType { AL, CI, GS, PL, SS, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum StepsType { S, L, N }
+    [XmlType(AnonymousType=true, Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum SurveyGroupSurveyHeaderDirection { U, D }
+    [XmlType(AnonymousType=true, Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum SurveyGroupSurveyHeaderLateralInspStart { A, B, Z }
+    [XmlType(AnonymousType=true, Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum SurveyGroupSurveyHeaderTypeOfDrainSewer { A, B, C, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum TemperatureType { A, B }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum VerticalRefPointType { A, B, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum VideoImageFormatType { A, B, C, D, E, F, G, H, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum VideoImageStorageType { VHS, SVHS, CD, DVD, HD, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum WeatherType { D, R, S, T }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum YesNoZType { Y, N, Z }
+
+    /// <summary>
+    /// Percentages go in steps of five and are written as two or more digits ("05"); the report
+    /// looks them up as "Item" + the digits, since a member name cannot start with a digit.
+    /// </summary>
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")]
+    public enum PercentIncrementType {
+        [XmlEnum("00")] Item00, [XmlEnum("05")] Item05, [XmlEnum("10")] Item10, [XmlEnum("15")] Item15,
+        [XmlEnum("20")] Item20, [XmlEnum("25")] Item25, [XmlEnum("30")] Item30, [XmlEnum("35")] Item35,
+        [XmlEnum("40")] Item40, [XmlEnum("45")] Item45, [XmlEnum("50")] Item50, [XmlEnum("55")] Item55,
+        [XmlEnum("60")] Item60, [XmlEnum("65")] Item65, [XmlEnum("70")] Item70, [XmlEnum("75")] Item75,
+        [XmlEnum("80")] Item80, [XmlEnum("85")] Item85, [XmlEnum("90")] Item90, [XmlEnum("95")] Item95,
+        [XmlEnum("100")] Item100,
+    }
+}
