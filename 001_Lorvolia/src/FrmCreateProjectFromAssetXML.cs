@@ -1,4 +1,4 @@
-using AssetSurveyXML;
+using static Lorvolia.AssetSurveyXML;
 using System;
 using System.Drawing;
 using System.IO;
@@ -79,12 +79,12 @@ namespace Lorvolia
                     {
                         foreach (var projectsProjectCardDataData in projectsProjectCardData.data)
                         {
-                            var getValueFor = projectsProjectCardDataData.GetValueFor(ItemsChoiceType.type).ToString();
+                            var getValueFor = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.type).ToString();
 
                             if (getValueFor == "general")
                             {
-                                text = projectsProjectCardDataData.GetValueFor(ItemsChoiceType.manholeRef).ToString();
-                                text2 = projectsProjectCardDataData.GetValueFor(ItemsChoiceType.nodeType).ToString().Truncate(2);
+                                text = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.manholeRef).ToString();
+                                text2 = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.nodeType).ToString().Truncate(2);
                             }
 
                             // An outgoing row is added only after an earlier "general" entry has
@@ -98,7 +98,7 @@ namespace Lorvolia
                                 // reference. Incoming rows use "U" with the upstream reference.
                                 listViewItem.SubItems.Add("D");
 
-                                var text3 = projectsProjectCardDataData.GetValueFor(ItemsChoiceType.downStreamRef).ToString().Truncate(20);
+                                var text3 = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.downStreamRef).ToString().Truncate(20);
 
                                 // An empty downstream reference is shown as "unknown".
                                 if (string.IsNullOrEmpty(text3))
@@ -124,7 +124,7 @@ namespace Lorvolia
                                 listViewItem2.SubItems.Add(text2);
                                 listViewItem2.SubItems.Add("U");
 
-                                var text4 = projectsProjectCardDataData.GetValueFor(ItemsChoiceType.upStreamRef).ToString().Truncate(20);
+                                var text4 = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.upStreamRef).ToString().Truncate(20);
 
                                 listViewItem2.SubItems.Add(text4);
 
