@@ -1,5 +1,5 @@
-// Stands in for WPF's System.Windows.MessageBox (PresentationFramework), which Mono does not ship.
-// The message is shown in a Windows Forms message box.
+// Stand-in for WPF's System.Windows.MessageBox (PresentationFramework, not in Mono): the text is
+// shown in a WinForms message box.
 namespace System.Windows
 {
     public static class MessageBox
