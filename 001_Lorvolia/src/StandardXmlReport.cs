@@ -1098,26 +1098,26 @@ namespace Lorvolia
                 // gives Y "23". A value without a comma is left out.
                 if( drHeader.Node1Coord != "" && drHeader.Node1Coord.Contains(","))// Added check for comma to prevent substring error
                 {
-                    standardXmlSurvey.Header.Node1GridRef = new Lorvolia.MSCC5.Export.SurveyGroupSurveyHeaderNode1GridRef();
+                    standardXmlSurvey.Header.Node1GridRef = new SurveyGroupSurveyHeaderNode1GridRef();
                     standardXmlSurvey.Header.Node1GridRef.Node1GridRefX = drHeader.Node1Coord.Substring(0, drHeader.Node1Coord.IndexOf(','));
                     standardXmlSurvey.Header.Node1GridRef.Node1GridRefY = drHeader.Node1Coord.Substring(drHeader.Node1Coord.IndexOf(',')).Replace(",", "");
                 }
                 standardXmlSurvey.Header.Node1Ref = drHeader.Node1Ref;
                 if (drHeader.FinishNodeCoord != "" && drHeader.FinishNodeCoord.Contains(","))
                 {
-                    standardXmlSurvey.Header.Node2GridRef = new Lorvolia.MSCC5.Export.SurveyGroupSurveyHeaderNode2GridRef();
+                    standardXmlSurvey.Header.Node2GridRef = new SurveyGroupSurveyHeaderNode2GridRef();
                     standardXmlSurvey.Header.Node2GridRef.Node2GridRefX = drHeader.FinishNodeCoord.Substring(0, drHeader.FinishNodeCoord.IndexOf(','));
                     standardXmlSurvey.Header.Node2GridRef.Node2GridRefY = drHeader.FinishNodeCoord.Substring(drHeader.FinishNodeCoord.IndexOf(',')).Replace(",", "");
                 }
                 if (drHeader.Node3Coord != "" && drHeader.Node3Coord.Contains(","))
                 {
-                    standardXmlSurvey.Header.Node3GridRef = new Lorvolia.MSCC5.Export.SurveyGroupSurveyHeaderNode3GridRef();
+                    standardXmlSurvey.Header.Node3GridRef = new SurveyGroupSurveyHeaderNode3GridRef();
                     standardXmlSurvey.Header.Node3GridRef.Node3GridRefX = drHeader.Node3Coord.Substring(0, drHeader.Node3Coord.IndexOf(','));
                     standardXmlSurvey.Header.Node3GridRef.Node3GridRefY = drHeader.Node3Coord.Substring(drHeader.Node3Coord.IndexOf(',')).Replace(",", "");
                 }
                 if (drHeader.StartNodeCoord != "" && drHeader.StartNodeCoord.Contains(","))
                 {
-                    standardXmlSurvey.Header.StartNodeGridRef = new Lorvolia.MSCC5.Export.SurveyGroupSurveyHeaderStartNodeGridRef();
+                    standardXmlSurvey.Header.StartNodeGridRef = new SurveyGroupSurveyHeaderStartNodeGridRef();
                     standardXmlSurvey.Header.StartNodeGridRef.StartNodeGridRefX = drHeader.StartNodeCoord.Substring(0, drHeader.StartNodeCoord.IndexOf(','));
                     standardXmlSurvey.Header.StartNodeGridRef.StartNodeGridRefY = drHeader.StartNodeCoord.Substring(drHeader.StartNodeCoord.IndexOf(',')).Replace(",", "");
                 }

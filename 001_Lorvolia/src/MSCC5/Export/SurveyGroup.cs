@@ -98,12 +98,12 @@ namespace Lorvolia.MSCC5.Export {
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum BandType { S, M, L, T }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum CoverShapeType { C, R, S, T, Z }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum DrainSewerUseType { C, F, S, T, Z }
-    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum FlowControlType { N, BP, PL, PU, TK, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum FlowControlType { N, BP, PL, PU, T, TK, Z }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum InspectionPurposeType { A, B, C, D, E, F, G, H, I, Z }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum InspectionStageType { A, B, C, Z }
-    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LandOwnershipType { PR, HA, LA, WC, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LandOwnershipType { PR, PU, HA, LA, WC, Z }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LiningType { CF, CIP, CP, LDP, M, SEG, SP, SW, Z }
-    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LocationType { RD, FW, VG, FD, GD, BG, WL, WA, Z }
+    [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum LocationType { RD, FW, FWY, VG, FD, FLD, GD, GDN, BG, WL, WA, Z }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum ManholeUseType { C, F, S, T, Z }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum MaterialType { AC, BL, BR, CI, CO, CS, DI, EP, FC, GRC, GRP, MAC, MAR, PE, PF, PP, PS, PVC, RC, SPC, ST, VC, X, Z }
     [XmlType(Namespace="http://www.wrcplc.co.uk/srm/mscc")] public enum MethodOfInspectionType { A, B, C, Z }
