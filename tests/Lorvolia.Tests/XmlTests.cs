@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Lorvolia.Tests
@@ -66,6 +69,112 @@ namespace Lorvolia.Tests
             var observations = import.SurveyData.section[0].sectioninspection.sectionobservation;
             Assert.Equal(new[] { "MH", "RF", "MHF" }, observations.Select(o => o.podcode));
             Assert.Equal("6.20", observations[1].poddistance);
+        }
+
+        /// <summary>
+        /// A project as the program keeps it, with two sections coded with the shipped lookups ("[code]:text") and
+        /// their observations, read back with GetProjectData as BuildXml reads it.
+        /// </summary>
+        private static (Utils.ProjectDetails prj, DataSet ds) ProjectWithTwoSections(string name)
+        {
+            var prj = new Utils.ProjectDetails { StrName = name, StrLocation = Path.Combine(DataFolder.Path, name) };
+            Directory.CreateDirectory(prj.StrLocation);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "blankProj.sdf"), Path.Combine(prj.StrLocation, "project.sdf"), true);
+            Assert.True(DataManager.SetProjectDate(prj));
+            Assert.True(DataManager.MergeObservationsWithProject(prj));
+            DataSet ds = null;
+            Assert.True(DataManager.GetProjectData(ref ds, prj));
+            AddSection(ds, 1, "SK1001", "SK1002", 23.4, ("MH", 0, 0), ("WL", 0.5, 5), ("CC", 7.25, 0), ("MHF", 23.4, 0));
+            AddSection(ds, 2, "SK1002", "SK1003", 41.05, ("MH", 0, 0), ("DES", 12.6, 10), ("MHF", 41.05, 0));
+            Assert.True(DataManager.UpdateProjectData(ref ds, prj));
+            DataManager.CloseProject();
+            Assert.True(DataManager.GetProjectData(ref ds, prj));
+            return (prj, ds);
+        }
+
+        private static void AddSection(DataSet ds, int index, string start, string end, double length, params (string code, double pos, int percent)[] observations)
+        {
+            DataRow h = ds.Tables["Headers"].NewRow();
+            h["HeaderIndex"] = index;
+            h["HeaderOrder"] = index;
+            h["StartRef"] = start;
+            h["EndRef"] = end;
+            h["Length"] = length;
+            h["Diameter"] = 150.0;
+            h["Date"] = new DateTime(2024, 3, 5);
+            h["Road"] = "High Street";
+            h["Place"] = "Eastwick";
+            foreach (var (column, value) in new[] { ("Flow", "[D]:Downstream"), ("FlowControl", "[N]:No flow control"), ("Location", "[RD]:Road"),
+                ("Material", "[VC]:Vitrified Clay"), ("InspectionMethod", "[B]:CCTV"), ("Purpose", "[F]:Routine inspection of condition"),
+                ("Shape", "[C]:Circular"), ("DrainType", "[A]:Gravity drain or sewer"), ("Use", "[F]:Foul"), ("Weather", "[D]:Dry"),
+                ("VideoImageLocationSystem", "A"), ("VideoImageStorage", "DVD") })
+                h[column] = value;
+            ds.Tables["Headers"].Rows.Add(h);
+            int i = 0;
+            foreach (var (code, pos, percent) in observations)
+            {
+                DataRow o = ds.Tables["Observations"].NewRow();
+                o["ObservationIndex"] = code == "MHF" ? 9999 : i++;
+                o["HeaderIndex"] = index;
+                o["Code"] = code;
+                o["Posistion"] = pos;
+                o["Percentage"] = percent;
+                o["ClockFromAt"] = code == "CC" ? 3 : 0;
+                o["CodeExtension"] = "";
+                ds.Tables["Observations"].Rows.Add(o);
+            }
+        }
+
+        [Fact]
+        public void Mscc5ExportReadsBackThroughTheMscc5Import()
+        {
+            var (prj, ds) = ProjectWithTwoSections("Mscc5 Export");
+            string file = Path.Combine(prj.StrLocation, "export.xml");
+            File.WriteAllText(file, new StandardXmlReport(prj, ds).YieldXml());
+
+            var surveys = new XMLImport(file).SurveyData.Survey;
+            Assert.Equal(new[] { "SK1001>SK1002 D", "SK1002>SK1003 D" }, surveys.Select(s => s.Header.StartNodeRef + ">" + s.Header.FinishNodeRef + " " + s.Header.Direction));
+            Assert.Equal(new object[] { "MH", "WL", "CC", "MHF" }, surveys[0].Observations.Select(o => o.GetValueFor(ItemsChoiceType.Code)));
+            Assert.Equal(new object[] { "MH", "DES", "MHF" }, surveys[1].Observations.Select(o => o.GetValueFor(ItemsChoiceType.Code)));
+            Assert.Equal(new object[] { 0m, 0.5m, 7.25m, 23.4m }, surveys[0].Observations.Select(o => o.GetValueFor(ItemsChoiceType.Distance)));
+            Assert.Equal((byte)5, surveys[0].Observations[1].GetValueFor(ItemsChoiceType.Percentage));
+            Assert.Equal("03", surveys[0].Observations[2].GetValueFor(ItemsChoiceType.ClockRefAtFrom));
+            Assert.Equal(41.05m, surveys[1].Header.ExpectedLength);
+            DataManager.CloseProject();
+        }
+
+        [Fact]
+        public void Mscc4ExportIsWellFormedAndCarriesTheCodes()
+        {
+            var (prj, ds) = ProjectWithTwoSections("Mscc4 Export");
+            string xml = new StandardXmlReport(prj, ds).YieldXmlMSCC4(false);
+
+            XNamespace mscc = "http://www.wrcplc.co.uk/srm/mscc";
+            var surveys = XDocument.Parse(xml).Root.Elements(mscc + "Survey").ToList();
+            Assert.Equal(new[] { "SK1001", "SK1002" }, surveys.Select(s => (string)s.Element(mscc + "Header").Element(mscc + "StartNodeRef")));
+            Assert.Equal(new[] { "VC", "VC" }, surveys.Select(s => (string)s.Element(mscc + "Header").Element(mscc + "Material")));
+            Assert.Equal(new[] { "MH", "DES", "MHF" }, surveys[1].Descendants(mscc + "Code").Select(c => c.Value));
+            // Written out, the file is taken for MSCC4 by the import and read by it.
+            string file = Path.Combine(prj.StrLocation, "export.xml");
+            File.WriteAllText(file, xml);
+            Assert.Contains("mscc4", xml.ToLower());
+            Assert.Equal(new[] { "MH", "WL", "CC", "MHF" }, new XMLImportMSCC4(file).SurveyData.Survey[0].Observations.Select(o => o.Code));
+            DataManager.CloseProject();
+        }
+
+        [Fact]
+        public void HeaderWithoutATownIsReportedByTheValidation()
+        {
+            var (prj, ds) = ProjectWithTwoSections("Validated");
+            ds.Tables["Headers"].Rows.Find(2)["Place"] = DBNull.Value;
+            using (var form = new FrmValidationResults(true))
+            {
+                Assert.False(form.ValidateData(ds, new List<int> { 1, 2 }));
+                var rows = ((ListView)form.Controls[0]).Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text + "|" + i.SubItems[3].Text).ToList();
+                Assert.Contains("2: SK1002 to SK1003|Location Town|No data entered", rows);
+                Assert.DoesNotContain("1: SK1001 to SK1002|Location Town|No data entered", rows);
+            }
+            DataManager.CloseProject();
         }
     }
 }
