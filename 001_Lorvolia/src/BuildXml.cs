@@ -11,7 +11,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using USDigital;
-using Lorvolia.SqlDataAccessLayer;
 
 namespace Lorvolia
 {
@@ -177,7 +176,7 @@ namespace Lorvolia
 
         private string GenerateXml(DataSet dsProject)
         {
-            var xmlReport = new Xml.StandardXmlReport(_prj, dsProject,
+            var xmlReport = new StandardXmlReport(_prj, dsProject,
                 _includeStylesheet, _includeSchema, _includeVideos, _includeImages,
                 _pathsWithoutSpace, _vvrAsFirstObservation);
 

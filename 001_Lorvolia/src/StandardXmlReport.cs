@@ -942,7 +942,7 @@ namespace Lorvolia
         /// Yields an XML MSCC5 compliant string of the report
         /// </summary>
         /// <returns>XML of the inspection path</returns>
-        public string YieldXml(bool loose = true)
+        public string YieldXml(bool includeXmlHeader = true)
         {
             // Builds the MSCC5 document. There is no catch around the loop here, so a bad
             // Direction, an unmappable inspection method, a non-numeric lateral start or a
