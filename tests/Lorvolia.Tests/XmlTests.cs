@@ -20,12 +20,17 @@ namespace Lorvolia.Tests
         private static string[] Listed(IXMLImport import)
         {
             using (var form = new FrmXMLImport(import))
-            {
-                return ((ListView)form.Controls["_lvHeaders"]).Items.Cast<ListViewItem>()
-                    .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(5).Select(s => s.Text)) + "|" + (i.Checked ? "ok" : i.SubItems[5].Text))
-                    .ToArray();
-            }
+                return Rows(form);
         }
+
+        private static string[] Rows(FrmXMLImport form)
+        {
+            return ((ListView)form.Controls["_lvHeaders"]).Items.Cast<ListViewItem>()
+                .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(5).Select(s => s.Text)) + "|" + (i.Checked ? "ok" : i.SubItems[5].Text))
+                .ToArray();
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
         [Fact]
         public void Mscc5ImportListsSectionsWithCodesAndDistances()
@@ -69,6 +74,35 @@ namespace Lorvolia.Tests
             var observations = import.SurveyData.section[0].sectioninspection.sectionobservation;
             Assert.Equal(new[] { "MH", "RF", "MHF" }, observations.Select(o => o.podcode));
             Assert.Equal("6.20", observations[1].poddistance);
+        }
+
+        [Fact]
+        public void EditedXmlIsSavedAndListedAgain()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "xmltests-edit.xml");
+            File.Copy(Sample("mscc5.xml"), file, true);
+            using (var form = new FrmXMLImport(new XMLImport(file)))
+            {
+                // "Edit XML" opens the editor modally; once it shows, the text is changed and saved and the editor closed.
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => AllControls(f).Any(c => c is Button && c.Text == "Save"));
+                    if (editor == null)
+                        return;
+                    timer.Stop();
+                    var text = AllControls(editor).OfType<RichTextBox>().Single();
+                    text.Text = text.Text.Replace("Mill Lane", "Mill Road");
+                    AllControls(editor).OfType<Button>().Single().PerformClick();
+                    editor.Close();
+                };
+                timer.Start();
+                form.Show();
+                ((Button)form.Controls["butEdit"]).PerformClick();
+                Assert.Equal("SK1002|U|SK1003|Mill Road|Eastwick|ok", Rows(form)[1]);
+            }
+            Assert.Contains("<LocationStreet>Mill Road</LocationStreet>", File.ReadAllText(file));
+            File.Delete(file);
         }
 
         /// <summary>
