@@ -197,6 +197,29 @@ namespace Lorvolia.Tests
         }
 
         [Fact]
+        public void LooseMscc4ExportAsksForACodeInPlaceOfAnUnknownValue()
+        {
+            var (prj, ds) = ProjectWithTwoSections("Loose Export");
+            ds.Tables["Headers"].Rows.Find(2)["Location"] = "[XX]:Elsewhere";
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<frmXMLConversion>().FirstOrDefault();
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                dialog.Controls.OfType<ComboBox>().Single().SelectedItem = "FW";
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Use Code").PerformClick();
+            };
+            timer.Start();
+            string xml = new StandardXmlReport(prj, ds).YieldXmlMSCC4(true);
+
+            XNamespace mscc = "http://www.wrcplc.co.uk/srm/mscc";
+            Assert.Equal(new[] { "RD", "FW" }, XDocument.Parse(xml).Root.Elements(mscc + "Survey").Select(s => (string)s.Element(mscc + "Header").Element(mscc + "LocationTypeCode")));
+            DataManager.CloseProject();
+        }
+
+        [Fact]
         public void HeaderWithoutATownIsReportedByTheValidation()
         {
             var (prj, ds) = ProjectWithTwoSections("Validated");
