@@ -571,7 +571,7 @@ namespace Lorvolia
       try
       {
         // Start a new instance of Word
-        _wrdApp = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+        _wrdApp = new Application();
         _wrdApp.Visible = true;
         _wrdApp.Activate();
 
@@ -633,7 +633,7 @@ namespace Lorvolia
 
     private void CleanupWordObjects()
     {
-      if (_wrdApp != null)
+      if (_wrdApp != null && Marshal.IsComObject(_wrdApp))
       {
         // Only the COM reference is released. Word is not told to quit, so the visible report
         // stays open for the user.

@@ -20,7 +20,7 @@ namespace Lorvolia
         /// {0} takes the contractor's web address; the result replaces the MenuItems marker in
         /// left.htm.
         /// </summary>
-        private const string WebLinkHtmlTemplate = @"<img src='images/menudivider.jpg' width='150' height='6' border='0' alt=''><BR>&nbsp; <a href='{0}' target='_blank'>Web</a><BR>'";
+        private const string WebLinkHtmlTemplate = @"<img src='images/menudivider.jpg' width='150' height='6' border='0' alt=''><BR>&nbsp; <a href='{0}' target='_blank'>Web</a><BR>";
         
         private string _action;
         private readonly bool _bForDisk;

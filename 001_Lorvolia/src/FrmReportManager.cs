@@ -775,7 +775,7 @@ namespace Lorvolia
                 if (wordApp != null)
                 {
                     wordApp.Quit();
-                    Marshal.FinalReleaseComObject(wordApp);
+                    if (Marshal.IsComObject(wordApp)) Marshal.FinalReleaseComObject(wordApp);
                 }
             }
 

@@ -1,0 +1,58 @@
+namespace Lorvolia
+{
+    partial class FrmCustomReportContent
+    {
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.richTextEditorRibbonBar1 = new Lorvolia.RtfRibbonCustom();
+            this.buttonImport = new Telerik.WinControls.UI.RadButtonElement();
+            this.radRichTextEditor1 = new Telerik.WinControls.UI.RadRichTextEditor();
+            this.SuspendLayout();
+            // 
+            // richTextEditorRibbonBar1
+            // 
+            this.richTextEditorRibbonBar1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.richTextEditorRibbonBar1.Items.Add(this.buttonImport);
+            this.richTextEditorRibbonBar1.Name = "richTextEditorRibbonBar1";
+            this.richTextEditorRibbonBar1.TabIndex = 0;
+            // 
+            // buttonImport
+            // 
+            this.buttonImport.Name = "buttonImport";
+            this.buttonImport.Text = "Import";
+            this.buttonImport.ToolTipText = "Import the custom pages of another project";
+            this.buttonImport.Click += new System.EventHandler(this.buttonImport_Click);
+            // 
+            // radRichTextEditor1
+            // 
+            this.radRichTextEditor1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.radRichTextEditor1.Name = "radRichTextEditor1";
+            this.radRichTextEditor1.TabIndex = 1;
+            // 
+            // FrmCustomReportContent
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(900, 700);
+            this.Controls.Add(this.radRichTextEditor1);
+            this.Controls.Add(this.richTextEditorRibbonBar1);
+            this.Name = "FrmCustomReportContent";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Custom Report Pages";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmReportDetailPage2_FormClosing);
+            this.Load += new System.EventHandler(this.FrmReportDetailPage2_Load);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
