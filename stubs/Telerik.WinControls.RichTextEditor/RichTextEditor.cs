@@ -50,19 +50,24 @@ namespace Telerik.WinForms.Documents.FormatProviders.Html
     {
       var sb = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0\fswiss Arial;}}\f0\fs20 ");
       html = Regex.Replace(html, @"<(style|script|head|title)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+      bool lineStart = true;
       foreach (Match m in Regex.Matches(html, @"<(/?)(\w+)[^>]*>|([^<]+)"))
       {
         if (m.Groups[3].Success)
         {
-          foreach (char c in WebUtility.HtmlDecode(Regex.Replace(m.Groups[3].Value, @"\s+", " ")))
+          // White space collapses, and none is kept at the start of a paragraph.
+          string text = Regex.Replace(m.Groups[3].Value, @"\s+", " ");
+          if (lineStart) text = text.TrimStart();
+          foreach (char c in WebUtility.HtmlDecode(text))
             sb.Append(c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? $"\\u{(short)c}?" : c.ToString());
+          lineStart &= text.Length == 0;
           continue;
         }
         bool close = m.Groups[1].Length > 0;
         switch (m.Groups[2].Value.ToLowerInvariant())
         {
-          case "br": sb.Append(@"\par "); break;
-          case "p": case "div": case "li": case "tr": case "h1": case "h2": case "h3": case "h4": if (close) sb.Append(@"\par "); break;
+          case "br": sb.Append(@"\par "); lineStart = true; break;
+          case "p": case "div": case "li": case "tr": case "h1": case "h2": case "h3": case "h4": if (close) { sb.Append(@"\par "); lineStart = true; } break;
           case "strong": case "b": sb.Append(close ? @"\b0 " : @"\b "); break;
           case "em": case "i": sb.Append(close ? @"\i0 " : @"\i "); break;
           case "u": sb.Append(close ? @"\ulnone " : @"\ul "); break;
