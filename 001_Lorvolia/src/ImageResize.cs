@@ -47,7 +47,9 @@ namespace Lorvolia
         private static Image Draw(Image imgPhoto, int width, int height, Rectangle? target)
         {
             var bmPhoto = new Bitmap(Math.Max(width, 1), Math.Max(height, 1));
-            bmPhoto.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
+            // A JPEG written by Mono reads back with no resolution (0 dpi), which SetResolution refuses.
+            if (imgPhoto.HorizontalResolution > 0 && imgPhoto.VerticalResolution > 0)
+                bmPhoto.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
             using (Graphics grPhoto = Graphics.FromImage(bmPhoto))
             {
                 grPhoto.Clear(Color.White);

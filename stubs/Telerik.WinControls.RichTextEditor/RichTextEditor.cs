@@ -112,13 +112,24 @@ namespace Telerik.WinControls.UI
   public class RadRichTextEditor : UserControl
   {
     private RadDocument _document = new RadDocument();
+    private bool _refill;
     internal RichTextBox Box { get; } = new RichTextBox { Dock = DockStyle.Fill, HideSelection = false };
 
-    public RadRichTextEditor() { Controls.Add(Box); }
+    public RadRichTextEditor()
+    {
+      Controls.Add(Box);
+      // Mono's RichTextBox loses the formatting of content set before its window exists, so the document is set
+      // again once the window is made; until then the document is not read back from the box.
+      Box.HandleCreated += (s, e) =>
+      {
+        _refill = true;
+        Box.BeginInvoke((Action)(() => { _refill = false; if (!string.IsNullOrEmpty(_document.Rtf)) Box.Rtf = _document.Rtf; }));
+      };
+    }
 
     public RadDocument Document
     {
-      get { _document.Rtf = Box.Rtf; return _document; }
+      get { if (!_refill) _document.Rtf = Box.Rtf; return _document; }
       set
       {
         _document = value;
