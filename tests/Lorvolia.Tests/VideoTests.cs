@@ -87,8 +87,8 @@ namespace Lorvolia.Tests
                 Assert.False(video.Active);
                 Assert.Equal("0:00:00", video.GetMediaPosition());
 
-                // The track bar seeks in whole seconds: to 2 s, frame 50, blue.
-                Find<GradientControls.ColorTrackBar>(video, "ctbVid").Value = 2500;
+                // Frame 50 is 2 s in: blue.
+                Find<NumericUpDown>(video, "nudFrame").Value = 50;
                 Bitmap grabbed = null;
                 long frame = 0;
                 string pos = null;
