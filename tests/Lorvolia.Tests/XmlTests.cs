@@ -197,6 +197,41 @@ namespace Lorvolia.Tests
         }
 
         [Fact]
+        public void ExportThroughBuildXmlWritesTheFileAndShowsIt()
+        {
+            var (prj, ds) = ProjectWithTwoSections("Built Export");
+            DataManager.CloseProject();
+            // The headers lack fields, so the validation results come up first (Continue), then the folder
+            // dialog, already at the project folder (OK).
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    var button = AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Continue" || b.Text == "OK");
+                    if (button == null)
+                        continue;
+                    seen.Add(dialog.GetType().Name);
+                    button.PerformClick();
+                }
+            };
+            timer.Start();
+            var build = new BuildXml(prj, false, false, false, false, false, false, false, false, null);
+            build.Work(null);
+            timer.Stop();
+
+            Assert.True(build.Complete, build.Error);
+            Assert.Equal("FrmValidationResults", seen.First());
+            string file = Directory.GetFiles(prj.StrLocation, "*.xml").Single();
+            Assert.Equal(new[] { "SK1001", "SK1002" }, new XMLImport(file).SurveyData.Survey.Select(s => s.Header.StartNodeRef));
+            var view = Application.OpenForms.OfType<FrmXmlView>().Single();
+            Assert.Contains("<Code>DES</Code>", AllControls(view).OfType<TextBox>().Single().Text);
+            view.Close();
+            DataManager.CloseProject();
+        }
+
+        [Fact]
         public void LooseMscc4ExportAsksForACodeInPlaceOfAnUnknownValue()
         {
             var (prj, ds) = ProjectWithTwoSections("Loose Export");
