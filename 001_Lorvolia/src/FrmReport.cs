@@ -499,8 +499,12 @@ namespace Lorvolia
                     fs.Write(bytes, 0, bytes.Length);
                 }
 
-                // The PDF is opened with the system's default handler for .pdf files.
-                Process.Start(pathPdf);
+                // The PDF is opened with the system's default handler for .pdf files. Mono can't
+                // hand a document to that handler itself, so off Windows it goes to xdg-open.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + pathPdf + "\"");
+                else
+                    Process.Start(pathPdf);
             }
             catch (OutOfMemoryException)
             {

@@ -167,7 +167,7 @@ namespace Microsoft.Reporting.WinForms
   }
 
   /// <summary>The viewer: the export tool strip (toolStrip1, with the "export" drop-down) over a text pane that
-  /// shows the rendered listing once a display mode is set.</summary>
+  /// shows the rendered listing.</summary>
   public class ReportViewer : UserControl
   {
     private readonly TextBox _pane = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill };
@@ -192,7 +192,20 @@ namespace Microsoft.Reporting.WinForms
     public ServerReport ServerReport { get; } = new ServerReport();
     public event ReportErrorEventHandler ReportError;
 
+    /// <summary>The report is rendered into the pane when the viewer is on screen (again when the mode is
+    /// set while it is).</summary>
     public void SetDisplayMode(DisplayMode mode)
+    {
+      if (Visible && IsHandleCreated) ShowReport();
+    }
+
+    protected override void OnVisibleChanged(EventArgs e)
+    {
+      base.OnVisibleChanged(e);
+      if (Visible && IsHandleCreated) ShowReport();
+    }
+
+    private void ShowReport()
     {
       try { _pane.Text = string.Join(Environment.NewLine, LocalReport.Lines()); }
       catch (Exception e) { ReportError?.Invoke(this, new ReportErrorEventArgs(e)); }
