@@ -28,12 +28,10 @@ namespace Microsoft.Office.Interop.Word
     public void Quit() { foreach (var d in Documents.Open_) d.Flush(); Documents.Open_.Clear(); }
   }
 
-  public class ApplicationClass : Application { }
-
   public class Selection
   {
-    internal Selection(Range range) { Range = range; }
-    public Range Range { get; }
+    internal Selection(Range range) { _range = range; }
+    private readonly Range _range;
   }
 
   public class Documents
@@ -86,8 +84,6 @@ namespace Microsoft.Office.Interop.Word
       lock (Saved) if (!Saved.Contains(this)) Saved.Add(this);
       Flush();
     }
-
-    public void Save() { Flush(); }
 
     internal void Flush()
     {
@@ -157,8 +153,6 @@ namespace Microsoft.Office.Interop.Word
 
     public void InsertBefore(string Text) { var chars = _doc.Make(Text, Start); _doc.Replace(Start, Start, chars); End += chars.Count; }
 
-    public void InsertAfter(string Text) { var chars = _doc.Make(Text, End); _doc.Replace(End, End, chars); End += chars.Count; }
-
     public void Collapse(ref object Direction)
     {
       if (Direction is WdCollapseDirection d && d == WdCollapseDirection.wdCollapseEnd) Start = End; else End = Start;
@@ -204,10 +198,9 @@ namespace Microsoft.Office.Interop.Word
     private readonly _Document _doc; private readonly Range _r;
     internal Font(_Document doc, Range r) { _doc = doc; _r = r; }
 
-    /// <summary>Word's true is -1; any non-zero value sets bold.</summary>
+    /// <summary>Any non-zero value (Word's true is -1) sets bold.</summary>
     public int Bold
     {
-      get => _doc.Chars.Skip(_r.Start).Take(_r.End - _r.Start).All(c => c.B) ? -1 : 0;
       set => _doc.Format(_r.Start, _r.End, c => { c.B = value != 0; return c; });
     }
   }
@@ -220,7 +213,6 @@ namespace Microsoft.Office.Interop.Word
     /// <summary>The alignment lives on the paragraph marks of every paragraph the range touches.</summary>
     public WdParagraphAlignment Alignment
     {
-      get { int m = MarkAfter(_r.Start); return m < _doc.Chars.Count ? _doc.Chars[m].A : WdParagraphAlignment.wdAlignParagraphLeft; }
       set => _doc.Format(_r.Start, MarkAfter(Math.Max(_r.Start, _r.End - 1)) + 1, c => { if (c.C == '\n') c.A = value; return c; });
     }
 
@@ -263,16 +255,11 @@ namespace Microsoft.Office.Interop.Word
           using (var ms = new MemoryStream()) { img.Save(ms, System.Drawing.Imaging.ImageFormat.Png); ch.Pic = ms.ToArray(); }
       }
       _doc.Replace(r.Start, r.End, new[] { ch });
-      return new InlineShape(ch.W, ch.H);
+      return new InlineShape();
     }
   }
 
-  public class InlineShape
-  {
-    internal InlineShape(float w, float h) { Width = w; Height = h; }
-    public float Width { get; set; }
-    public float Height { get; set; }
-  }
+  public class InlineShape { internal InlineShape() { } }
 
   /// <summary>The RTF this Word reads and writes: paragraphs with their alignment, bold, bookmarks and (written
   /// only) PNG/JPEG pictures.</summary>

@@ -27,7 +27,6 @@ namespace Microsoft.Reporting.WinForms
   {
     internal ReportErrorEventArgs(Exception e) { Exception = e; }
     public Exception Exception { get; }
-    public bool Handled { get; set; }
   }
 
   public class SubreportProcessingEventArgs : EventArgs
@@ -40,7 +39,7 @@ namespace Microsoft.Reporting.WinForms
   public class ReportParameter
   {
     public ReportParameter(string name, string value) { Name = name; Values.Add(value); }
-    public string Name { get; set; }
+    public string Name { get; }
     public List<string> Values { get; } = new List<string>();
   }
 
@@ -49,8 +48,8 @@ namespace Microsoft.Reporting.WinForms
   public class ReportDataSource
   {
     public ReportDataSource(string name, DataTable dataSourceValue) { Name = name; Value = dataSourceValue; }
-    public string Name { get; set; }
-    public object Value { get; set; }
+    public string Name { get; }
+    public object Value { get; }
   }
 
   public class ReportDataSourceCollection : Collection<ReportDataSource>
@@ -58,7 +57,7 @@ namespace Microsoft.Reporting.WinForms
     public ReportDataSource this[string name] => this.FirstOrDefault(d => d.Name == name);
   }
 
-  public class Warning { public string Message { get; internal set; } }
+  public class Warning { }
 
   public class RenderingExtension
   {
