@@ -55,7 +55,8 @@ namespace Lorvolia.Tests
         public void Dispose()
         {
             DataManager.CloseProject();
-            Directory.Delete(Path, true);
+            if (Directory.Exists(Path))
+                Directory.Delete(Path, true);
             if (Directory.Exists(_saved))
                 Directory.Move(_saved, Path);
         }
@@ -115,6 +116,19 @@ namespace Lorvolia.Tests
             var projects = new ArrayList();
             DataManager.GetProjectCount(ref projects);
             Assert.Contains(projects.Cast<Utils.ProjectDetails>(), p => p.StrName == "Albemarle Terrace");
+        }
+
+        [Fact]
+        public void FirstStartPointsTheListedDemoProjectsAtTheirFolders()
+        {
+            // projectVersion starts as "legacy", so FrmMain's first start runs this pass over the project list.
+            Assert.True(DataFolder.Seed());
+            UpgradeProjectFile.UpdateProjects();
+            var projects = new ArrayList();
+            DataManager.GetProjectCount(ref projects);
+            Assert.Equal(Path.Combine(DataFolder.Path, "Albemarle Terrace"),
+                projects.Cast<Utils.ProjectDetails>().Single(p => p.StrName == "Albemarle Terrace").StrLocation);
+            Assert.Equal("windows-10", Properties.Settings.Default.projectVersion);
         }
 
         [Fact]
@@ -213,6 +227,33 @@ namespace Lorvolia.Tests
             Assert.True(DataManager.CheckFieldInProject(prj, "Observations", "Sync"));
             Assert.Equal(1, ds.Tables["Headers"].Rows[0]["HeaderOrder"]);
             DataManager.CloseProject();
+        }
+
+        [Fact]
+        public void OlderLocalFileGetsTheContractorColumnsAndTheProfileTable()
+        {
+            string dir = Path.Combine(DataFolder.Path, "Old Local");
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(DataFolder.Path, "local.sdf"), Path.Combine(dir, "local.sdf"), true);
+            using (var c = new SqlCeConnection($"Data Source=\"{Path.Combine(dir, "local.sdf")}\""))
+            {
+                c.Open();
+                foreach (string sql in new[] { "DROP TABLE DistanceReaderProfile", "ALTER TABLE Contractors DROP COLUMN Surveyor",
+                    "ALTER TABLE Contractors DROP COLUMN Certificate", "ALTER TABLE Contractors DROP COLUMN CertificateImage" })
+                    new SqlCeCommand(sql, c).ExecuteNonQuery();
+            }
+            try
+            {
+                Assert.True(DataManager.Init(dir));
+                Assert.True(DataManager.LocalIs184() && DataManager.LocalIs184b());
+                var drp = new DistanceReaderProfile { profileName = "Wheel", circumference = 0.25, cpr = 100 };
+                DataManager.AddDistanceReaderProfile(drp);
+                Assert.Equal(1, drp.id);
+            }
+            finally
+            {
+                DataManager.Init(DataFolder.Path);
+            }
         }
 
         [Fact]
