@@ -27,7 +27,6 @@ namespace Microsoft.Reporting.WinForms
   {
     internal ReportErrorEventArgs(Exception e) { Exception = e; }
     public Exception Exception { get; }
-    public bool Handled { get; set; }
   }
 
   public class SubreportProcessingEventArgs : EventArgs
@@ -40,7 +39,7 @@ namespace Microsoft.Reporting.WinForms
   public class ReportParameter
   {
     public ReportParameter(string name, string value) { Name = name; Values.Add(value); }
-    public string Name { get; set; }
+    public string Name { get; }
     public List<string> Values { get; } = new List<string>();
   }
 
@@ -49,8 +48,8 @@ namespace Microsoft.Reporting.WinForms
   public class ReportDataSource
   {
     public ReportDataSource(string name, DataTable dataSourceValue) { Name = name; Value = dataSourceValue; }
-    public string Name { get; set; }
-    public object Value { get; set; }
+    public string Name { get; }
+    public object Value { get; }
   }
 
   public class ReportDataSourceCollection : Collection<ReportDataSource>
@@ -58,7 +57,7 @@ namespace Microsoft.Reporting.WinForms
     public ReportDataSource this[string name] => this.FirstOrDefault(d => d.Name == name);
   }
 
-  public class Warning { public string Message { get; internal set; } }
+  public class Warning { }
 
   public class RenderingExtension
   {
@@ -167,7 +166,7 @@ namespace Microsoft.Reporting.WinForms
   }
 
   /// <summary>The viewer: the export tool strip (toolStrip1, with the "export" drop-down) over a text pane that
-  /// shows the rendered listing once a display mode is set.</summary>
+  /// shows the rendered listing.</summary>
   public class ReportViewer : UserControl
   {
     private readonly TextBox _pane = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill };
@@ -192,7 +191,20 @@ namespace Microsoft.Reporting.WinForms
     public ServerReport ServerReport { get; } = new ServerReport();
     public event ReportErrorEventHandler ReportError;
 
+    /// <summary>The report is rendered into the pane when the viewer is on screen (again when the mode is
+    /// set while it is).</summary>
     public void SetDisplayMode(DisplayMode mode)
+    {
+      if (Visible && IsHandleCreated) ShowReport();
+    }
+
+    protected override void OnVisibleChanged(EventArgs e)
+    {
+      base.OnVisibleChanged(e);
+      if (Visible && IsHandleCreated) ShowReport();
+    }
+
+    private void ShowReport()
     {
       try { _pane.Text = string.Join(Environment.NewLine, LocalReport.Lines()); }
       catch (Exception e) { ReportError?.Invoke(this, new ReportErrorEventArgs(e)); }
