@@ -310,7 +310,7 @@ namespace Lorvolia
                         {
                         });
                         Invoke(new Action(() => UpdateActiveHeaderGrade()));
-                        Invoke(new Action(() => frmOb.UpdateDRbGrade()));
+                        Invoke(new Action(() => { DsMain.Tables["Headers"].Rows.Find(nHeaderIndex)["DrbGrade"] = drbGrade; UpdateActiveHeaderGrade(); }));
                     }
                     catch (Exception ex)
                     {

@@ -615,7 +615,8 @@ namespace Lorvolia
                     ref this.DsMain,
                     this._lvxHeaders.Items.Count,
                     true,
-                    this.ActivePrj);
+                    this.ActivePrj,
+                    0);
                 frmHeader.ShowDialog(this);
 
                 if (frmHeader.DialogResult == DialogResult.OK)

@@ -947,9 +947,8 @@ namespace Lorvolia
             ProjectScanning.SendVerifyDontBlock();
         }
         /// <summary>
-        /// Saves one observation. The first Invoke adds the Main row, and the second updates the
-        /// header counts and the scope grade, which reads that new row back. Errors are logged and
-        /// shown, not rethrown.
+        /// Saves one observation that the observation form wrote into DsMain, then refreshes the
+        /// section's list, end position and grades. Errors are logged and shown, not rethrown.
         /// </summary>
         private async Task ProcessObservation(IFrmObservation frmOb)
         {
@@ -962,100 +961,41 @@ namespace Lorvolia
             try
             {
 
-                // Show the busy form asynchronously while the main task is running.
+                // The form has written the observation into DsMain: it is saved to the project, and the
+                // section is reloaded and regraded, as EditObservation does after OK.
                 await frmBusy.ShowModal(async () =>
                 {
-                    await frmOb.StartFunctionAsync();
+                    if (!UpdateMain(3, 1000))
+                    {
+                        throw new Exception("The project database does not exist!");
+                    }
+                    DsMain = new DataSet();
+                    DataManager.GetProjectData(ref DsMain, ActivePrj);
                 });
 
                 this.Invoke((Action)(() =>
                 {
-                    DataRow nRCode;
+                    UpdateEndPositions(nHeaderIndex, noUIUpdate: false, noForceSave: false);
+                    RefreshObservationList();
+                    UpdateActiveHeaderGrade();
 
-                    // Only the part before the first colon is the code, so "FC:extra" looks up
-                    // "FC". A code missing from the table leaves nRCode null, and the indexing
-                    // below then throws into the catch.
-                    nRCode = DsObs.Tables["Codes"].Rows.Find(frmOb.Code.Split(':')[0]);
-
-                    DataRow[] nCntrRecord = null;
-
-                    DataRow[] nContractorIDs = ActivePrj.Headers.Rows[nHeaderIndex].GetChildRows("FK_HeadersContract");
-
-                    int nCID = -1;
-                    // When a contract row exists, its first child row is assumed to exist too.
-                    if ((nContractorIDs != null) && (nContractorIDs.Length > 0))
+                    foreach (ListViewItem item in _lvObservations.Items)
                     {
-                        nCntrRecord = nContractorIDs[0].GetChildRows("FK_MainContract");
-                        nCID = (int)nCntrRecord[0]["ContractorID"];
+                        if (item.Text == nObs.ToString())
+                        {
+                            item.Selected = true;
+                            _lvObservations.EnsureVisible(item.Index);
+                            break;
+                        }
                     }
+                    _pipeLineControl1.SelectedObservationIndex(nObs.ToString());
 
-                    ActivePrj.Headers.Rows[nHeaderIndex]["MEDIA_LABEL"] = tbxLabel.Text;
-
-                    DsMain.Tables["Main"].BeginLoadData();
-                    // The column is made writable so that the new row can set it.
-                    DsMain.Tables["Main"].Columns["CurrentStorageDuration"].ReadOnly = false;
-
-                    // The position fraction is (StartDistance + Distance) / Length, rounded to 8
-                    // places. For example 2 + 10.5 over 50 gives 0.25, and a Length of zero throws
-                    // into the catch. The camera value is taken as a percentage of Length, so 40
-                    // with Length 50 gives 20. The contractor flag is true when no contract row
-                    // was found. A tenth grade of "Z" is stored as a boolean.
-                    DsMain.Tables["Main"].Rows.Add(Utils.Main.DataMakeRow(DsMain.Tables["Main"], ActiveHeaderIndex + 1,
-                        nObs, "",
-                        Convert.ToDouble(frmOb.StartDistance),
-                        "B",
-                        Convert.ToDouble(frmOb.FinishDistance),
-                        Convert.ToDouble(frmOb.Distance),
-                        Convert.ToDecimal(
-                            Math.Round(System.Decimal.Divide((Convert.ToDecimal(frmOb.StartDistance) + Convert.ToDecimal(frmOb.Distance)), ActivePrj.Length),
-                                8)),
-                        nRCode["ListCode"].ToString(), nRCode["FullText"].ToString(), frmOb.Comment, "",
-                        ActivePrj.video_file,
-                        "",
-                        "",
-                        (nCntrRecord == null), null, Convert.ToDouble(frmOb.Camera * ActivePrj.Length / 100),
-                        nCID, new DateTime(DateTime.Now.Ticks),
-                        frmOb.VidGrades[0], frmOb.VidGrades[1], frmOb.VidGrades[2],
-                        frmOb.VidGrades[3], frmOb.VidGrades[4], frmOb.VidGrades[5],
-                        frmOb.VidGrades[6], frmOb.VidGrades[7], frmOb.VidGrades[8],
-                        frmOb.VidGrades[9] == "Z",
-                        frmOb.IsUncertainDistance,
-                        frmOb.AssetTypeCode,
-                        (frmOb.IsPromptMissing ? frmOb.PromptText : "")));
-
-                    DsMain.Tables["Main"].EndLoadData();
-                }));
-
-                this.Invoke((Action)(() =>
-                {
-                    DataRow nRCode = DsObs.Tables["Codes"].Rows.Find(frmOb.Code.Split(':')[0]);
-
-                    // Assumes the header has at least one tape log row.
-                    int nPosVCount = Convert.ToInt32(((DataRow[])ActivePrj.video_logs.Rows[ActiveHeaderIndex].GetChildRows("FK_HeaderTapeLogs"))[0]["COUNT_POSITIVE"]);
-                    int nNegVCount = Convert.ToInt32(((DataRow[])ActivePrj.video_logs.Rows[ActiveHeaderIndex].GetChildRows("FK_HeaderTapeLogs"))[0]["COUNT_NEGATIVE"]);
-                    int nObsCnt = Convert.ToInt32(ActivePrj.Headers.Rows[ActiveHeaderIndex]["OBSERVATIONS"]);
-                    ActivePrj.Headers.Rows[ActiveHeaderIndex]["OBSERVATIONS"] = nObsCnt + 1;
-
-                    // Severity "3" counts as positive and "0" as negative. Any other severity
-                    // changes neither count.
-                    switch (nRCode["Severity"].ToString())
+                    // A frame captured for this new observation (New Observation) becomes its image.
+                    if (_pbObservation2.Image != null)
                     {
-                        case "3":
-                            {
-                                nPosVCount++;
-                                break;
-                            }
-                        case "0":
-                            {
-                                nNegVCount++;
-                                break;
-                            }
+                        SaveImageToObservation(new System.Drawing.Bitmap(_pbObservation2.Image), _lastCaptureFrame, "", nObs);
+                        DisposeOldImageAndOrSetNew(null);
                     }
-                    ActivePrj.video_logs.Rows[ActiveHeaderIndex]["COUNT_POSITIVE"] = nPosVCount;
-                    ActivePrj.video_logs.Rows[ActiveHeaderIndex]["COUNT_NEGATIVE"] = nNegVCount;
-
-                    // Assumes the observation index is also the row's position in the Main table.
-                    nScopeGrade.SetSectionPoint((double)DsMain.Tables["Main"].Rows[nObs]["Distance"], nRCode["StandardCode"].ToString());
                 }));
             }
             catch (Exception ex)

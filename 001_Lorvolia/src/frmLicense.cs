@@ -9,7 +9,7 @@ namespace Lorvolia
 	/// <summary>
 	/// Summary description for frmLicense.
 	/// </summary>
-	public class frmLicense : System.Windows.Forms.Form
+	public class FrmLicense : System.Windows.Forms.Form
 	{
 		
 		private System.Windows.Forms.PictureBox pictureBox1;
@@ -29,7 +29,7 @@ namespace Lorvolia
 		private System.ComponentModel.Container components = null;
 		private string strLicense;
 
-		public frmLicense()
+		public FrmLicense()
 		{
 			//
 			// Required for Windows Form Designer support
@@ -134,7 +134,7 @@ namespace Lorvolia
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(frmLicense));
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmLicense));
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -295,7 +295,7 @@ namespace Lorvolia
 
 		private void frmLicense_Load(object sender, System.EventArgs e)
 		{
-			Utils.DisableCloseButton(this.Handle.ToInt32());
+			ControlBox = false;
 			if (DataManager.IsLicensed(ref strLicense))
 			{
 				if (ValidateLicense(strLicense))
