@@ -2966,5 +2966,83 @@ namespace Lorvolia
             }
         }
 
+
+        /// <summary>
+        /// The licence key of the local database (General.License); false when none is stored.
+        /// </summary>
+        public static bool IsLicensed()
+        {
+            string license = "";
+            return IsLicensed(ref license);
+        }
+
+        public static bool IsLicensed(ref string license)
+        {
+            if (!_bReady)
+            {
+                throw new DataManagerNotReadyException("The local database is not ready");
+            }
+
+            object result = ExecuteWithConnection(GetConnectionString(_strLocalDbPath), connection =>
+                new SqlCeCommand(@"SELECT [License] FROM [General]", connection).ExecuteScalar());
+            license = result == null || result == DBNull.Value ? "" : result.ToString();
+            return license != "";
+        }
+
+        public static bool SetLicense(string license)
+        {
+            if (!_bReady)
+            {
+                throw new DataManagerNotReadyException("The local database is not ready");
+            }
+
+            return ExecuteWithConnection(GetConnectionString(_strLocalDbPath), connection =>
+            {
+                SqlCeCommand command = new SqlCeCommand(@"UPDATE [General] SET [License] = @License", connection);
+                command.Parameters.AddWithValue("@License", license);
+                return command.ExecuteNonQuery() > 0;
+            });
+        }
+
+        /// <summary>
+        /// The evaluation days used (General.EvaluationDays). A database that holds none throws,
+        /// which the licence form takes as tampering.
+        /// </summary>
+        public static int GetEvaluationDays()
+        {
+            if (!_bReady)
+            {
+                throw new DataManagerNotReadyException("The local database is not ready");
+            }
+
+            return ExecuteWithConnection(GetConnectionString(_strLocalDbPath), connection =>
+                Convert.ToInt32(new SqlCeCommand(@"SELECT [EvaluationDays] FROM [General]", connection).ExecuteScalar()));
+        }
+
+        /// <summary>
+        /// Records the evaluation days used and returns the days now recorded. The count never goes
+        /// back: a lower number keeps the one stored, so a new evaluation cannot start over.
+        /// </summary>
+        public static int SetEvaluationDays(int days)
+        {
+            if (!_bReady)
+            {
+                throw new DataManagerNotReadyException("The local database is not ready");
+            }
+
+            return ExecuteWithConnection(GetConnectionString(_strLocalDbPath), connection =>
+            {
+                object stored = new SqlCeCommand(@"SELECT [EvaluationDays] FROM [General]", connection).ExecuteScalar();
+                if (stored != null && stored != DBNull.Value && Convert.ToInt32(stored) > days)
+                {
+                    days = Convert.ToInt32(stored);
+                }
+
+                SqlCeCommand command = new SqlCeCommand(@"UPDATE [General] SET [EvaluationDays] = @Days", connection);
+                command.Parameters.AddWithValue("@Days", days);
+                command.ExecuteNonQuery();
+                return days;
+            });
+        }
     }
 }

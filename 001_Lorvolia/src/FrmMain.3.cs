@@ -21,8 +21,6 @@ using Microsoft.Win32;
 using velteDor;
 using PostSharp.Aspects;
 using LorvoliaUtils;
-using FFMpegAudioClip = FFMpegSharp.FFMpegAudioClip;
-using FFMpegClip = FFMpegSharp.FFMpegClip;
 
 using SyWinControls;
 #endregion
