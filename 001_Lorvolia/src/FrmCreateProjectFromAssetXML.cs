@@ -1,4 +1,4 @@
-using AssetSurveyXML;
+using static Lorvolia.AssetSurveyXML;
 using System;
 using System.Drawing;
 using System.IO;

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ExtendedTextBox;
 using velteDor;
-using SplitButton;
 using USDigital;
 
 namespace Lorvolia

@@ -9,38 +9,20 @@ using System.Web;
 using System.Windows.Forms;
 using System.Xml.XPath;
 
-using Microsoft.Web.WebView2.WinForms;
-using Microsoft.Web.WebView2.Core;
 using Microsoft.Reporting.WinForms;
 using CodeArtEng.Controls;
 using ghDShow;
 using SplitButton = wyDay.Controls.SplitButton;
-using LorvoliaUtils.Controls;
-using LorvoliaUtils.Enums;
-using Lorvolia.Components;
-using Lorvolia.Components.Enums;
-using Lorvolia.Components.Interfaces;
-using Lorvolia.Components.Models;
-using Lorvolia.Framework;
 using Lorvolia.Properties;
 using Clifton.Core.Pipes;
 using System.Management;
-using LorvoliaUtils.Proxy.Packets;
 using Clifton.Core.ExtensionMethods;
-using Lorvolia.Components.Reporting;
-using Lorvolia.Components.Reporting.ReportPages;
-using Lorvolia.Components.Kinefol.Enums;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Security.AccessControl;
-using Lorvolia.Installer;
 using File = System.IO.File;
 using Point = System.Drawing.Point;
-using Lorvolia.Components.AI.Requests;
 using System.Dynamic;
-using LorvoliaUtils.Utils;
-using LorvoliaUtils.Models;
-using LorvoliaUtils.Storage.Entities;
 using System.Runtime.CompilerServices;
 #endregion
 

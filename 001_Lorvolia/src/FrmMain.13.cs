@@ -1,5 +1,4 @@
 using CodeArtEng.Controls;
-using CodeArtEng.Controls.PipeLine;
 using System;
 using System.Collections.Concurrent;
 using System.IO.Pipes;
@@ -14,15 +13,8 @@ using System.Security.Policy;
 using System.Timers;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Telerik.WinControls.Data;
-using Telerik.WinControls.RichTextEditor.UI;
-using Telerik.WinControls.RichTextEditor.UI.Export;
-using Telerik.WinControls.RichTextEditor.UI.Import;
 using Telerik.WinControls.UI;
 using static Lorvolia.Utils;
-using Lorvolia.CoverImage;
-using Lorvolia.Forms;
-using Lorvolia.Forms.Report;
 
 namespace Lorvolia
 {

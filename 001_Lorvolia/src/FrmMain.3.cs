@@ -22,7 +22,6 @@ using velteDor;
 using PostSharp.Aspects;
 using LorvoliaUtils;
 
-using SyWinControls;
 #endregion
 
 namespace Lorvolia

@@ -7,14 +7,12 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Management;
-using ScanprobeWincanXML;
+using static Lorvolia.ScanprobeWincanXML;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using CodeArtEng.Controls;
-using WincanMiniCamXML;
+using static Lorvolia.WincanMiniCamXML;
 using LorvoliaUtils;
-using PdfToImageLib;
-using Box = Telerik.WinControls.UI.Box;
 
 namespace Lorvolia
 {

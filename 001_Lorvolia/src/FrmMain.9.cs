@@ -8,7 +8,6 @@ using System.Data;
 using System.Linq;
 using velteDor;
 using syWinControls;
-using CodeArtEng.AutoCompleteTextBox;
 using velteDor.uCtrl;
 using System.Threading.Tasks;
 using System.Threading;

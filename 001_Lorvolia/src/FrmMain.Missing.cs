@@ -199,12 +199,13 @@ namespace Lorvolia
 
                 RefreshObservationList();
 
-                // The video is left alone while it records or plays.
+                // The video is left alone while it records or plays. Both video surfaces (the
+                // control and the touch screen's LargeVideo) are UCtrlVideo, which loads a file.
                 if (!videoInterface.Active)
                 {
                     if (File.Exists(video))
                     {
-                        videoInterface.ChangeVid(video, start, end);
+                        ((velteDor.uCtrl.UCtrlVideo)videoInterface).ChangeVid(video, start, end);
                     }
                     else
                     {
@@ -279,7 +280,7 @@ namespace Lorvolia
             dr["VideoStart"] = 0;
             dr["VideoEnd"] = 0;
             UpdateMain();
-            videoInterface.ChangeVid(GetVideoPath(add.NVidId), 0, 0);
+            ((velteDor.uCtrl.UCtrlVideo)videoInterface).ChangeVid(GetVideoPath(add.NVidId), 0, 0);
             _lvxHeaders.SelectedItems[0].SubItems[11].Text = "√";
         }
 

@@ -7,9 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls;
-using Telerik.WinControls.RichTextEditor.UI;
-using AG.Controls.Help;
-using AG.Controls;
 using USDigital;
 using velteDor;
 using static Lorvolia.Utils;
@@ -17,8 +14,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using CodeArtEng.Gauge;
-using Telerik.WinControls.Styles;
 
 namespace Lorvolia
 {
