@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Lorvolia.Tests
+{
+    /// <summary>
+    /// Answers the modal windows the start raises (message boxes, the start-up form) as a user
+    /// closing them would, and remembers each one: its type, caption and the texts it holds.
+    /// </summary>
+    internal sealed class ModalCloser : IDisposable
+    {
+        public readonly List<string> Seen = new List<string>();
+        private readonly Timer _timer = new Timer { Interval = 200 };
+
+        public ModalCloser()
+        {
+            _timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    IEnumerable<string> texts = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Where(fi => fi.FieldType == typeof(string)).Select(fi => fi.GetValue(f) as string);
+                    Seen.Add(f.GetType().Name + "|" + f.Text + "|" + string.Join("|", texts));
+                    f.Close();
+                }
+            };
+            _timer.Start();
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+
+    public class MainWindowTests : IClassFixture<DataFolder>
+    {
+        private static T Field<T>(object o, string name) =>
+            (T)typeof(FrmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        private static void PumpUntil(Func<bool> done, int seconds = 60)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done() && clock.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done(), "timed out");
+        }
+
+        [Fact]
+        public void Start_WithoutCopyMinder_RefusesTheLicenceShowsTheStartUpFormAndEnds()
+        {
+            using (ModalCloser closer = new ModalCloser())
+            {
+                Program.Main();
+
+                Assert.Contains(closer.Seen, s => s.Contains(CopyMinder.ErrorText(88)));
+                Assert.Contains(closer.Seen, s => s.StartsWith(nameof(FrmStartUp) + "|"));
+            }
+            Assert.Empty(Application.OpenForms.OfType<FrmMain>());
+        }
+
+        [Fact]
+        public void BehindTheGate_OpensTheDataFolderRecentProjectsAndADemoProjectThenClosesCleanly()
+        {
+            string recent = System.IO.Path.Combine(DataFolder.Path, "Earlier", "Earlier.v55");
+            Properties.Settings.Default.projectHistory = recent;
+
+            using (new ModalCloser())
+            {
+                FrmMain frmMain = new FrmMain { IsProtected = true };
+                frmMain.Show();
+                PumpUntil(() => frmMain.DataPath != null && frmMain.DsObs.Tables.Contains("Codes"));
+
+                Assert.Equal(DataFolder.Path, frmMain.DataPath);
+                Assert.True(frmMain.DsObs.Tables["Codes"].Rows.Count > 0);
+                Assert.Contains(recent, Field<CodeArtEng.Controls.ToolStripMruList>(frmMain, "_toolStripMruList1").RecentFileList);
+
+                ListView headers = null, observations = Field<ListView>(frmMain, "_lvObservations");
+                Field<ToolStripMenuItem>(frmMain, "_metricDemoProjectToolStripMenuItem").PerformClick();
+                PumpUntil(() => (headers = Field<ListView>(frmMain, "_lvxHeaders")).Items.Count > 0 && observations.Items.Count > 0);
+
+                Assert.Equal("Metric Demo Project", frmMain.ActiveProject.StrName);
+                Assert.Equal(frmMain.DsMain.Tables["Headers"].Select("HeaderIndex > -1").Length, headers.Items.Count);
+                Assert.Equal(frmMain.DsMain.Tables["Observations"].Select("HeaderIndex = " + frmMain.ActiveHeaderIndex).Length,
+                    observations.Items.Count);
+                Assert.True(Field<ToolStripButton>(frmMain, "_toolBarButtonReport").Enabled);
+
+                frmMain.Close();
+                PumpUntil(() => frmMain.IsDisposed);
+                Assert.True(Properties.Settings.Default.IsCleanShutDown);
+                Assert.Contains(Properties.Settings.Default.projectHistory.Split(';'), p => p.EndsWith("Metric Demo Project.v55"));
+            }
+        }
+    }
+}
