@@ -9,8 +9,9 @@ using Xunit;
 namespace Lorvolia.Tests
 {
     /// <summary>
-    /// Answers the modal windows the start raises (message boxes, the start-up form) as a user
-    /// closing them would, and remembers each one: its type, caption and the texts it holds.
+    /// Answers the modal windows the start raises (message boxes, the start-up form; not the busy
+    /// windows, which close themselves) as a user closing them would, and remembers each one: its
+    /// type, caption and the texts it holds.
     /// </summary>
     internal sealed class ModalCloser : IDisposable
     {
@@ -21,7 +22,7 @@ namespace Lorvolia.Tests
         {
             _timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmBusy)).ToList())
                 {
                     IEnumerable<string> texts = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                         .Where(fi => fi.FieldType == typeof(string)).Select(fi => fi.GetValue(f) as string);
