@@ -485,7 +485,7 @@ MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
         /// is still valid, otherwise selects the first header, and starts the overlay last.
         /// </summary>
         private void backgroundWorker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
-            _fb.Hide();
+            _fb.Close();
             if (HeaderIsValid(ActiveHeaderIndex)) {
                 HeaderSync(ActiveHeaderIndex);
             }

@@ -339,7 +339,6 @@ namespace Lorvolia
                 _lvObservations.Font = Font;
                 _lvObservations.Size = _lvObservationsSize;
                 _lvObservations.Location = _lvObservationsLocation;
-                _lvObservations.BringToFront();
 
                 _frmTouch.VisibleChanged -= _frmTouch_VisibleChanged;
                 _frmTouch.Dispose();
@@ -354,7 +353,7 @@ namespace Lorvolia
                 RefreshHeaderList(false);
                 HeaderSync(headerIndex);
                 _uCtrlVideo1.RefreshCapture();
-                _fb?.Hide();
+                _fb?.Close();
                 TopMost = false;
                 StartOverlay();
             }));
