@@ -615,8 +615,7 @@ namespace Lorvolia
                     ref this.DsMain,
                     this._lvxHeaders.Items.Count,
                     true,
-                    this.ActivePrj,
-                    0);
+                    this.ActivePrj);
                 frmHeader.ShowDialog(this);
 
                 if (frmHeader.DialogResult == DialogResult.OK)
