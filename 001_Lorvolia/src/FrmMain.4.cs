@@ -427,6 +427,8 @@ namespace Lorvolia
                     LogError("Cross-thread operation detected. This might be caused by updating UI elements from a non-UI thread.");
                 }
 
+                // The project that failed to open is not left as the active one.
+                this.ActivePrj = default(Utils.ProjectDetails);
                 return false;
             }
         }
