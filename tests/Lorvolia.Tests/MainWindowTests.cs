@@ -55,6 +55,23 @@ namespace Lorvolia.Tests
             Assert.True(done(), "timed out");
         }
 
+        private static IEnumerable<string> Videos(FrmMain frmMain)
+        {
+            System.Collections.ArrayList videos = new System.Collections.ArrayList();
+            DataManager.GetVideos(frmMain.ActiveProject, ref videos);
+            return videos.Cast<string[]>().Select(v => v[0]);
+        }
+
+        private static FrmMain OpenDemoProject()
+        {
+            FrmMain frmMain = new FrmMain { IsProtected = true };
+            frmMain.Show();
+            PumpUntil(() => frmMain.DataPath != null && frmMain.DsObs.Tables.Contains("Codes"));
+            Field<ToolStripMenuItem>(frmMain, "_metricDemoProjectToolStripMenuItem").PerformClick();
+            PumpUntil(() => Field<ListView>(frmMain, "_lvxHeaders").Items.Count > 0 && Field<ListView>(frmMain, "_lvObservations").Items.Count > 0);
+            return frmMain;
+        }
+
         [Fact]
         public void Start_WithoutCopyMinder_RefusesTheLicenceShowsTheStartUpFormAndEnds()
         {
@@ -76,17 +93,12 @@ namespace Lorvolia.Tests
 
             using (new ModalCloser())
             {
-                FrmMain frmMain = new FrmMain { IsProtected = true };
-                frmMain.Show();
-                PumpUntil(() => frmMain.DataPath != null && frmMain.DsObs.Tables.Contains("Codes"));
+                FrmMain frmMain = OpenDemoProject();
+                ListView headers = Field<ListView>(frmMain, "_lvxHeaders"), observations = Field<ListView>(frmMain, "_lvObservations");
 
                 Assert.Equal(DataFolder.Path, frmMain.DataPath);
                 Assert.True(frmMain.DsObs.Tables["Codes"].Rows.Count > 0);
                 Assert.Contains(recent, Field<CodeArtEng.Controls.ToolStripMruList>(frmMain, "_toolStripMruList1").RecentFileList);
-
-                ListView headers = null, observations = Field<ListView>(frmMain, "_lvObservations");
-                Field<ToolStripMenuItem>(frmMain, "_metricDemoProjectToolStripMenuItem").PerformClick();
-                PumpUntil(() => (headers = Field<ListView>(frmMain, "_lvxHeaders")).Items.Count > 0 && observations.Items.Count > 0);
 
                 Assert.Equal("Metric Demo Project", frmMain.ActiveProject.StrName);
                 Assert.Equal(frmMain.DsMain.Tables["Headers"].Select("HeaderIndex > -1").Length, headers.Items.Count);
@@ -98,6 +110,38 @@ namespace Lorvolia.Tests
                 PumpUntil(() => frmMain.IsDisposed);
                 Assert.True(Properties.Settings.Default.IsCleanShutDown);
                 Assert.Contains(Properties.Settings.Default.projectHistory.Split(';'), p => p.EndsWith("Metric Demo Project.v55"));
+            }
+        }
+
+        [Fact]
+        public void SectionVideo_IsCopiedIntoTheProjectWhenTheControlChangesItAndGoesWithItsEntryWhenDeleted()
+        {
+            string clip = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lorvolia-clip.avi");
+            Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=duration=1:size=160x120:rate=10 \"" + clip + "\"")
+                { UseShellExecute = false }).WaitForExit();
+
+            using (new ModalCloser())
+            {
+                FrmMain frmMain = OpenDemoProject();
+                MethodInfo vidChange = typeof(FrmMain).GetMethod("uCtrlVideo1_VidChange", BindingFlags.Instance | BindingFlags.NonPublic);
+                MethodInfo vidDelete = typeof(FrmMain).GetMethod("uCtrlVideo1_VidDelete", BindingFlags.Instance | BindingFlags.NonPublic);
+                Func<System.Data.DataRow> header = () => frmMain.DsMain.Tables["Headers"].Rows.Find(frmMain.ActiveHeaderIndex);
+
+                vidChange.Invoke(frmMain, new object[] { clip });
+                string video = header()["Video"].ToString();
+                string copy = DataManager.GetVideo(frmMain.ActiveProject, video);
+                Assert.StartsWith(header()["StartRef"] + " - " + header()["EndRef"] + " ", video);
+                Assert.True(System.IO.File.Exists(copy));
+                Assert.Contains(Videos(frmMain), v => v == video);
+                Assert.Equal("√", Field<ListView>(frmMain, "_lvxHeaders").SelectedItems[0].SubItems[11].Text);
+
+                vidDelete.Invoke(frmMain, new object[0]);
+                Assert.Equal("", header()["Video"].ToString());
+                Assert.False(System.IO.File.Exists(copy));
+                Assert.DoesNotContain(Videos(frmMain), v => v == video);
+
+                frmMain.Close();
+                PumpUntil(() => frmMain.IsDisposed);
             }
         }
     }
