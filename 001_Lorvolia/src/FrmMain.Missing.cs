@@ -445,7 +445,6 @@ namespace Lorvolia
 
         private void RTVCR_Close()
         {
-            if (!IsRausch) return;
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RauschKey, true))
             {
                 key?.SetValue("RTVCR", 0);
