@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ExtendedTextBox;
 using velteDor;
-using SplitButton;
 using USDigital;
 
 namespace Lorvolia
@@ -310,7 +309,7 @@ namespace Lorvolia
                         {
                         });
                         Invoke(new Action(() => UpdateActiveHeaderGrade()));
-                        Invoke(new Action(() => frmOb.UpdateDRbGrade()));
+                        Invoke(new Action(() => { DsMain.Tables["Headers"].Rows.Find(nHeaderIndex)["DrbGrade"] = drbGrade; UpdateActiveHeaderGrade(); }));
                     }
                     catch (Exception ex)
                     {

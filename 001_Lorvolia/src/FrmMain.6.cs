@@ -13,8 +13,6 @@ using Telerik.WinControls.UI;
 using CodeArtEng.Controls;
 using static Lorvolia.WincanMiniCamXML;
 using LorvoliaUtils;
-using PdfToImageLib;
-using Box = Telerik.WinControls.UI.Box;
 
 namespace Lorvolia
 {
