@@ -666,8 +666,8 @@ namespace Lorvolia
 
 				_tbQuickCode.Select();
 
-				// A DBNull grade fails the string cast and ends up in the rethrow below.
-				_comboDrbGrade.Text = (string)_dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["DrbGrade"];
+				// A section without a grade yet (NULL, as older projects hold) shows none.
+				_comboDrbGrade.Text = _dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["DrbGrade"].ToString();
             }
 			catch(Exception ex)
 			{

@@ -301,6 +301,7 @@ namespace Lorvolia
                     string selectedObs = _lvObservations.SelectedItems[0].Text;
                     string summaryText = frmOb.SummaryText;
                     string drbGrade = frmOb.DRbGrade;
+                    bool misconnection = frmOb.MisconnectionPresent;
                     frmOb.Close();
                     FrmBusy bsy = new FrmBusy("Saving", "Please wait", true, true);
                     try
@@ -309,7 +310,19 @@ namespace Lorvolia
                         {
                         });
                         Invoke(new Action(() => UpdateActiveHeaderGrade()));
-                        Invoke(new Action(() => { DsMain.Tables["Headers"].Rows.Find(nHeaderIndex)["DrbGrade"] = drbGrade; UpdateActiveHeaderGrade(); }));
+                        // The section keeps the form's grade, summary and misconnection, and its survey is no
+                        // longer pending; the list shows it finished.
+                        Invoke(new Action(() =>
+                        {
+                            DataRow dr = DsMain.Tables["Headers"].Rows.Find(nHeaderIndex);
+                            dr["DrbGrade"] = drbGrade;
+                            dr["Overview"] = summaryText;
+                            dr["Present"] = misconnection ? "Misconnection" : "";
+                            DsMain.Tables["Observations"].Rows.Find(new object[] { 9999, nHeaderIndex })["Specifics"] = "";
+                            int selected = _lvxHeaders.SelectedItems[0].Index;
+                            RefreshHeaderList();
+                            _lvxHeaders.Items[selected].Selected = true;
+                        }));
                     }
                     catch (Exception ex)
                     {

@@ -16,6 +16,8 @@ namespace Lorvolia.Tests
     internal sealed class ModalCloser : IDisposable
     {
         public readonly List<string> Seen = new List<string>();
+        /// <summary>Answers a window itself (fills it in, presses a button); true when it did.</summary>
+        public Func<Form, bool> Answer;
         private readonly Timer _timer = new Timer { Interval = 200 };
 
         public ModalCloser()
@@ -27,7 +29,7 @@ namespace Lorvolia.Tests
                     IEnumerable<string> texts = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                         .Where(fi => fi.FieldType == typeof(string)).Select(fi => fi.GetValue(f) as string);
                     Seen.Add(f.GetType().Name + "|" + f.Text + "|" + string.Join("|", texts));
-                    f.Close();
+                    if (Answer == null || !Answer(f)) f.Close();
                 }
             };
             _timer.Start();
@@ -41,10 +43,10 @@ namespace Lorvolia.Tests
 
     public class MainWindowTests : IClassFixture<DataFolder>
     {
-        private static T Field<T>(object o, string name) =>
-            (T)typeof(FrmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        internal static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-        private static void PumpUntil(Func<bool> done, int seconds = 60)
+        internal static void PumpUntil(Func<bool> done, int seconds = 60)
         {
             Stopwatch clock = Stopwatch.StartNew();
             while (!done() && clock.Elapsed.TotalSeconds < seconds)
@@ -62,7 +64,7 @@ namespace Lorvolia.Tests
             return videos.Cast<string[]>().Select(v => v[0]);
         }
 
-        private static FrmMain OpenDemoProject()
+        internal static FrmMain OpenDemoProject()
         {
             FrmMain frmMain = new FrmMain { IsProtected = true };
             frmMain.Show();
