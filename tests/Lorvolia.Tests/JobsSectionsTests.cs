@@ -174,9 +174,32 @@ namespace Lorvolia.Tests
                 Invoke(frmMain, "pipeLineControl1_DragEnter", pipe, drag);
                 Invoke(frmMain, "pipeLineControl1_DragDrop", pipe, drag);
                 PumpUntil(() => observations.Items.Count == 8);
-                Console.WriteLine("OBS: " + Column(observations, 0) + " | " + Column(observations, 3) + " | " + Column(observations, 1));
-                Console.WriteLine("HI: " + highBefore + "->" + high.Text + " tot " + totalBefore + "->" + total.Text + " hdr " + headers.SelectedItems[0].SubItems[9].Text);
-                Console.WriteLine("SEEN: " + string.Join("\n", closer.Seen));
+                Assert.Equal("B", observations.SelectedItems[0].SubItems[3].Text);
+                Assert.Equal((int.Parse(highBefore) + 1) + "|" + (int.Parse(totalBefore) + 1), high.Text + "|" + total.Text);
+                Assert.Equal("1", headers.SelectedItems[0].SubItems[9].Text);
+                string added = observations.SelectedItems[0].Text;
+
+                // Edit moves it.
+                closer.Answer = Once(f =>
+                {
+                    if (!(f is FrmObservation)) return false;
+                    Field<Control>(f, "_tbPos").Text = "12.5";
+                    return SaveObservation(f, "Structural", "B");
+                });
+                Field<MenuItem>(frmMain, "_menuItemObsEdit").PerformClick();
+                PumpUntil(() => observations.SelectedItems.Count > 0 && observations.SelectedItems[0].SubItems[1].Text == "12.50");
+                Assert.Equal(12.5, saved(int.Parse(added))["Posistion"]);
+
+                // A Remark on the junction, saved with the next change.
+                Select(observations, "3");
+                Field<Control>(frmMain, "_rtObsComments").Text = "Behind the junction";
+
+                // Remove takes the broken pipe away and the grades follow.
+                Select(observations, added);
+                Field<Button>(frmMain, "_cbObsRemove").PerformClick();
+                Assert.Null(saved(int.Parse(added)));
+                Assert.Equal("Behind the junction", saved(3)["Comments"]);
+                Assert.Equal(highBefore + "|" + totalBefore + "|0", high.Text + "|" + total.Text + "|" + headers.SelectedItems[0].SubItems[9].Text);
 
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
