@@ -205,5 +205,76 @@ namespace Lorvolia.Tests
                 PumpUntil(() => frmMain.IsDisposed);
             }
         }
+
+        /// <summary>Answers a file dialog with a path and its Open or Save button.</summary>
+        private static bool ChooseFile(Form f, string path, string button)
+        {
+            if (f.Text != "Select Image File" && !(f.Controls.OfType<Button>().Any(b => b.Text.Replace("&", "") == "Save"))) return false;
+            Label name = f.Controls.OfType<Label>().First(l => l.Text == "File name:");
+            f.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - name.Top)).First().Text = path;
+            return Press(f, button);
+        }
+
+        [Fact]
+        public void ObservationImage_IsCapturedFromTheVideoExportedOpenedFromAFileAndDeleted()
+        {
+            DataFolder.Seed();
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "jsections-image");
+            if (System.IO.Directory.Exists(dir)) System.IO.Directory.Delete(dir, true);
+            System.IO.Directory.CreateDirectory(dir);
+            string clip = System.IO.Path.Combine(dir, "clip.avi"), exported = System.IO.Path.Combine(dir, "exported.jpg"),
+                picture = System.IO.Path.Combine(dir, "green.png");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffmpeg",
+                "-v error -y -f lavfi -i color=blue:s=320x240:r=25:d=2 -c:v mpeg4 -q:v 2 \"" + clip + "\"") { UseShellExecute = false }).WaitForExit();
+            using (Bitmap green = new Bitmap(64, 48))
+            {
+                using (Graphics g = Graphics.FromImage(green)) g.Clear(Color.Lime);
+                green.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            }
+
+            using (ModalCloser closer = new ModalCloser())
+            {
+                FrmMain frmMain = OpenDemoProject();
+                ListView observations = Field<ListView>(frmMain, "_lvObservations");
+                TextBox frame = Field<TextBox>(frmMain, "_tbFrame");
+                Func<Bitmap> image = () => DataManager.GetObsImage(frmMain.ActiveProject, 3, frmMain.ActiveHeaderIndex);
+                Action reselect = () => { Select(observations, "2"); Select(observations, "3"); };
+                // The section's video, as the video control's Open hands it on.
+                Invoke(frmMain, "uCtrlVideo1_VidChange", clip);
+                Select(observations, "3");
+                Assert.Equal("No Image", frame.Text);
+
+                // Capture: a frame from the video becomes the observation's image.
+                Field<Button>(frmMain, "_cbImageCapture").PerformClick();
+                PumpUntil(() => image() != null);
+                Color c = image().GetPixel(160, 120);
+                Assert.True(c.B > 200 && c.R < 60, c.ToString());
+                Assert.Equal("√", observations.SelectedItems[0].SubItems[6].Text);
+
+                // Export saves it as a JPEG.
+                reselect();
+                closer.Answer = Once(f => ChooseFile(f, exported, "Save"));
+                Field<Button>(frmMain, "_cbImageExport").PerformClick();
+                Assert.Equal(new Size(320, 240), new Bitmap(exported).Size);
+                Assert.Contains(closer.Seen, s => s.Contains("Image saved successfully!"));
+
+                // Open takes a picture file instead.
+                closer.Answer = Once(f => ChooseFile(f, picture, "Open"));
+                Field<Button>(frmMain, "_cbOpenImage").PerformClick();
+                c = image().GetPixel(10, 10);
+                Assert.True(c.G > 200 && c.R < 60 && c.B < 60, c.ToString());
+                Assert.Equal("No Ref", frame.Text);
+
+                // Delete leaves the observation without an image.
+                reselect();
+                Field<Button>(frmMain, "_cbImageDelete").PerformClick();
+                Assert.Equal("No Image|", frame.Text + "|" + observations.SelectedItems[0].SubItems[6].Text);
+                Assert.Equal(0, frmMain.DsMain.Tables["Observations"].Rows.Find(new object[] { 3, frmMain.ActiveHeaderIndex })["Frame"]);
+
+                frmMain.Close();
+                PumpUntil(() => frmMain.IsDisposed);
+            }
+            System.IO.Directory.Delete(dir, true);
+        }
     }
 }
