@@ -352,7 +352,7 @@ namespace Lorvolia
 
 		private void frmAttachVid_Load(object sender, System.EventArgs e) 
 		{
-			Utils.DisableCloseButton(this.Handle.ToInt32());
+			ControlBox = false;
 			FillVideos();
 		}
 
@@ -419,7 +419,7 @@ namespace Lorvolia
 							// AcceptChanges comes after the save, so the same cleared headers are
 							// not written again on a later update.
 							this.dsMain.AcceptChanges();
-							DataManager.DeleteVideo(prj, Convert.ToInt64(dr["VideoId"]));
+							DataManager.DeleteVideo(prj, dr["VideoId"].ToString());
 						}
 						catch{}
 					}
@@ -501,7 +501,7 @@ namespace Lorvolia
                     // column lookup ignores case when no column differs only by case.
                     string sTpId = ((DataRow)lvVids.SelectedItems[0].Tag)["VideoID"].ToString();
 					Int64 myVid = Convert.ToInt64(sTpId);
-					DataManager.DeleteVideo(prj, myVid);
+					DataManager.DeleteVideo(prj, sTpId);
 					// The list is rebuilt from the data source, so the deleted video no longer
 					// appears.
 					FillVideos();
