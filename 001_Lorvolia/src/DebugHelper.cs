@@ -21,8 +21,7 @@ namespace Lorvolia
         {
             var strm = new StringBuilder();
 
-            // Path.Combine throws if the systemroot variable is not set.
-            string sysInfoPath = Path.Combine(Environment.GetEnvironmentVariable("systemroot"), @"system32\systeminfo.exe");
+            string sysInfoPath = Path.Combine(Environment.GetEnvironmentVariable("systemroot") ?? "", @"system32\systeminfo.exe");
 
             // Returns an empty string when systeminfo.exe is missing.
             if (File.Exists(sysInfoPath))

@@ -34,6 +34,9 @@ namespace Lorvolia.Tests
             WhenOpen(f => f.GetType().Name == "DialogForm" && Private(f, typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic), "owner") is FileDialog, f =>
             {
                 object d = Private(f, typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic), "owner");
+                // A user's pause: Mono's dialog makes the folder's thumbnails on a thread that fails if it closes at once.
+                System.Diagnostics.Stopwatch pause = System.Diagnostics.Stopwatch.StartNew();
+                PumpUntil(() => pause.ElapsedMilliseconds > 1500);
                 ((ComboBox)Private(d, typeof(FileDialog), "fileNameComboBox")).Text = path;
                 ((Button)Private(d, typeof(FileDialog), "openSaveButton")).PerformClick();
             });
@@ -46,7 +49,8 @@ namespace Lorvolia.Tests
 
         private static string Picture(string name)
         {
-            string path = Path.Combine(Path.GetTempPath(), name);
+            string path = Path.Combine(Path.GetTempPath(), "lorvolia-pictures", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (Bitmap bmp = new Bitmap(320, 200))
             {
                 using (Graphics g = Graphics.FromImage(bmp))
@@ -69,7 +73,7 @@ namespace Lorvolia.Tests
             Utils.Contractor vale = new Utils.Contractor("VALE SURVEYS", contractor) { Surveyor = "P Vale" };
             Assert.True(DataManager.UpdateContractor(vale));
             FrmMain frmMain = Open("albemarleTerraceToolStripMenuItem");
-            string cover = Picture("jmanage-cover.png");
+            string cover = Picture("cover.png");
             var texts = new List<string>();
             foreach (DataRow r in frmMain.DsMain.Tables["Headers"].Select("StartRef <> ''"))
                 r["Operator"] = "A Other";
@@ -120,6 +124,147 @@ namespace Lorvolia.Tests
             Assert.Contains("Backup restored successfully.", texts);
             Assert.Contains("Backup removed successfully.", texts);
             Assert.False(File.Exists(backup));
+            Close(frmMain);
+        }
+
+        [Fact]
+        public void SitePlan_LoadsAPlanPlacesASectionExportsAndViewsIt()
+        {
+            FrmMain frmMain = Open();
+            string plan = Picture("plan.png"), export = Path.Combine(Path.GetDirectoryName(plan), "exported.bmp");
+            File.Delete(export);
+            Field<ToolStripButton>(frmMain, "_toolBarButtonPlan").PerformClick();
+            FrmSiteMap map = Application.OpenForms.OfType<FrmSiteMap>().Single();
+            // Xvfb has no window manager to activate the window the user clicks: the test raises Activated as one would.
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(map, new object[] { EventArgs.Empty });
+            PumpUntil(() => Get<ListView>(map, "_lvHeaders").Items.Count > 0);
+
+            AnswerFileDialog(plan);
+            Get<Button>(map, "_cbOpen").PerformClick();
+            Assert.NotNull(DataManager.GetProjectPlan(frmMain.ActiveProject, true));
+
+            // A section dragged from the list and dropped on the plan.
+            ListViewItem item = Get<ListView>(map, "_lvHeaders").Items[0];
+            item.Selected = true;
+            PictureBox pbMap = Get<PictureBox>(map, "_pbMap");
+            Point at = pbMap.PointToScreen(new Point(60, 40));
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pbMap,
+                new object[] { new DragEventArgs(new DataObject(DataFormats.Text, item.Text), 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+            DataRow header = frmMain.DsMain.Tables["Headers"].Rows.Find(item.Text);
+            Assert.True((bool)header["OnPlan"]);
+            Assert.Equal("True", item.SubItems[6].Text);
+            Assert.NotNull(DataManager.GetProjectPlan(frmMain.ActiveProject, false));
+
+            AnswerFileDialog(export);
+            Get<Button>(map, "_cbExport").PerformClick();
+            Assert.True(File.Exists(export));
+
+            bool viewed = false;
+            WhenOpen(f => f is FrmObservationView, f => { viewed = true; Get<Button>(f, "_cbFinished").PerformClick(); });
+            Get<MenuItem>(map, "_mnuItemView").PerformClick();
+            Assert.True(viewed);
+
+            Get<Button>(map, "_cbOk").PerformClick();
+            PumpUntil(() => map.IsDisposed);
+            Close(frmMain);
+        }
+
+        [Fact]
+        public void DrainDraw_OpensTakesTheProjectDetailsAndSendsItsDrawingBackAsTheSitePlan()
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(JobsManageTests).Assembly.Location), "DrainDraw.exe");
+            // Installed from this process: Mono keeps the registry keys it has read, so a key written by another process goes unseen.
+            Assembly.LoadFrom(exe).EntryPoint.Invoke(null, new object[] { new[] { "/install" } });
+            try
+            {
+                FrmMain frmMain = Open();
+                Field<ToolStripMenuItem>(frmMain, "openForThisProjectToolStripMenuItem").PerformClick();
+                PumpUntil(() => Field<ToolStripMenuItem>(frmMain, "captureImageToolStripMenuItem").Enabled);
+                Field<ToolStripMenuItem>(frmMain, "sendProjectDetailsToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(frmMain, "newDrawingToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(frmMain, "captureImageToolStripMenuItem").PerformClick();
+                // The stand-in's sheet (800 x 566) becomes the site plan.
+                PumpUntil(() => DataManager.GetProjectPlan(frmMain.ActiveProject, true)?.Size == new Size(800, 566));
+                Close(frmMain);
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\DrainDraw", false);
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\DrainDraw.exe", false);
+            }
+        }
+
+        [Fact]
+        public void Settings_ContractorManagerAddsSeverityResetShowsItsColourAndLicenceRefusesABadKey()
+        {
+            FrmMain frmMain = Open();
+            var texts = new List<string>();
+            WhenOpen(f => f is FrmContractManager, f =>
+            {
+                WhenOpen(g => g is FrmGetValue, g =>
+                {
+                    Get<TextBox>(g, "_tbData").Text = "Kerb Surveys";
+                    Get<Button>(g, "_cbOk").PerformClick();
+                });
+                Get<Button>(f, "_cbAdd").PerformClick();
+                Get<Button>(f, "_cbOk").PerformClick();
+            });
+            Field<ToolStripMenuItem>(frmMain, "_mnuContractor").PerformClick();
+            var stored = new System.Collections.ArrayList();
+            DataManager.GetContractorCount(ref stored);
+            Assert.Contains(stored.Cast<Utils.Contractor>(), c => c.StrName == "KERB SURVEYS");
+
+            DataManager.SetGradeColour(3, Color.Red.ToArgb());
+            WhenOpen(f => f is FrmGrades, f =>
+            {
+                Get<Button>(f, "butReset").PerformClick();
+                Get<Button>(f, "_cbOk").PerformClick();
+            });
+            Field<ToolStripMenuItem>(frmMain, "_mnuGrades").PerformClick();
+            Color three = DataManager.GetGradeColour(3);
+            Assert.NotEqual(Color.Red.ToArgb(), three.ToArgb());
+            Assert.Equal(three.ToArgb(), Field<Label>(frmMain, "_label3").ForeColor.ToArgb());
+            Assert.Equal(three.ToArgb(), ((Bitmap)Field<ImageList>(frmMain, "_iHeaderList").Images[1]).GetPixel(6, 6).ToArgb());
+
+            WhenOpen(f => f is FrmLicense, f =>
+            {
+                Get<TextBox>(f, "tbKey").Text = "ABCD-EFGH-1234";
+                Answer(texts, "OK");
+                Get<Button>(f, "cbRegister").PerformClick();
+                f.Close();
+            });
+            Field<ToolStripMenuItem>(frmMain, "_menuItem8").PerformClick();
+            Assert.Contains(texts, t => t.StartsWith("The License entered was not valid."));
+            Assert.False(DataManager.IsLicensed());
+            Close(frmMain);
+        }
+
+        [Fact]
+        public void Help_SystemHelpHelpAboutSystemInfoAndNewsEachOpen()
+        {
+            FrmMain frmMain = Open();
+            var seen = new List<string>();
+            foreach (var (item, form) in new[] { ("_systemHelpMenuItem", typeof(FrmSystemHelp)), ("_mnuAbout", typeof(FrmAbout)) })
+            {
+                WhenOpen(f => f.GetType() == form, f => { seen.Add(f.Text + "|" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text))); f.Close(); });
+                Field<ToolStripMenuItem>(frmMain, item).PerformClick();
+            }
+            Assert.Contains(seen, s => s.StartsWith("System Help|"));
+            Assert.Contains(seen, s => s.Contains(Application.ProductVersion));
+
+            FrmStartUp startUp = Field<FrmStartUp>(frmMain, "startUpForm");
+            Field<ToolStripMenuItem>(frmMain, "_mnuHelp").PerformClick();
+            Assert.True(startUp.Visible);
+            startUp.Close();
+            Assert.False(startUp.Visible);
+            Field<ToolStripMenuItem>(frmMain, "newsToolStripMenuItem").PerformClick();
+            Assert.True(startUp.Visible);
+            startUp.Close();
+
+            Field<ToolStripMenuItem>(frmMain, "_mnuSystemInfo").PerformClick();
+            FrmDebugInfo info = Application.OpenForms.OfType<FrmDebugInfo>().Single();
+            Assert.Contains("Graphics Configuration:", Get<RichTextBox>(info, "rtbDebug").Text);
+            info.Close();
             Close(frmMain);
         }
     }
