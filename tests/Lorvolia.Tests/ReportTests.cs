@@ -17,7 +17,7 @@ namespace Lorvolia.Tests
         /// A project as FrmNewProject and the forms leave it: client, site and contractor, and two coded
         /// sections (a crack with a photo in the first, a fracture in the second).
         /// </summary>
-        internal static Utils.ProjectDetails SurveyedProject(string name)
+        private static Utils.ProjectDetails SurveyedProject(string name)
         {
             var prj = new Utils.ProjectDetails { StrName = name, StrLocation = Path.Combine(DataFolder.Path, name) };
             Directory.CreateDirectory(prj.StrLocation);
