@@ -105,6 +105,46 @@ namespace Lorvolia.Tests
             File.Delete(file);
         }
 
+        [Fact]
+        public void AssetXmlListsItsPipesAndMarksAnUnknownNode()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(typeof(XmlTests).Assembly.Location), "data", "xml", "asset.xml");
+            using (var form = new FrmCreateProjectFromAssetXML())
+            {
+                // "Open XML Document" asks for the file: the file dialog is taken to the sample's folder, then given its
+                // name. Any other dialog (a message) is noted and closed.
+                string unexpected = null;
+                bool inFolder = false;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (dialog.Text != "Open")
+                        {
+                            unexpected = dialog.Text;
+                            dialog.Close();
+                            continue;
+                        }
+                        AllControls(dialog).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = inFolder ? Path.GetFileName(file) : Path.GetDirectoryName(file);
+                        AllControls(dialog).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                        inFolder = true;
+                    }
+                };
+                timer.Start();
+                form.Show();
+                ((Button)form.Controls["but_xmlOpen"]).PerformClick();
+                timer.Stop();
+
+                Assert.Null(unexpected);
+                Assert.Equal("Harbour Estates|Harbourton", form.Controls["textBox_Client"].Text + "|" + form.Controls["textBox_SiteTown"].Text);
+                var rows = ((ListView)form.Controls["lvSections"]).Items.Cast<ListViewItem>()
+                    .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)) + "|" + i.Tag);
+                Assert.Equal(new[] { "MH001|MH|D|MH002|", "MH001|MH|U|XX009|", "ZZ100|ZZ|D|unknown|bad" }, rows);
+                Assert.Equal("projects", ((TreeView)form.Controls["treeView1"]).Nodes[0].Text);
+            }
+        }
+
         /// <summary>
         /// A project as the program keeps it, with two sections coded with the shipped lookups ("[code]:text") and
         /// their observations, read back with GetProjectData as BuildXml reads it.
