@@ -426,9 +426,10 @@ namespace Lorvolia
                 _frmVideoFull.AddImageCapture(_grpImage);
 
                 _frmVideoFull.ShowInTaskbar = true;
-                _frmVideoFull.FormClosing += _frmVideoFull_FormClosing;
-                // ShowDialog blocks here until the enlarged window closes.
+                // ShowDialog blocks here until the enlarged window closes. The controls come back
+                // after it has closed: moved while it closes, Mono lays them out in it once more.
                 _frmVideoFull.ShowDialog();
+                _frmVideoFull_FormClosing(_frmVideoFull, null);
                 LogInfo("Video window enlargement spawned successfully.");
             }
             else
@@ -454,8 +455,8 @@ namespace Lorvolia
             _isTouchTransitioning = true;
 
             // Give focus back to this form
-            Controls.Add(_uCtrlVideo1);
             _uCtrlVideo1.Dock = DockStyle.None;
+            Controls.Add(_uCtrlVideo1);
             // Fixed restored size, with the maximum size capping any later resizing.
             _uCtrlVideo1.Size = new Size(360, 380);
             _uCtrlVideo1.MaximumSize = new Size(700, 760);
@@ -465,15 +466,16 @@ namespace Lorvolia
             try
             {
                 LogDebug("Restoring observations and image controls.");
+                // Undocked before they return, or the panel lays them out filled again.
+                _tabsObs.Dock = DockStyle.None;
+                _grpImage.Dock = DockStyle.None;
                 _pnlObservations.Controls.Add(this._tabsObs);
                 _pnlObservations.Controls.Add(this._grpImage);
 
-                _tabsObs.Dock = DockStyle.None;
                 _tabsObs.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
                 _tabsObs.Size = _obsTabsSize;
                 _tabsObs.Location = _obsTabsLocation;
 
-                _grpImage.Dock = DockStyle.None;
                 _grpImage.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                 _grpImage.Size = _grpImageSize;
                 _grpImage.Location = _grpImageLocation;

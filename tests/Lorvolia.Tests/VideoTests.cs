@@ -107,7 +107,7 @@ namespace Lorvolia.Tests
         }
 
         /// <summary>The device's verified compressor list, which the capture otherwise offers to make with a dialog.</summary>
-        static void CompressorList()
+        internal static void CompressorList()
         {
             string list = Path.Combine(Application.StartupPath, "Test Picture Camera.xml");
             if (!File.Exists(list))
