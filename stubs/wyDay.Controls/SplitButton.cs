@@ -37,8 +37,10 @@ namespace wyDay.Controls
 
         public override Size GetPreferredSize(Size proposedSize)
         {
+            // The text with its margins and the split part: Mono's base size holds the current width, so
+            // adding to it grew the button on every layout.
             Size size = base.GetPreferredSize(proposedSize);
-            return SplitMenuStrip == null ? size : new Size(size.Width + SplitWidth, size.Height);
+            return SplitMenuStrip == null ? size : new Size(TextRenderer.MeasureText(Text, Font).Width + 8 + SplitWidth, size.Height);
         }
 
         protected override void OnPaint(PaintEventArgs pevent)
