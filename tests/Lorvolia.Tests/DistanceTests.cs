@@ -93,7 +93,7 @@ namespace Lorvolia.Tests
         }
 
         // Each look closes the key again: Mono keeps an open key's values cached and would not see the host's updates.
-        static bool HostPublishes()
+        internal static bool HostPublishes()
         {
             using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RauschTab\\InspectionSoftware"))
                 return key?.GetValue("Distance") != null;

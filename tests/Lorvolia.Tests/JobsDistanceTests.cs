@@ -1,0 +1,131 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static Lorvolia.Tests.MainWindowTests;
+
+namespace Lorvolia.Tests
+{
+    public class JobsDistanceTests : IClassFixture<DataFolder>
+    {
+        static T Find<T>(Control c, string name) where T : Control => (T)c.Controls.Find(name, true).First();
+
+        static double Metres(FrmMain frmMain) => double.Parse(Field<Label>(frmMain, "lblMeters").Text, CultureInfo.InvariantCulture);
+
+        /// <summary>The distance shown after the reader has had time to send a few readings.</summary>
+        static double After(FrmMain frmMain, int ms)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (sw.ElapsedMilliseconds < ms) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            return Metres(frmMain);
+        }
+
+        static void Click(FrmMain frmMain, string item) => Field<ToolStripItem>(frmMain, item).PerformClick();
+
+        [Fact]
+        public void Distance_ProfileMadeInToolsDistanceReader_GivesDistanceAndSpeed_ResetOffsetClearOffsetDirectionAndZero()
+        {
+            var answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmBusy)).ToList())
+                {
+                    if (f is FrmDistanceReader)
+                    {
+                        Find<Button>(f, "_cbNew").PerformClick();
+                        Find<TextBox>(f, "_tbName").Text = "Wheel";
+                        Find<NumericUpDown>(f, "_nudCircumference").Value = 100;
+                        Find<NumericUpDown>(f, "_nudCpr").Value = 400;
+                        Find<Button>(f, "_cbSave").PerformClick();
+                    }
+                    else if (f is FrmGetValue)
+                    {
+                        Find<TextBox>(f, "_tbData").Text = "5";
+                        Find<Button>(f, "_cbOk").PerformClick();
+                        continue;
+                    }
+                    f.Close();
+                }
+            };
+            answer.Start();
+            try
+            {
+                FrmMain frmMain = OpenDemoProject();
+                Click(frmMain, "distanceReaderToolStripMenuItem");
+                ComboBox profiles = Field<ComboBox>(frmMain, "cBoxDistanceReader");
+                profiles.SelectedIndex = profiles.FindStringExact("Wheel");
+
+                // The simulated encoder pays out 0.25 m/s with this profile.
+                double first = After(frmMain, 600);
+                Assert.True(After(frmMain, 600) > first);
+                Assert.InRange(double.Parse(Field<Label>(frmMain, "lbMps").Text, CultureInfo.InvariantCulture), 0.15, 0.35);
+                // The Reset button leaves the speed and distance labels in sight.
+                Assert.True(Field<Control>(frmMain, "butResetDistance").Right <= Field<Label>(frmMain, "lbMps").Left);
+
+                Field<Button>(frmMain, "butResetDistance").PerformClick();
+                Assert.InRange(After(frmMain, 300), 0, 0.2);
+                Click(frmMain, "offsetToolStripMenuItem");
+                Assert.InRange(After(frmMain, 600), 5, 5.4);
+                Click(frmMain, "clearOffsetToolStripMenuItem");
+                Assert.InRange(After(frmMain, 300), 0, 0.5);
+                Click(frmMain, "changeDirectionToolStripMenuItem");
+                double turned = After(frmMain, 300);
+                Assert.True(After(frmMain, 600) < turned);
+                Click(frmMain, "zeroToolStripMenuItem");
+                Assert.InRange(After(frmMain, 300), -0.2, 0);
+
+                frmMain.Close();
+                PumpUntil(() => frmMain.IsDisposed);
+            }
+            finally
+            {
+                answer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RauschMode_DistanceFromTheInspectionSoftware_LostWhenItStops_BackWithReconnect()
+        {
+            const string key = "Software\\RauschTab\\InspectionSoftware";
+            string host = Path.Combine(Path.GetDirectoryName(typeof(DistanceTests).Assembly.Location), "RauschInspectionSoftware.exe");
+            Func<Process> start = () => Process.Start(new ProcessStartInfo("mono", "\"" + host + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            Process rausch = start();
+            try
+            {
+                PumpUntil(DistanceTests.HostPublishes, 10);
+                using (new ModalCloser())
+                {
+                    FrmMain frmMain = OpenDemoProject();
+                    ComboBox profiles = Field<ComboBox>(frmMain, "cBoxDistanceReader");
+                    Assert.True(frmMain.IsRausch);
+                    Assert.True(Field<ToolStripMenuItem>(frmMain, "reconnectDistanceReaderToolStripMenuItem").Available);
+                    Assert.False(Field<ToolStripMenuItem>(frmMain, "distanceReaderToolStripMenuItem").Enabled);
+                    double first = After(frmMain, 500);
+                    Assert.True(After(frmMain, 600) > first);
+                    Assert.True(profiles.Enabled);
+
+                    rausch.StandardInput.Close();
+                    rausch.WaitForExit(3000);
+                    PumpUntil(() => !profiles.Enabled, 5);
+                    rausch = start();
+                    PumpUntil(DistanceTests.HostPublishes, 10);
+                    Click(frmMain, "reconnectDistanceReaderToolStripMenuItem");
+                    PumpUntil(() => profiles.Enabled, 5);
+
+                    frmMain.Close();
+                    PumpUntil(() => frmMain.IsDisposed);
+                }
+            }
+            finally
+            {
+                rausch.StandardInput.Close();
+                if (!rausch.WaitForExit(3000)) rausch.Kill();
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            }
+        }
+    }
+}
