@@ -105,6 +105,9 @@ namespace Lorvolia.Tests
             finally
             {
                 answer.Dispose();
+                // The overlay timer outlives the closed window (the program ends with it); switched off, it does nothing.
+                Properties.Settings.Default.voEnabled = false;
+                Properties.Settings.Default.Save();
             }
         }
     }
