@@ -102,11 +102,11 @@ namespace Lorvolia.Tests
                     FrmMain frmMain = OpenDemoProject();
                     ComboBox profiles = Field<ComboBox>(frmMain, "cBoxDistanceReader");
                     Assert.True(frmMain.IsRausch);
-                    Assert.True(Field<ToolStripMenuItem>(frmMain, "reconnectDistanceReaderToolStripMenuItem").Available);
+                    Assert.True(Field<ToolStripMenuItem>(frmMain, "reconnectDistanceReaderToolStripMenuItem").Available, "reconnect");
                     Assert.False(Field<ToolStripMenuItem>(frmMain, "distanceReaderToolStripMenuItem").Enabled);
-                    double first = After(frmMain, 500);
-                    Assert.True(After(frmMain, 600) > first);
-                    Assert.True(profiles.Enabled);
+                    PumpUntil(() => profiles.Enabled, 5);
+                    double first = Metres(frmMain);
+                    PumpUntil(() => Metres(frmMain) > first, 5);
 
                     rausch.StandardInput.Close();
                     rausch.WaitForExit(3000);
