@@ -10,7 +10,7 @@ namespace Lorvolia
     /// Distance reader for Rausch mode. The Rausch inspection software owns the cable counter and
     /// keeps the distance in metres as the "Distance" value of its key
     /// HKCU\Software\RauschTab\InspectionSoftware. Setup, which "Reconnect Distance Reader" calls
-    /// again, reads it on a thread of its own until the value goes away; circumference and cpr are
+    /// again, reads it on a thread of its own until the key goes away; circumference and cpr are
     /// not needed, the software already counts in metres.
     /// </summary>
     internal class RauschDistanceReader : IDistanceReader
@@ -48,7 +48,13 @@ namespace Lorvolia
             {
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RAUSCH_KEY))
                 {
-                    if (key == null || !double.TryParse(Convert.ToString(key.GetValue("Distance"), CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out distance)) break;
+                    if (key == null) break;
+                    // A value missed while the software rewrites it is read again at the next poll.
+                    if (!double.TryParse(Convert.ToString(key.GetValue("Distance"), CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out distance))
+                    {
+                        Thread.Sleep(POLL_INTERVAL);
+                        continue;
+                    }
                 }
 
                 if (!connected)
