@@ -78,7 +78,7 @@ namespace Lorvolia
             // The project folder is the one holding the chosen file, and its last path segment is
             // the project name. For example, "C:\Surveys\Site A\project.sdf" gives the location
             // "C:\Surveys\Site A" and the name "Site A".
-            int ind = Path.GetDirectoryName(e.FileName).LastIndexOf("\\");
+            int ind = Path.GetDirectoryName(e.FileName).LastIndexOfAny(new[] { '\\', '/' });
 
             curPrjDetails.StrName = Path.GetDirectoryName(e.FileName).Substring(ind + 1);
             curPrjDetails.StrLocation = Path.GetDirectoryName(e.FileName);
@@ -103,7 +103,7 @@ namespace Lorvolia
                 {
                     Utils.ProjectDetails curPrjDetails = new Utils.ProjectDetails();
 
-                    int ind = Path.GetDirectoryName(openDialog.FileName).LastIndexOf("\\");
+                    int ind = Path.GetDirectoryName(openDialog.FileName).LastIndexOfAny(new[] { '\\', '/' });
                     curPrjDetails.StrName = Path.GetDirectoryName(openDialog.FileName).Substring(ind + 1);
                     curPrjDetails.StrLocation = Path.GetDirectoryName(openDialog.FileName);
 

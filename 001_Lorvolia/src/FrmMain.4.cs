@@ -496,6 +496,7 @@ namespace Lorvolia
 
                     LogInfo("Adding project to MRU list");
                     this._toolStripMruList1.AddRecentFileToMruList(Path.Combine(prj.StrLocation, prj.StrName + ".v55"));
+                    this.Enable();
 
                     LogDebug("Exiting UI update section");
                     return Task.CompletedTask;
@@ -830,6 +831,7 @@ namespace Lorvolia
 
             // Reset data set
             this.DsMain = new DataSet();
+            this.Enable();
 
             // Close site map form if open
             try

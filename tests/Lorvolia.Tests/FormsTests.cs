@@ -16,11 +16,11 @@ namespace Lorvolia.Tests
     /// </summary>
     public class FormsTests : IClassFixture<DataFolder>
     {
-        private static T Get<T>(object form, string field) =>
+        internal static T Get<T>(object form, string field) =>
             (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
 
         /// <summary>Runs act once a visible form that match accepts is open (a modal loop pumps the timer).</summary>
-        private static void WhenOpen(Func<Form, bool> match, Action<Form> act)
+        internal static void WhenOpen(Func<Form, bool> match, Action<Form> act)
         {
             var t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
