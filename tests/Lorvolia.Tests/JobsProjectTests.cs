@@ -11,9 +11,6 @@ namespace Lorvolia.Tests
     /// <summary>The File menu's project jobs, each from its menu item or button in FrmMain behind the licence gate.</summary>
     public class JobsProjectTests : IClassFixture<DataFolder>
     {
-        private static void Shot(string name) =>
-            System.Diagnostics.Process.Start("import", "-window root /tmp/jproject-" + name + ".png").WaitForExit();
-
         private static FrmMain Start()
         {
             using (ModalCloser closer = new ModalCloser())
@@ -46,7 +43,7 @@ namespace Lorvolia.Tests
                 WhenOpen(d => d.GetType().Name == "DialogForm", d => d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
                 Get<Button>(f, "_cbCreate").PerformClick();
             });
-            WhenOpen(f => f is FrmProjectManager, f => { Shot("pm"); Get<Button>(f, "_cbOk").PerformClick(); _managed = true; });
+            WhenOpen(f => f is FrmProjectManager, f => { Get<Button>(f, "_cbOk").PerformClick(); _managed = true; });
         }
 
         [Fact]
@@ -56,11 +53,10 @@ namespace Lorvolia.Tests
             string parent = Path.Combine(DataFolder.Path, "jobs-new");
             CreateProject("Brook Lane", parent);
             bool offered = false;
-            WhenOpen(f => f is FrmHeaderDetail, f => { Shot("header"); offered = true; Get<Button>(f, "_cbCancel").PerformClick(); });
+            WhenOpen(f => f is FrmHeaderDetail, f => { offered = true; Get<Button>(f, "_cbCancel").PerformClick(); });
 
             Field<ToolStripButton>(frmMain, "_toolBarButtonNew").PerformClick();
             PumpUntil(() => offered);
-            Shot("new");
 
             Assert.Equal("Brook Lane", frmMain.ActiveProject.StrName);
             Assert.True(File.Exists(Path.Combine(parent, "Brook Lane", "project.sdf")));
@@ -79,19 +75,16 @@ namespace Lorvolia.Tests
             {
                 d.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<ComboBox>()
                     .First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = xml;
-                Shot("xmlfile");
                 d.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "&Open").PerformClick();
             });
             WhenOpen(f => f is FrmXMLImport, f =>
             {
-                Shot("xmlimport");
                 ((Button)f.Controls.Find("butSelectAll", true)[0]).PerformClick();
                 ((Button)f.Controls.Find("butImport", true)[0]).PerformClick();
             });
 
             Field<ToolStripMenuItem>(frmMain, "newProjectFromXMLToolStripMenuItem").PerformClick();
             PumpUntil(() => _managed && !Application.OpenForms.OfType<FrmProjectManager>().Any());
-            Shot("newxml");
 
             Assert.Equal(2, Field<ListView>(frmMain, "_lvxHeaders").Items.Count);
             Exit(frmMain);
@@ -110,7 +103,6 @@ namespace Lorvolia.Tests
 
                 recent.DropDownItems[0].PerformClick();
                 PumpUntil(() => Field<ListView>(frmMain, "_lvxHeaders").Items.Count > 0);
-                Shot("recent");
 
                 Assert.Equal("Metric Demo Project", frmMain.ActiveProject.StrName);
                 Assert.Equal(listed, recent.RecentFileList);
@@ -124,7 +116,6 @@ namespace Lorvolia.Tests
             using (new ModalCloser())
             {
                 FrmMain frmMain = OpenDemoProject("albemarleTerraceToolStripMenuItem");
-                Shot("demo2");
 
                 Assert.Equal("Albemarle Terrace", frmMain.ActiveProject.StrName);
                 Assert.Equal(frmMain.DsMain.Tables["Headers"].Select("HeaderIndex > -1").Length, Field<ListView>(frmMain, "_lvxHeaders").Items.Count);
@@ -144,7 +135,6 @@ namespace Lorvolia.Tests
 
                 Field<ToolStripButton>(frmMain, "_toolBarButtonClose").PerformClick();
                 PumpUntil(() => frmMain.ActiveProject.StrLocation == null && Field<ListView>(frmMain, "_lvxHeaders").Items.Count == 0);
-                Shot("closed");
 
                 Assert.False(Field<ToolStripButton>(frmMain, "_toolBarButtonClose").Enabled);
                 System.Data.DataSet saved = new System.Data.DataSet();
