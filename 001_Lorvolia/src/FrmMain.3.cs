@@ -856,7 +856,7 @@ namespace Lorvolia
         {
             if (ProjectIsLoaded)
             {
-                string surv = DataManager.GetProjectContractor(ActiveProject).Surveyor;
+                string surv = DataManager.GetProjectContractor(ActiveProject)?.Surveyor;
                 if (!string.IsNullOrEmpty(surv))
                 {
                     // Single quotes are doubled so the name stays one literal in the filter
