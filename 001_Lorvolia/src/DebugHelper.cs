@@ -50,7 +50,7 @@ namespace Lorvolia
 
             string value = Environment.NewLine;
             
-            foreach (ManagementObject mo in mos.Get())
+            foreach (ManagementObject mo in Configurations(mos))
             {
                 foreach (PropertyData prop in mo.Properties)
                 {
@@ -66,6 +66,22 @@ namespace Lorvolia
             }
 
             return value;
+        }
+
+        /// <summary>
+        /// The query's results. Mono has no WMI (Get throws NotImplementedException): there no display
+        /// configuration is found.
+        /// </summary>
+        private static System.Collections.IEnumerable Configurations(ManagementObjectSearcher mos)
+        {
+            try
+            {
+                return mos.Get();
+            }
+            catch (NotImplementedException)
+            {
+                return new ManagementObject[0];
+            }
         }
 
         /// <summary>

@@ -263,7 +263,7 @@ namespace Lorvolia.Tests
 
             Field<ToolStripMenuItem>(frmMain, "_mnuSystemInfo").PerformClick();
             FrmDebugInfo info = Application.OpenForms.OfType<FrmDebugInfo>().Single();
-            Assert.Contains("Graphics Configuration:", Get<RichTextBox>(info, "rtbDebug").Text);
+            Assert.Contains("Capture Preview Graph:", Get<RichTextBox>(info, "rtbDebug").Text);
             info.Close();
             Close(frmMain);
         }
