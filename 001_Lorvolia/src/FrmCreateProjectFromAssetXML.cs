@@ -180,7 +180,9 @@ namespace Lorvolia
                 }
             }
             // The form is hidden rather than closed, so the loaded list and text boxes stay
-            // available.
+            // available. The result ends the dialog first: Mono re-enables the main window only
+            // for a dialog that ends with a result.
+            this.DialogResult = DialogResult.OK;
             this.Hide();
         }
     }

@@ -41,10 +41,10 @@ namespace Lorvolia.Tests
 
     public class MainWindowTests : IClassFixture<DataFolder>
     {
-        private static T Field<T>(object o, string name) =>
+        internal static T Field<T>(object o, string name) =>
             (T)typeof(FrmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-        private static void PumpUntil(Func<bool> done, int seconds = 60)
+        internal static void PumpUntil(Func<bool> done, int seconds = 60)
         {
             Stopwatch clock = Stopwatch.StartNew();
             while (!done() && clock.Elapsed.TotalSeconds < seconds)
@@ -62,7 +62,7 @@ namespace Lorvolia.Tests
             return videos.Cast<string[]>().Select(v => v[0]);
         }
 
-        private static FrmMain OpenDemoProject()
+        internal static FrmMain OpenDemoProject()
         {
             FrmMain frmMain = new FrmMain { IsProtected = true };
             frmMain.Show();
