@@ -21,8 +21,7 @@ namespace Lorvolia
         {
             var strm = new StringBuilder();
 
-            // Path.Combine throws if the systemroot variable is not set.
-            string sysInfoPath = Path.Combine(Environment.GetEnvironmentVariable("systemroot"), @"system32\systeminfo.exe");
+            string sysInfoPath = Path.Combine(Environment.GetEnvironmentVariable("systemroot") ?? "", @"system32\systeminfo.exe");
 
             // Returns an empty string when systeminfo.exe is missing.
             if (File.Exists(sysInfoPath))
@@ -51,7 +50,7 @@ namespace Lorvolia
 
             string value = Environment.NewLine;
             
-            foreach (ManagementObject mo in mos.Get())
+            foreach (ManagementObject mo in Configurations(mos))
             {
                 foreach (PropertyData prop in mo.Properties)
                 {
@@ -67,6 +66,22 @@ namespace Lorvolia
             }
 
             return value;
+        }
+
+        /// <summary>
+        /// The query's results. Mono has no WMI (Get throws NotImplementedException): there no display
+        /// configuration is found.
+        /// </summary>
+        private static System.Collections.IEnumerable Configurations(ManagementObjectSearcher mos)
+        {
+            try
+            {
+                return mos.Get();
+            }
+            catch (NotImplementedException)
+            {
+                return new ManagementObject[0];
+            }
         }
 
         /// <summary>

@@ -64,12 +64,12 @@ namespace Lorvolia.Tests
             return videos.Cast<string[]>().Select(v => v[0]);
         }
 
-        internal static FrmMain OpenDemoProject()
+        internal static FrmMain OpenDemoProject(string item = "_metricDemoProjectToolStripMenuItem")
         {
             FrmMain frmMain = new FrmMain { IsProtected = true };
             frmMain.Show();
             PumpUntil(() => frmMain.DataPath != null && frmMain.DsObs.Tables.Contains("Codes"));
-            Field<ToolStripMenuItem>(frmMain, "_metricDemoProjectToolStripMenuItem").PerformClick();
+            Field<ToolStripMenuItem>(frmMain, item).PerformClick();
             PumpUntil(() => Field<ListView>(frmMain, "_lvxHeaders").Items.Count > 0 && Field<ListView>(frmMain, "_lvObservations").Items.Count > 0);
             return frmMain;
         }
