@@ -274,7 +274,7 @@ namespace Lorvolia.Tests
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
             }
-            System.IO.Directory.Delete(dir, true);
+            // The folder stays: the file dialog remembers it as its last folder for the next one.
         }
     }
 }
