@@ -12,18 +12,15 @@ namespace Lorvolia.Tests
 {
     public class JobsReportTests : IClassFixture<DataFolder>
     {
-        private static T Get<T>(Form f, string name) =>
-            (T)f.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
-
         private static (Func<Form, bool>, Action<Form>) Press(Func<Form, bool> match, string button) =>
             (match, f => f.BeginInvoke((Action)(() => All(f).OfType<Button>().First(b => b.Text == button).PerformClick())));
 
         /// <summary>The Report Manager, once idle and once done is true, generates the type given.</summary>
         private static (Func<Form, bool>, Action<Form>) Generate(Func<bool> done, string type) =>
-            (f => f is FrmReportManager && Get<Button>(f, "_cbGenerate").Enabled && done(), f =>
+            (f => f is FrmReportManager && Field<Button>(f, "_cbGenerate").Enabled && done(), f =>
             {
-                Get<ComboBox>(f, "_cboxType").Text = type;
-                f.BeginInvoke((Action)(() => Get<Button>(f, "_cbGenerate").PerformClick()));
+                Field<ComboBox>(f, "_cboxType").Text = type;
+                f.BeginInvoke((Action)(() => Field<Button>(f, "_cbGenerate").PerformClick()));
             });
 
         [Fact]
@@ -64,7 +61,7 @@ namespace Lorvolia.Tests
             using (Answer(edit("Surveyed by Drains Ltd.")))
                 Field<ToolStripMenuItem>(frmMain, "detailPageToolStripMenuItem").PerformClick();
             string type = null;
-            using (Answer((f => f is FrmReportManager, f => { type = Get<ComboBox>(f, "_cboxType").Text; f.Close(); })))
+            using (Answer((f => f is FrmReportManager, f => { type = Field<ComboBox>(f, "_cboxType").Text; f.Close(); })))
                 Field<ToolStripMenuItem>(frmMain, "_mnuReportHtml").PerformClick();
 
             Assert.Equal(new[] { "Success: XML export completed successfully." }, Messages);
