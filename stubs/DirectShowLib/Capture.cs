@@ -26,9 +26,25 @@ namespace DirectShowLib
         int captured;
         Thread worker;
         volatile bool run;
+        // The clock's characters, drawn once on the thread that makes the device: text drawing is not thread-safe in
+        // Mono's System.Drawing (libgdiplus), so the worker only copies these pictures.
+        const string Chars = "0123456789:. #";
+        static Bitmap[] glyphs;
 
         public TestCamera()
         {
+            if (glyphs == null)
+                using (Font font = new Font(FontFamily.GenericMonospace, 28, FontStyle.Bold))
+                    glyphs = Array.ConvertAll(Chars.ToCharArray(), c =>
+                    {
+                        Bitmap b = new Bitmap(24, 44);
+                        using (Graphics g = Graphics.FromImage(b))
+                        {
+                            g.Clear(Color.Black);
+                            g.DrawString(c.ToString(), font, Brushes.White, -4, 0);
+                        }
+                        return b;
+                    });
             CapturePin = new Pin(this, PinDirection.Output, PinCategory.Capture);
             pins = new IPin[] { new Pin(this, PinDirection.Output, PinCategory.Preview), CapturePin };
         }
@@ -61,10 +77,9 @@ namespace DirectShowLib
             Stopwatch sw = Stopwatch.StartNew();
             using (Bitmap b = new Bitmap(PictureSize.Width, PictureSize.Height))
             using (Graphics g = Graphics.FromImage(b))
-            using (Font font = new Font(FontFamily.GenericMonospace, 28, FontStyle.Bold))
                 for (long n = 0; run; n++)
                 {
-                    Draw(g, b.Size, font, n);
+                    Draw(g, b.Size, n);
                     Frame f = Frame.FromBitmap(b);
                     latest = f;
                     Interlocked.Increment(ref captured);
@@ -77,7 +92,7 @@ namespace DirectShowLib
         }
 
         /// <summary>Colour bars, a bar sweeping across once a second, and the clock with the frame number.</summary>
-        static void Draw(Graphics g, Size s, Font font, long n)
+        static void Draw(Graphics g, Size s, long n)
         {
             Color[] bars = { Color.White, Color.Yellow, Color.Cyan, Color.Lime, Color.Magenta, Color.Red, Color.Blue };
             int w = s.Width / bars.Length + 1;
@@ -87,9 +102,9 @@ namespace DirectShowLib
                 g.FillRectangle(br, 0, s.Height * 2 / 3, s.Width, s.Height / 3);
             g.FillRectangle(Brushes.Black, (int)(n % Fps) * s.Width / Fps, s.Height * 2 / 3, s.Width / Fps, s.Height / 3);
             string text = DateTime.Now.ToString("HH:mm:ss.ff", CultureInfo.InvariantCulture) + "  #" + n;
-            SizeF ts = g.MeasureString(text, font);
-            g.FillRectangle(Brushes.Black, 0, s.Height / 3 - ts.Height / 2, ts.Width + 20, ts.Height);
-            g.DrawString(text, font, Brushes.White, 10, s.Height / 3 - ts.Height / 2);
+            g.FillRectangle(Brushes.Black, 0, s.Height / 3 - 22, text.Length * 24 + 20, 44);
+            for (int i = 0; i < text.Length; i++)
+                g.DrawImageUnscaled(glyphs[Chars.IndexOf(text[i])], 10 + i * 24, s.Height / 3 - 22);
         }
     }
 
