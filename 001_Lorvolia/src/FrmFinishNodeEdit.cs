@@ -71,14 +71,6 @@ namespace Lorvolia
         public bool MisconnectionPresent { get => cboxMisconnection.Checked; set => cboxMisconnection.Checked = value; }
         public string SummaryText { get => _txtSummary.Text; set => _txtSummary.Text = value; }
 
-        /// <summary>
-        /// Writes the grade picked in the combo into the section's header row.
-        /// </summary>
-        public void UpdateDRbGrade()
-        {
-            _dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["DrbGrade"] = DRbGrade;
-        }
-
         public FrmFinishNodeEdit(int nStartLeft, int nStartTop, ref DataSet dsMain, int nHeaderIndex, int nObsIndex, bool bNew, Utils.ProjectDetails prj, string l_SOcr, string changeStartCode = null)
 		{
 			InitializeComponent();
