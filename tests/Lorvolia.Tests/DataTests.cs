@@ -64,7 +64,7 @@ namespace Lorvolia.Tests
 
     public class DataTests : IClassFixture<DataFolder>
     {
-        private static Utils.ProjectDetails NewProject(string name)
+        internal static Utils.ProjectDetails NewProject(string name)
         {
             // As FrmNewProject: the folder, project.sdf copied from blankProj.sdf, the date, the observation codes.
             var prj = new Utils.ProjectDetails { StrName = name, StrLocation = Path.Combine(DataFolder.Path, name) };

@@ -19,11 +19,7 @@ namespace Lorvolia.Tests
         /// </summary>
         private static Utils.ProjectDetails SurveyedProject(string name)
         {
-            var prj = new Utils.ProjectDetails { StrName = name, StrLocation = Path.Combine(DataFolder.Path, name) };
-            Directory.CreateDirectory(prj.StrLocation);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "blankProj.sdf"), Path.Combine(prj.StrLocation, "project.sdf"), true);
-            Assert.True(DataManager.SetProjectDate(prj));
-            Assert.True(DataManager.MergeObservationsWithProject(prj));
+            var prj = DataTests.NewProject(name);
 
             DataSet dsProj = null;
             DataManager.GetProjectSpecifics(prj, ref dsProj);

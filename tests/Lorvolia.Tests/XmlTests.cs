@@ -151,11 +151,7 @@ namespace Lorvolia.Tests
         /// </summary>
         private static (Utils.ProjectDetails prj, DataSet ds) ProjectWithTwoSections(string name)
         {
-            var prj = new Utils.ProjectDetails { StrName = name, StrLocation = Path.Combine(DataFolder.Path, name) };
-            Directory.CreateDirectory(prj.StrLocation);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "blankProj.sdf"), Path.Combine(prj.StrLocation, "project.sdf"), true);
-            Assert.True(DataManager.SetProjectDate(prj));
-            Assert.True(DataManager.MergeObservationsWithProject(prj));
+            var prj = DataTests.NewProject(name);
             DataSet ds = null;
             Assert.True(DataManager.GetProjectData(ref ds, prj));
             AddSection(ds, 1, "SK1001", "SK1002", 23.4, ("MH", 0, 0), ("WL", 0.5, 5), ("CC", 7.25, 0), ("MHF", 23.4, 0));
