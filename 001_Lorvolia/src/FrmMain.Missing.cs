@@ -362,19 +362,25 @@ namespace Lorvolia
 
         /// <summary>
         /// Fills the profile combo with the distance-reader profiles from the local database, after
-        /// the entries the designer gives it.
+        /// the entries the designer gives it. The profile chosen before is chosen again by its id,
+        /// with its values as saved now; the combo's handler is held off while the old items go.
         /// </summary>
         private void PopulateCounterProfiles()
         {
             InvokeIfNeeded(() =>
             {
+                int? chosen = ((cBoxDistanceReader.SelectedItem as ComboboxItem)?.Tag as DistanceReaderProfile)?.id;
+                cBoxDistanceReader.SelectedIndexChanged -= cBoxDistanceReader_SelectedIndexChanged;
+                cBoxDistanceReader.SelectedIndex = -1;
                 foreach (ComboboxItem item in cBoxDistanceReader.Items.OfType<ComboboxItem>().ToList())
                 {
                     cBoxDistanceReader.Items.Remove(item);
                 }
+                cBoxDistanceReader.SelectedIndexChanged += cBoxDistanceReader_SelectedIndexChanged;
                 foreach (DistanceReaderProfile profile in DataManager.GetDistanceReaderProfiles())
                 {
-                    cBoxDistanceReader.Items.Add(new ComboboxItem(profile.profileName, profile.circumference, profile));
+                    int index = cBoxDistanceReader.Items.Add(new ComboboxItem(profile.profileName, profile.circumference, profile));
+                    if (profile.id == chosen) cBoxDistanceReader.SelectedIndex = index;
                 }
                 if (cBoxDistanceReader.SelectedIndex < 0)
                 {
@@ -420,6 +426,8 @@ namespace Lorvolia
                 if (connected)
                 {
                     SetSavedDistanceProfileLive();
+                    // Choosing the profile already chosen doesn't run the combo's handler.
+                    butResetDistance.Enabled = cBoxDistanceReader.SelectedItem is ComboboxItem;
                 }
                 else
                 {

@@ -35,9 +35,12 @@ namespace Lorvolia.Tests
                 {
                     if (f is FrmDistanceReader)
                     {
-                        Find<Button>(f, "_cbNew").PerformClick();
-                        Find<TextBox>(f, "_tbName").Text = "Wheel";
-                        Find<NumericUpDown>(f, "_nudCircumference").Value = 100;
+                        // First "Wheel" is made; the second time it is renamed and given half the circumference.
+                        ListBox list = Find<ListBox>(f, "_lbProfiles");
+                        int wheel = list.FindStringExact("Wheel");
+                        if (wheel < 0) Find<Button>(f, "_cbNew").PerformClick(); else list.SelectedIndex = wheel;
+                        Find<TextBox>(f, "_tbName").Text = wheel < 0 ? "Wheel" : "Wheel 2";
+                        Find<NumericUpDown>(f, "_nudCircumference").Value = wheel < 0 ? 100 : 50;
                         Find<NumericUpDown>(f, "_nudCpr").Value = 400;
                         Find<Button>(f, "_cbSave").PerformClick();
                     }
@@ -62,6 +65,12 @@ namespace Lorvolia.Tests
                 double first = After(frmMain, 600);
                 Assert.True(After(frmMain, 600) > first);
                 Assert.InRange(double.Parse(Field<Label>(frmMain, "lbMps").Text, CultureInfo.InvariantCulture), 0.15, 0.35);
+                // Edited in the dialog again, the chosen profile stays chosen and in use with its new values.
+                Click(frmMain, "distanceReaderToolStripMenuItem");
+                Assert.Equal("Wheel 2", profiles.Text);
+                After(frmMain, 600);
+                Assert.InRange(double.Parse(Field<Label>(frmMain, "lbMps").Text, CultureInfo.InvariantCulture), 0.08, 0.18);
+                Assert.True(Field<Button>(frmMain, "butResetDistance").Enabled);
                 // The Reset button leaves the speed and distance labels in sight.
                 Assert.True(Field<Control>(frmMain, "butResetDistance").Right <= Field<Label>(frmMain, "lbMps").Left);
 
@@ -99,22 +108,26 @@ namespace Lorvolia.Tests
                 PumpUntil(DistanceTests.HostPublishes, 10);
                 using (new ModalCloser())
                 {
+                    DataManager.AddDistanceReaderProfile(new DistanceReaderProfile { profileName = "Rausch", circumference = 100, cpr = 400 });
                     FrmMain frmMain = OpenDemoProject();
                     ComboBox profiles = Field<ComboBox>(frmMain, "cBoxDistanceReader");
+                    Button reset = Field<Button>(frmMain, "butResetDistance");
                     Assert.True(frmMain.IsRausch);
                     Assert.True(Field<ToolStripMenuItem>(frmMain, "reconnectDistanceReaderToolStripMenuItem").Available, "reconnect");
                     Assert.False(Field<ToolStripMenuItem>(frmMain, "distanceReaderToolStripMenuItem").Enabled);
                     PumpUntil(() => profiles.Enabled, 5);
+                    profiles.SelectedIndex = profiles.FindStringExact("Rausch");
+                    Assert.True(reset.Enabled);
                     double first = Metres(frmMain);
                     PumpUntil(() => Metres(frmMain) > first, 5);
 
                     rausch.StandardInput.Close();
                     rausch.WaitForExit(3000);
-                    PumpUntil(() => !profiles.Enabled, 5);
+                    PumpUntil(() => !profiles.Enabled && !reset.Enabled, 5);
                     rausch = start();
                     PumpUntil(DistanceTests.HostPublishes, 10);
                     Click(frmMain, "reconnectDistanceReaderToolStripMenuItem");
-                    PumpUntil(() => profiles.Enabled, 5);
+                    PumpUntil(() => profiles.Enabled && reset.Enabled, 5);
 
                     frmMain.Close();
                     PumpUntil(() => frmMain.IsDisposed);
