@@ -45,7 +45,22 @@ namespace Lorvolia
         private LinkLabel AddLink(string text, Uri address, int top)
         {
             LinkLabel lnk = new LinkLabel { Text = text, Tag = address, Location = new Point(20, top), AutoSize = true };
-            lnk.LinkClicked += (sender, e) => Process.Start(((Uri)lnk.Tag).AbsoluteUri);
+            lnk.LinkClicked += (sender, e) =>
+            {
+                // Mono can't hand an address to the browser itself, so off Windows it goes to
+                // xdg-open; a link that can't be opened is told rather than ending the program.
+                try
+                {
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        Process.Start("xdg-open", "\"" + ((Uri)lnk.Tag).AbsoluteUri + "\"");
+                    else
+                        Process.Start(((Uri)lnk.Tag).AbsoluteUri);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            };
             Controls.Add(lnk);
             return lnk;
         }
