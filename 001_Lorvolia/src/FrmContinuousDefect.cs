@@ -2414,11 +2414,19 @@ namespace Lorvolia
 
 		/// <summary>
 		/// Runs the control's Validating handlers without moving focus. This relies on a non-public
-		/// Control method of this exact name.
+		/// Control method of this exact name; where it is missing (Mono), the protected OnValidating
+		/// raises the same handlers.
 		/// </summary>
 		private void ValidateControl(Control control)
 		{
-			control.GetType().InvokeMember("PerformControlValidation", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, control, new object[] { true });
+			try
+			{
+				control.GetType().InvokeMember("PerformControlValidation", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, control, new object[] { true });
+			}
+			catch (MissingMethodException)
+			{
+				control.GetType().InvokeMember("OnValidating", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, control, new object[] { new CancelEventArgs() });
+			}
 		}
 
 		/// <summary>

@@ -1020,14 +1020,17 @@ namespace Lorvolia
                 {
                     // Group names come from the active profile. Reversing them and then inserting
                     // each one at position 0 restores their query order ahead of "All": groups A,
-                    // B, C become tabs A, B, C, All. Nodes get no group tabs.
+                    // B, C become tabs A, B, C, All. Nodes get no group tabs. "All" stays selected
+                    // (Mono keeps the selected index, not the tab, through an insert).
                     DataRow[] profileGroups = _dsObs.Tables["ProfileMembership"].Select("ProfileName = '" + profileName + "'");
                     Array.Reverse(profileGroups);
+                    TabPage selectedTab = this._tabMaster.SelectedTab;
 
                     foreach (DataRow profileGroup in profileGroups)
                     {
                         this._tabMaster.TabPages.Insert(0, profileGroup["GroupName"].ToString());
                     }
+                    this._tabMaster.SelectedTab = selectedTab;
                 }
 
                 RefreshCodes();
@@ -2502,10 +2505,19 @@ namespace Lorvolia
         private void ValidateControl(Control control)
         {
             // This invokes a non-public framework member by reflection to raise the control's
-            // validation on demand. The member is not part of the public API.
-            control.GetType().InvokeMember("PerformControlValidation",
-                System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.NonPublic |
-                    System.Reflection.BindingFlags.Instance, null, control, new object[] { true });
+            // validation on demand. The member is not part of the public API; where it is missing
+            // (Mono), the protected OnValidating raises the same Validating handlers.
+            try
+            {
+                control.GetType().InvokeMember("PerformControlValidation",
+                    System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.NonPublic |
+                        System.Reflection.BindingFlags.Instance, null, control, new object[] { true });
+            }
+            catch (MissingMethodException)
+            {
+                control.GetType().InvokeMember("OnValidating", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.NonPublic |
+                    System.Reflection.BindingFlags.Instance, null, control, new object[] { new CancelEventArgs() });
+            }
         }
 
         private void tbClockFrom_Validating(object sender, CancelEventArgs e)

@@ -2298,16 +2298,28 @@ namespace Lorvolia
         }
 
         // Call PerformControlValidation as such OjnectName.ValidateControl(OjnectName) too trigger the showing validation error balloons 
+        // (where it is missing, as under Mono, the protected OnValidating raises the same Validating handlers).
         // This will place the cursor in the desired control.
         // An attempt was made to go to the first erroneous control but that wasn't always the same
         // for different reasons.
         private void ValidateControl(Control control)
         {
-            control.GetType().InvokeMember("PerformControlValidation",
-           System.Reflection.BindingFlags.InvokeMethod |
-           System.Reflection.BindingFlags.Instance |
-           System.Reflection.BindingFlags.NonPublic,
-           null, control, new object[] { true });
+            try
+            {
+                control.GetType().InvokeMember("PerformControlValidation",
+               System.Reflection.BindingFlags.InvokeMethod |
+               System.Reflection.BindingFlags.Instance |
+               System.Reflection.BindingFlags.NonPublic,
+               null, control, new object[] { true });
+            }
+            catch (MissingMethodException)
+            {
+                control.GetType().InvokeMember("OnValidating",
+               System.Reflection.BindingFlags.InvokeMethod |
+               System.Reflection.BindingFlags.Instance |
+               System.Reflection.BindingFlags.NonPublic,
+               null, control, new object[] { new CancelEventArgs() });
+            }
         }
          
         private void tbClockFrom_Validating(object sender, CancelEventArgs e)

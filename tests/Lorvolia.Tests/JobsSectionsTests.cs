@@ -37,16 +37,10 @@ namespace Lorvolia.Tests
             return f => answered.Add(f) && answer(f);
         }
 
-        /// <summary>Picks a code in FrmObservation's list on the tab of its group, then saves.</summary>
-        private static bool SaveObservation(Form f, string tab, string code)
+        /// <summary>Saves FrmObservation with the code it opened with.</summary>
+        private static bool SaveObservation(Form f)
         {
             if (!(f is FrmObservation)) return false;
-            if (tab != null)
-            {
-                TabControl tabs = Field<TabControl>(f, "_tabMaster");
-                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(t => t.Text == tab);
-                Select(Field<ListView>(f, "_lvCodes"), code);
-            }
             Field<Button>(f, "_cbOk").PerformClick();
             return true;
         }
@@ -159,24 +153,36 @@ namespace Lorvolia.Tests
                 Assert.Equal("", saved(9999)["Specifics"]);
                 Assert.Equal(Color.White, headers.SelectedItems[0].BackColor);
 
-                // New Observation (no video: no frame) with the code the form offers.
+                // The crack at a joint (CCJ, not in the first group's tab) opens with its code and moves.
                 Select(observations, "2");
-                closer.Answer = Once(f => SaveObservation(f, null, null));
+                closer.Answer = Once(f =>
+                {
+                    if (!(f is FrmObservation)) return false;
+                    Field<Control>(f, "_tbPos").Text = "6.5";
+                    return SaveObservation(f);
+                });
+                Invoke(frmMain, "lvObservations_DoubleClick", observations, EventArgs.Empty);
+                PumpUntil(() => observations.SelectedItems.Count > 0 && observations.SelectedItems[0].SubItems[1].Text == "06.50");
+                Assert.Equal("6.5|True", saved(2)["Posistion"] + "|" + saved(2)["Joint"]);
+
+                // New Observation (no video: no frame) with the code the form offers, the first in "All": Broken, grade 4.
+                Select(observations, "2");
+                closer.Answer = Once(f => SaveObservation(f));
                 Field<Button>(frmMain, "_cbObsNew").PerformClick();
                 PumpUntil(() => observations.Items.Count == 7);
 
-                // A code dragged from Defect Codes onto the Pipeline Diagram: Broken, grade 4.
+                // A code dragged from Defect Codes onto the Pipeline Diagram: Broken, grade 4, saved as it opens.
                 string highBefore = high.Text, totalBefore = total.Text;
                 PipeLineControl pipe = Field<PipeLineControl>(frmMain, "_pipeLineControl1");
                 Point at = pipe.PointToScreen(new Point(40, 120));
                 DragEventArgs drag = new DragEventArgs(new DataObject("B"), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move);
-                closer.Answer = Once(f => SaveObservation(f, "Structural", "B"));
+                closer.Answer = Once(f => SaveObservation(f));
                 Invoke(frmMain, "pipeLineControl1_DragEnter", pipe, drag);
                 Invoke(frmMain, "pipeLineControl1_DragDrop", pipe, drag);
                 PumpUntil(() => observations.Items.Count == 8);
                 Assert.Equal("B", observations.SelectedItems[0].SubItems[3].Text);
                 Assert.Equal((int.Parse(highBefore) + 1) + "|" + (int.Parse(totalBefore) + 1), high.Text + "|" + total.Text);
-                Assert.Equal("1", headers.SelectedItems[0].SubItems[9].Text);
+                Assert.Equal("2", headers.SelectedItems[0].SubItems[9].Text);
                 string added = observations.SelectedItems[0].Text;
 
                 // Edit moves it.
@@ -184,7 +190,7 @@ namespace Lorvolia.Tests
                 {
                     if (!(f is FrmObservation)) return false;
                     Field<Control>(f, "_tbPos").Text = "12.5";
-                    return SaveObservation(f, "Structural", "B");
+                    return SaveObservation(f);
                 });
                 Field<MenuItem>(frmMain, "_menuItemObsEdit").PerformClick();
                 PumpUntil(() => observations.SelectedItems.Count > 0 && observations.SelectedItems[0].SubItems[1].Text == "12.50");
@@ -199,7 +205,7 @@ namespace Lorvolia.Tests
                 Field<Button>(frmMain, "_cbObsRemove").PerformClick();
                 Assert.Null(saved(int.Parse(added)));
                 Assert.Equal("Behind the junction", saved(3)["Comments"]);
-                Assert.Equal(highBefore + "|" + totalBefore + "|0", high.Text + "|" + total.Text + "|" + headers.SelectedItems[0].SubItems[9].Text);
+                Assert.Equal(highBefore + "|" + totalBefore + "|1", high.Text + "|" + total.Text + "|" + headers.SelectedItems[0].SubItems[9].Text);
 
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
