@@ -1016,24 +1016,26 @@ namespace Lorvolia
                 {
                 }
 
+                TabPage selectedTab = this._tabMaster.SelectedTab;
                 if (profileName != "" && !_bNode)
                 {
                     // Group names come from the active profile. Reversing them and then inserting
                     // each one at position 0 restores their query order ahead of "All": groups A,
-                    // B, C become tabs A, B, C, All. Nodes get no group tabs. "All" stays selected
-                    // (Mono keeps the selected index, not the tab, through an insert).
+                    // B, C become tabs A, B, C, All. Nodes get no group tabs.
                     DataRow[] profileGroups = _dsObs.Tables["ProfileMembership"].Select("ProfileName = '" + profileName + "'");
                     Array.Reverse(profileGroups);
-                    TabPage selectedTab = this._tabMaster.SelectedTab;
 
                     foreach (DataRow profileGroup in profileGroups)
                     {
                         this._tabMaster.TabPages.Insert(0, profileGroup["GroupName"].ToString());
                     }
-                    this._tabMaster.SelectedTab = selectedTab;
                 }
 
                 RefreshCodes();
+                // "All" stays selected: Mono keeps the selected index, not the tab, through an
+                // insert, and re-selecting it there raises tabMaster_SelectedIndexChanged, which
+                // lists its codes afresh.
+                this._tabMaster.SelectedTab = selectedTab;
 
                 if (_bNew)
                 {

@@ -153,16 +153,20 @@ namespace Lorvolia.Tests
                 Assert.Equal("", saved(9999)["Specifics"]);
                 Assert.Equal(Color.White, headers.SelectedItems[0].BackColor);
 
-                // The crack at a joint (CCJ, not in the first group's tab) opens with its code and moves.
+                // The crack at a joint (CCJ, not in the first group's tab) opens on "All" with its code and moves.
                 Select(observations, "2");
+                string opened = null;
                 closer.Answer = Once(f =>
                 {
                     if (!(f is FrmObservation)) return false;
+                    ListView codes = Field<ListView>(f, "_lvCodes");
+                    opened = codes.SelectedItems[0].Text + "|" + codes.Items.Count;
                     Field<Control>(f, "_tbPos").Text = "6.5";
                     return SaveObservation(f);
                 });
                 Invoke(frmMain, "lvObservations_DoubleClick", observations, EventArgs.Empty);
                 PumpUntil(() => observations.SelectedItems.Count > 0 && observations.SelectedItems[0].SubItems[1].Text == "06.50");
+                Assert.Equal("CC|" + frmMain.DsObs.Tables["Codes"].Select("StartNode = false AND EndNode = false").Length, opened);
                 Assert.Equal("6.5|True", saved(2)["Posistion"] + "|" + saved(2)["Joint"]);
 
                 // New Observation (no video: no frame) with the code the form offers, the first in "All": Broken, grade 4.
