@@ -160,7 +160,7 @@ namespace Lorvolia.Tests
                 {
                     if (!(f is FrmObservation)) return false;
                     ListView codes = Field<ListView>(f, "_lvCodes");
-                    opened = codes.SelectedItems[0].Text + "|" + codes.Items.Count;
+                    opened = string.Join(",", codes.SelectedItems.Cast<ListViewItem>().Select(i => i.Text)) + "|" + codes.Items.Count;
                     Field<Control>(f, "_tbPos").Text = "6.5";
                     return SaveObservation(f);
                 });
