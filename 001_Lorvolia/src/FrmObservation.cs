@@ -1016,6 +1016,7 @@ namespace Lorvolia
                 {
                 }
 
+                TabPage selectedTab = this._tabMaster.SelectedTab;
                 if (profileName != "" && !_bNode)
                 {
                     // Group names come from the active profile. Reversing them and then inserting
@@ -1031,6 +1032,10 @@ namespace Lorvolia
                 }
 
                 RefreshCodes();
+                // "All" stays selected: Mono keeps the selected index, not the tab, through an
+                // insert, and re-selecting it there raises tabMaster_SelectedIndexChanged, which
+                // lists its codes afresh.
+                this._tabMaster.SelectedTab = selectedTab;
 
                 if (_bNew)
                 {
@@ -2502,10 +2507,19 @@ namespace Lorvolia
         private void ValidateControl(Control control)
         {
             // This invokes a non-public framework member by reflection to raise the control's
-            // validation on demand. The member is not part of the public API.
-            control.GetType().InvokeMember("PerformControlValidation",
-                System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.NonPublic |
-                    System.Reflection.BindingFlags.Instance, null, control, new object[] { true });
+            // validation on demand. The member is not part of the public API; where it is missing
+            // (Mono), the protected OnValidating raises the same Validating handlers.
+            try
+            {
+                control.GetType().InvokeMember("PerformControlValidation",
+                    System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.NonPublic |
+                        System.Reflection.BindingFlags.Instance, null, control, new object[] { true });
+            }
+            catch (MissingMethodException)
+            {
+                control.GetType().InvokeMember("OnValidating", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.NonPublic |
+                    System.Reflection.BindingFlags.Instance, null, control, new object[] { new CancelEventArgs() });
+            }
         }
 
         private void tbClockFrom_Validating(object sender, CancelEventArgs e)
