@@ -274,11 +274,11 @@ namespace Lorvolia
             // exists.
             if (File.Exists(sitePlan))
             {
-                img = new Bitmap(sitePlan);
+                img = DataManager.GetProjectPlan(_prj, false);
             }
             else if (File.Exists(oldSitePlan))
             {
-                img = new Bitmap(oldSitePlan);
+                img = DataManager.GetProjectPlan(_prj, true);
             }
             
             if (img != null)

@@ -425,6 +425,7 @@ namespace Lorvolia
             this._tbSiteName.Name = "_tbSiteName";
             this._tbSiteName.Size = new System.Drawing.Size(224, 20);
             this._tbSiteName.TabIndex = 44;
+            this._tbSiteName.Validating += new System.ComponentModel.CancelEventHandler(this.tbAll_Validating);
             // 
             // _label24
             // 
@@ -664,6 +665,7 @@ namespace Lorvolia
             this._tbClientName.Name = "_tbClientName";
             this._tbClientName.Size = new System.Drawing.Size(224, 20);
             this._tbClientName.TabIndex = 23;
+            this._tbClientName.Validating += new System.ComponentModel.CancelEventHandler(this.tbAll_Validating);
             // 
             // _label5
             // 
@@ -1259,8 +1261,9 @@ namespace Lorvolia
 			_tbClientTel.Text = _tbSiteTel.Text;
 			_tbClientTown.Text = _tbSiteTown.Text;
 			_tbClientZip.Text = _tbSiteZip.Text;
-			// Setting Text alone does not reach the data row. Ending the edit on one Client
-			// binding commits every Client field, because they share a binding manager.
+			// Setting Text alone does not reach the data row. Each Client binding writes its box
+			// into the row, and ending the edit on their shared binding manager commits them.
+			foreach (Binding b in _tbClientZip.DataBindings["Text"].BindingManagerBase.Bindings) b.WriteValue();
 			_tbClientZip.DataBindings["Text"].BindingManagerBase.EndCurrentEdit();
 		}
 
@@ -1276,8 +1279,8 @@ namespace Lorvolia
 			_tbSiteTel.Text = _tbClientTel.Text;
 			_tbSiteTown.Text = _tbClientTown.Text;
 			_tbSiteZip.Text = _tbClientZip.Text;
-			// Ending the edit on one Site binding commits every Site field, for the same
-			// shared-binding-manager reason.
+			// The Site bindings are written and committed the same way.
+			foreach (Binding b in _tbSiteZip.DataBindings["Text"].BindingManagerBase.Bindings) b.WriteValue();
 			_tbSiteZip.DataBindings["Text"].BindingManagerBase.EndCurrentEdit();
 		}
 
@@ -1326,8 +1329,9 @@ namespace Lorvolia
                             _tbClientTown.Text = ds.Tables["Client"].Rows[0]["City"].ToString();
                             _tbClientZip.Text = ds.Tables["Client"].Rows[0]["Zip"].ToString();
 
-                            // This commits the imported Client values to the row through the
-                            // shared binding manager.
+                            // This writes the imported Client values into the row and commits
+                            // them through the shared binding manager.
+                            foreach (Binding b in _tbClientZip.DataBindings["Text"].BindingManagerBase.Bindings) b.WriteValue();
                             _tbClientZip.DataBindings["Text"].BindingManagerBase.EndCurrentEdit();
                         }
                         else
@@ -1345,8 +1349,9 @@ namespace Lorvolia
                             _tbSiteTown.Text = ds.Tables["Site"].Rows[0]["City"].ToString();
                             _tbSiteZip.Text = ds.Tables["Site"].Rows[0]["Zip"].ToString();
 
-                            // This commits the imported Site values to the row through the shared
-                            // binding manager.
+                            // This writes the imported Site values into the row and commits them
+                            // through the shared binding manager.
+                            foreach (Binding b in _tbSiteZip.DataBindings["Text"].BindingManagerBase.Bindings) b.WriteValue();
                             _tbSiteZip.DataBindings["Text"].BindingManagerBase.EndCurrentEdit();
                         }
                     }

@@ -875,15 +875,16 @@ namespace Lorvolia
 					saveFile.RestoreDirectory = true;
 					if (saveFile.ShowDialog(this) == DialogResult.OK)
 					{
-						// The annotated copy is preferred. The plain plan is copied only when no
-						// annotated copy exists and a plan is loaded.
+						// The annotated copy is preferred. The plain plan is saved only when no
+						// annotated copy exists and a plan is loaded. The plan files hold
+						// compressed image bytes, so they are read back and saved as a bitmap.
 						if (File.Exists(f.ActiveProject.StrLocation + "\\image\\updatedplan.bmp"))
 						{
-							File.Copy(f.ActiveProject.StrLocation + "\\image\\updatedplan.bmp", saveFile.FileName, true);
+							DataManager.GetProjectPlan(f.ActiveProject, false).Save(saveFile.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 						}
 						else if (_bmpOriginal != null)
 						{
-							File.Copy(f.ActiveProject.StrLocation + "\\image\\plan.bmp", saveFile.FileName, true);
+							DataManager.GetProjectPlan(f.ActiveProject, true).Save(saveFile.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 						}
 						SaveLocation.UpdateSavePath("image", saveFile.FileName);
 					}

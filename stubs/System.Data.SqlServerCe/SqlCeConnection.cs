@@ -12,6 +12,7 @@ namespace System.Data.SqlServerCe
         private string _path = "";
         internal SqliteConnection Inner;
         internal int LockTimeout = 2;
+        private int _autoshrinkThreshold = 60;
 
         public SqlCeConnection() { }
 
@@ -22,7 +23,8 @@ namespace System.Data.SqlServerCe
 
         /// <summary>
         /// Data Source="path" (quoted, with Windows backslashes) names the file; SSCE:Default Lock Timeout (ms, 2000 if
-        /// not given) becomes SQLite's wait for a lock, in whole seconds. The other keys mean nothing to SQLite.
+        /// not given) becomes SQLite's wait for a lock, in whole seconds; Autoshrink Threshold (percent free space, 60
+        /// if not given) decides when Close shrinks the file. The other keys mean nothing to SQLite.
         /// </summary>
         public override string ConnectionString
         {
@@ -38,6 +40,7 @@ namespace System.Data.SqlServerCe
                 }
                 int ms = b.TryGetValue("SSCE:Default Lock Timeout", out v) ? Convert.ToInt32(v) : 2000;
                 LockTimeout = Math.Max(1, (ms + 999) / 1000);
+                _autoshrinkThreshold = b.TryGetValue("Autoshrink Threshold", out v) ? Convert.ToInt32(v) : 60;
             }
         }
 
@@ -77,11 +80,31 @@ namespace System.Data.SqlServerCe
             OnStateChange(new StateChangeEventArgs(ConnectionState.Closed, ConnectionState.Open));
         }
 
+        /// <summary>
+        /// Like SQL Server Compact's auto-shrink, a file whose free pages pass the threshold is shrunk (VACUUM) on
+        /// closing; a shrink that can't run now (a transaction or reader still open) waits for a later close.
+        /// </summary>
         public override void Close()
         {
             if (Inner == null)
             {
                 return;
+            }
+            try
+            {
+                using (var cmd = new SqliteCommand("SELECT f.freelist_count * 100 > p.page_count * @t FROM pragma_freelist_count f, pragma_page_count p", Inner))
+                {
+                    cmd.Parameters.AddWithValue("@t", _autoshrinkThreshold);
+                    if (Convert.ToInt64(cmd.ExecuteScalar()) == 1)
+                    {
+                        cmd.Parameters.Clear();
+                        cmd.CommandText = "VACUUM";
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
+            catch (SqliteException)
+            {
             }
             Inner.Dispose();
             Inner = null;

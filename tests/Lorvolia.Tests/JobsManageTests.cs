@@ -80,12 +80,20 @@ namespace Lorvolia.Tests
 
             WhenOpen(f => f is FrmProjectManager, f =>
             {
+                // The Client Name alone typed and left; Site: Import from the Metric Demo Project, then Copy From Client.
                 var client = Get<TextBox>(f, "_tbClientName");
-                Get<TabControl>(f, "_tabControl1").SelectedTab = (TabPage)client.Parent;
+                var tabs = Get<TabControl>(f, "_tabControl1");
+                tabs.SelectedTab = (TabPage)client.Parent;
+                client.Select();
                 client.Text = "Harbour Board";
-                f.ValidateChildren();
+                Get<Button>(f, "_cbOk").Select();
+                tabs.SelectedTab = Get<TabPage>(f, "_tabPage3");
+                AnswerFileDialog(Path.Combine(DataFolder.Path, "Metric Demo Project", "Metric Demo Project.v55"));
+                Get<Button>(f, "_cbSiteImport").PerformClick();
+                Assert.Equal("Station Road", Get<DataSet>(f, "_dsProj").Tables["Site"].Rows[0]["Location"]);
+                Get<Button>(f, "_cbCopyFromClient").PerformClick();
                 AnswerFileDialog(cover);
-                Get<TabControl>(f, "_tabControl1").SelectedTab = Get<TabPage>(f, "_tabPageReportCover");
+                tabs.SelectedTab = Get<TabPage>(f, "_tabPageReportCover");
                 Get<Button>(f, "_cbBrowseCoverImage").PerformClick();
                 Get<ListBox>(f, "_lbContractors").SelectedItem = Get<ListBox>(f, "_lbContractors").Items.Cast<Utils.Contractor>().Single(c => c.NIndex == contractor);
                 Get<TextBox>(f, "_tbProjectName").Text = "Albemarle Terrace West";
@@ -98,12 +106,26 @@ namespace Lorvolia.Tests
             DataSet ds = new DataSet();
             Assert.True(DataManager.GetProjectSpecifics(frmMain.ActiveProject, ref ds));
             Assert.Equal("Harbour Board", ds.Tables["Client"].Rows[0]["Name"]);
+            Assert.Equal("Harbour Board", ds.Tables["Site"].Rows[0]["Name"]);
+            Assert.Equal("12 Albemarle Terrace", ds.Tables["Site"].Rows[0]["Location"]);
             Assert.Equal("P Vale", DataManager.GetProjectContractor(frmMain.ActiveProject).Surveyor);
             Assert.True(File.Exists(Path.Combine(DataFolder.Path, "coverimage.png")));
             Assert.Contains(texts, t => t.Contains("surveyor"));
             Assert.All(frmMain.DsMain.Tables["Headers"].Select("StartRef <> ''"), r => Assert.Equal("P Vale", r["Operator"]));
 
-            string backup = Path.Combine(frmMain.ActiveProject.StrLocation, "project.back");
+            // A picture stored uncompressed, as older projects hold them.
+            string backup = Path.Combine(frmMain.ActiveProject.StrLocation, "project.back"), sdf = Path.Combine(frmMain.ActiveProject.StrLocation, "project.sdf");
+            using (var con = new System.Data.SqlServerCe.SqlCeConnection($"Data Source=\"{sdf}\""))
+            using (var cmd = new System.Data.SqlServerCe.SqlCeCommand("UPDATE [Observations] SET [Image] = @Image WHERE [HeaderIndex] = 1 AND [ObservationIndex] = 2", con))
+            using (var bmp = new Bitmap(1000, 700))
+            using (var ms = new MemoryStream())
+            {
+                bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
+                con.Open();
+                cmd.Parameters.AddWithValue("@Image", ms.ToArray());
+                Assert.Equal(1, cmd.ExecuteNonQuery());
+            }
+            long size = new FileInfo(sdf).Length;
             WhenOpen(f => f is FrmCompressProject, f =>
             {
                 Answer(texts, "Yes", "OK");
@@ -111,6 +133,8 @@ namespace Lorvolia.Tests
                 WhenOpen(g => g == f && Get<Button>(f, "btnCompress").Enabled && !Application.OpenForms.Cast<Form>().Any(m => m.GetType().Name == "MessageBoxForm" && m.Visible), g =>
                 {
                     Assert.True(File.Exists(backup));
+                    Assert.True(new FileInfo(sdf).Length < size / 4);
+                    Assert.Matches(@"Images compressed: 1\s+.*\s+.*\s+Space saved: [1-9]", Get<TextBox>(f, "txtResults").Text);
                     Answer(texts, "Yes", "OK", "Yes", "OK");
                     Get<Button>(f, "btnRestoreBackup").PerformClick();
                     Get<Button>(f, "btnRemoveBackup").PerformClick();
@@ -157,7 +181,8 @@ namespace Lorvolia.Tests
 
             AnswerFileDialog(export);
             Get<Button>(map, "_cbExport").PerformClick();
-            Assert.True(File.Exists(export));
+            using (Image exported = Image.FromFile(export))
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Bmp, exported.RawFormat);
 
             bool viewed = false;
             WhenOpen(f => f is FrmObservationView, f => { viewed = true; Get<Button>(f, "_cbFinished").PerformClick(); });

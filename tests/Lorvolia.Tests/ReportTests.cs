@@ -66,6 +66,8 @@ namespace Lorvolia.Tests
         public void HtmlReportWritesAPagePerSectionWithItsObservations()
         {
             var prj = SurveyedProject("Html Report");
+            using (var plan = new Bitmap(320, 200))
+                Assert.True(DataManager.UpdateProjectPlan(prj, plan, false));
             string folder = Path.Combine(DataFolder.Path, "chosen folder");
             Directory.CreateDirectory(folder);
 
@@ -87,7 +89,11 @@ namespace Lorvolia.Tests
             Assert.Contains("<td>4.5m </td><td>FL</td>", File.ReadAllText(Path.Combine(bh.Destination, "2_obs.htm")));
             Assert.Contains("<img height=\"240\" src=\"images/1_2.jpg\">", File.ReadAllText(Path.Combine(bh.Destination, "1_2.htm")));
             Assert.True(File.Exists(Path.Combine(bh.Destination, "images", "1_2.jpg")));
-            Assert.Contains("Drains Ltd", File.ReadAllText(Path.Combine(bh.Destination, "top.htm")));
+            string top = File.ReadAllText(Path.Combine(bh.Destination, "top.htm"));
+            Assert.Contains("Drains Ltd", top);
+            Assert.Contains("<img src=\"siteMap.jpg\"", top);
+            using (var map = new Bitmap(Path.Combine(bh.Destination, "siteMap.jpg")))
+                Assert.Equal(new Size(320, 200), map.Size);
         }
 
         [Fact]
