@@ -694,19 +694,19 @@ namespace Lorvolia
             // File names are gradebar_{header}_{grade}.jpg, and the project totals use header -1,
             // giving gradebar_-1_1.jpg and so on.
             Bitmap gbar1 = DrawBar(120, perc1, GetGradeColour(1), grades.Grade1,writeVal);
-            gbar1.Save(_tempDestination + "\\gradebar_" + headerIndex.ToString() + "_1.jpg", ImageFormat.Jpeg);
+            gbar1.Save(Path.Combine(_tempDestination, "gradebar_" + headerIndex.ToString() + "_1.jpg"), ImageFormat.Jpeg);
             gbar1.Dispose();
             Bitmap gbar2 = DrawBar(120, perc2, GetGradeColour(2), grades.Grade2, writeVal);
-            gbar2.Save(_tempDestination + "\\gradebar_" + headerIndex.ToString() + "_2.jpg", ImageFormat.Jpeg);
+            gbar2.Save(Path.Combine(_tempDestination, "gradebar_" + headerIndex.ToString() + "_2.jpg"), ImageFormat.Jpeg);
             gbar2.Dispose();
             Bitmap gbar3 = DrawBar(120, perc3, GetGradeColour(3), grades.Grade3, writeVal);
-            gbar3.Save(_tempDestination + "\\gradebar_" + headerIndex.ToString() + "_3.jpg", ImageFormat.Jpeg);
+            gbar3.Save(Path.Combine(_tempDestination, "gradebar_" + headerIndex.ToString() + "_3.jpg"), ImageFormat.Jpeg);
             gbar3.Dispose();
             Bitmap gbar4 = DrawBar(120, perc4, GetGradeColour(4), grades.Grade4, writeVal);
-            gbar4.Save(_tempDestination + "\\gradebar_" + headerIndex.ToString() + "_4.jpg", ImageFormat.Jpeg);            
+            gbar4.Save(Path.Combine(_tempDestination, "gradebar_" + headerIndex.ToString() + "_4.jpg"), ImageFormat.Jpeg);            
             gbar4.Dispose();
             Bitmap gbar5 = DrawBar(120, perc5, GetGradeColour(5), grades.Grade5, writeVal);
-            gbar5.Save(_tempDestination + "\\gradebar_" + headerIndex.ToString() + "_5.jpg", ImageFormat.Jpeg);
+            gbar5.Save(Path.Combine(_tempDestination, "gradebar_" + headerIndex.ToString() + "_5.jpg"), ImageFormat.Jpeg);
             gbar5.Dispose();
         }
         /// <summary>
@@ -716,13 +716,13 @@ namespace Lorvolia
         void GenerateDrbLights(int aScore, int bScore, int cScore, int headerIndex = -1)
         {
             Bitmap aMap = DrawLight(60, System.Drawing.Color.Green, aScore, headerIndex, "A");
-            aMap.Save(_tempDestination + "\\drblight_" + headerIndex.ToString() + "_A.jpg", ImageFormat.Jpeg);
+            aMap.Save(Path.Combine(_tempDestination, "drblight_" + headerIndex.ToString() + "_A.jpg"), ImageFormat.Jpeg);
             aMap.Dispose();
             Bitmap bMap = DrawLight(60, System.Drawing.Color.Orange, bScore, headerIndex, "B");
-            bMap.Save(_tempDestination + "\\drblight_" + headerIndex.ToString() + "_B.jpg",ImageFormat.Jpeg);
+            bMap.Save(Path.Combine(_tempDestination, "drblight_" + headerIndex.ToString() + "_B.jpg"),ImageFormat.Jpeg);
             bMap.Dispose();
             Bitmap cMap = DrawLight(60, System.Drawing.Color.Red, cScore, headerIndex, "C");           
-            cMap.Save(_tempDestination + "\\drblight_" + headerIndex.ToString() + "_C.jpg", ImageFormat.Jpeg);
+            cMap.Save(Path.Combine(_tempDestination, "drblight_" + headerIndex.ToString() + "_C.jpg"), ImageFormat.Jpeg);
             cMap.Dispose();
 
         }
@@ -1109,7 +1109,7 @@ namespace Lorvolia
                         // An image row is added only when the photo file exists and images were
                         // requested. The file exists only if the observation had a non-zero Frame
                         // and its image could be loaded.
-                        if (File.Exists(string.Format("{0}\\{1}.jpg", _tempDestination, fileName)) && _includedImages)
+                        if (File.Exists(Path.Combine(_tempDestination, fileName + ".jpg")) && _includedImages)
                         {
                             dr.ImagesAtBack = this._imagesAtBack;
                             dr.ImageRef = string.Format("  Image Provided - Ref: {0} ", fileName);
@@ -1220,7 +1220,7 @@ namespace Lorvolia
                         using (var bmpCert = new Bitmap(certImage))
                         {
                             if (bmpCert.PixelFormat != PixelFormat.Undefined)
-                                bmpCert.Save(_tempDestination + "\\certificate.jpg", ImageFormat.Jpeg);
+                                bmpCert.Save(Path.Combine(_tempDestination, "certificate.jpg"), ImageFormat.Jpeg);
                             else
                                 LogError("Certificate image is in an unsupported format.");
                         }
@@ -1319,7 +1319,7 @@ namespace Lorvolia
                             row.HeaderIndex = Convert.ToInt32(dr["HeaderIndex"]);
                             row.ImageOrder = count2;
                             row.Key = string.Format("{0}_{1}", row.HeaderIndex, count2);
-                            bmp.Save(_tempDestination + "\\pipe_" + row.Key + ".jpg", ImageFormat.Jpeg);
+                            bmp.Save(Path.Combine(_tempDestination, "pipe_" + row.Key + ".jpg"), ImageFormat.Jpeg);
                             count2++;
                             dt.Rows.Add(row);
                             bmp.Dispose();
@@ -2017,7 +2017,7 @@ namespace Lorvolia
                         {
                             // Resize the image to save memory
                             Image bmp = ImageResize.FixedSize(bmp1, 250, 250);
-                            bmp.Save(String.Format("{0}\\{1}", _tempDestination, name), ImageFormat.Jpeg);
+                            bmp.Save(Path.Combine(_tempDestination, name), ImageFormat.Jpeg);
                             bmp1.Dispose();
                             bmp.Dispose();
                         }
