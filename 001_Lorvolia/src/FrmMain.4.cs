@@ -39,7 +39,7 @@ namespace Lorvolia
                 var p = new Utils.ProjectDetails
                             {
                                 StrName = frm.StrProjectName,
-                                StrLocation = frm.StrLocation + "\\" + frm.StrProjectName
+                                StrLocation = Path.Combine(frm.StrLocation, frm.StrProjectName)
                             };
 
                 // InitNewProject returns false when video is active, the database is missing or an
