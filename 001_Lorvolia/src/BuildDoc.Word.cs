@@ -13,17 +13,21 @@ namespace Lorvolia
   {
     object _oTrue = true;
 
+    // Where the text last put in place of a placeholder ends; the placeholders still to fill come after it.
+    private int _filled;
+
     /// <summary>
-    /// Moves the range onto the last whole-word match of the placeholder, ignoring case. Searching
-    /// backwards finds the placeholder itself rather than the same word in text already put in above
-    /// it, since each placeholder is filled in before the text that follows it.
+    /// Moves the range onto the first whole-word match of the placeholder after the text already put in
+    /// place of the placeholders above it, ignoring case. Text appended at a placeholder goes in below it,
+    /// so a search forward from there finds the placeholder itself rather than the same word in that text
+    /// or in the text above.
     /// </summary>
     private bool FindPlaceholder(Range range, string find)
     {
       object findText = find;
-      object forward = _oFalse;
+      range.Start = _filled;
       return range.Find.Execute(ref findText, ref _oMissing, ref _oTrue, ref _oMissing, ref _oMissing,
-          ref _oMissing, ref forward, ref _oMissing, ref _oMissing, ref _oMissing, ref _oMissing,
+          ref _oMissing, ref _oMissing, ref _oMissing, ref _oMissing, ref _oMissing, ref _oMissing,
           ref _oMissing, ref _oMissing, ref _oMissing, ref _oMissing);
     }
 
@@ -34,32 +38,36 @@ namespace Lorvolia
       {
         range.Text = replace;
         range.ParagraphFormat.Alignment = alignment;
+        _filled = range.End;
       }
     }
 
     /// <summary>
-    /// Puts the text in just before the placeholder, so that successive calls follow one another, in
-    /// bold when bold is 1.
+    /// Puts the text in just after the placeholder, ahead of the text put in before it (the callers go
+    /// through sections and observations from last to first), in bold when bold is 1.
     /// </summary>
     private void AppendText(_Document doc, string find, string text, int bold)
     {
       Range range = doc.Content;
       if (FindPlaceholder(range, find))
       {
-        object start = WdCollapseDirection.wdCollapseStart;
-        range.Collapse(ref start);
+        object end = WdCollapseDirection.wdCollapseEnd;
+        range.Collapse(ref end);
         range.InsertBefore(text);
         range.Font.Bold = bold;
       }
     }
 
+    /// <summary>
+    /// Puts the picture in just after the placeholder, as AppendText does with text.
+    /// </summary>
     private void InsertImage(_Document doc, string file, string find)
     {
       Range range = doc.Content;
       if (FindPlaceholder(range, find))
       {
-        object start = WdCollapseDirection.wdCollapseStart;
-        range.Collapse(ref start);
+        object end = WdCollapseDirection.wdCollapseEnd;
+        range.Collapse(ref end);
         object at = range;
         doc.InlineShapes.AddPicture(file, ref _oFalse, ref _oTrue, ref at);
       }

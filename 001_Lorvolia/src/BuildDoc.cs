@@ -377,9 +377,6 @@ namespace Lorvolia
 
         var hdrText = FormatHeaderDetails(headerRow, dsMain);
 
-        // Add space before this section's header text in the document
-        AppendText(_wrdDoc, "DETAILS", "\n\n" + hdrText, 1);
-
         foreach (var observation in observations)
         {
           // Observations with code extension "C" are never listed.
@@ -388,6 +385,9 @@ namespace Lorvolia
 
           ProcessObservation(observation, dsObs);
         }
+
+        // Add space before this section's header text in the document
+        AppendText(_wrdDoc, "DETAILS", "\n\n" + hdrText, 1);
       }
       catch (Exception ex)
       {
