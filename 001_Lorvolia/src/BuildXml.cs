@@ -168,7 +168,7 @@ namespace Lorvolia
             {
                 // Show validation form if there are issues
                 frmValidation.StartPosition = FormStartPosition.CenterParent;
-                return frmValidation.ShowDialog() != DialogResult.Abort;
+                return (DialogResult)Application.OpenForms[0].Invoke((Func<DialogResult>)frmValidation.ShowDialog) != DialogResult.Abort;
             }
 
             return true;
