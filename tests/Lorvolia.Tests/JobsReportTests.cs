@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -28,6 +30,18 @@ namespace Lorvolia.Tests
         {
             Environment.SetEnvironmentVariable("BROWSER", "true");
             DataManager.SetContractor("Drains Ltd");
+            // Two observations, one in each section, have pictures.
+            var demo = new Utils.ProjectDetails { StrName = "Metric Demo Project", StrLocation = Path.Combine(DataFolder.Path, "Metric Demo Project") };
+            DataSet ds = null;
+            Assert.True(DataManager.GetProjectData(ref ds, demo));
+            foreach (var (obs, head) in new[] { (2, 1), (2, 2) })
+            {
+                ds.Tables["Observations"].Rows.Find(new object[] { obs, head })["Frame"] = 25;
+                Assert.True(DataManager.UpdateProjectData(ref ds, demo));
+                using (var bmp = new Bitmap(64, 48))
+                    Assert.True(DataManager.UpdateObsImage(demo, bmp, obs, head));
+            }
+            DataManager.CloseProject();
             FrmMain frmMain;
             using (new ModalCloser())
                 frmMain = OpenDemoProject();
@@ -36,6 +50,7 @@ namespace Lorvolia.Tests
             string html = Path.Combine(folder, name + " HTML", "html", "head.htm"), pdf = Path.Combine(folder, name + " -Report.pdf");
             string doc = Path.Combine(folder, name + ".doc");
             Func<bool> xml = () => Directory.GetFiles(folder, "*.xml").Any();
+            bool validation = false;
 
             // The demo sections leave fields empty; the XML export asks for a code for each, and the user takes the one offered.
             var convert = new Timer { Interval = 100 };
@@ -44,7 +59,13 @@ namespace Lorvolia.Tests
             convert.Start();
             using (convert)
             using (Answer(Generate(() => true, "HTML"), Press(f => f.GetType().Name == "DialogForm", "OK"),
-                Generate(() => File.Exists(html), "XML"), Press(f => f is FrmValidationResults, "Continue"), Press(f => f.GetType().Name == "DialogForm", "OK"),
+                Generate(() => File.Exists(html), "XML"), (f => f is FrmValidationResults, f =>
+                {
+                    // Shown by the main window, each issue's columns on its own row.
+                    ListView list = Field<ListView>(f, "_lvResults");
+                    validation = !f.InvokeRequired && list.Items.Count > 0 && list.Items.Cast<ListViewItem>().All(i => i.SubItems[3].Bounds.Y == i.Bounds.Y);
+                    f.BeginInvoke((Action)(() => All(f).OfType<Button>().First(b => b.Text == "Continue").PerformClick()));
+                }), Press(f => f.GetType().Name == "DialogForm", "OK"),
                 (f => f is FrmXmlView, f => f.Close()), Generate(xml, "Full Report"), Press(f => f.Text == "Save As", "Save"),
                 Generate(() => File.Exists(pdf), "Word Report")))
                 Field<ToolStripButton>(frmMain, "_toolBarButtonReport").PerformClick();
@@ -56,13 +77,28 @@ namespace Lorvolia.Tests
                 All(f).OfType<RtfRibbonCustom>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "Save").PerformClick();
                 f.Close();
             });
+            string type = null;
+            using (Answer((f => f is FrmReportManager, f => { type = Field<ComboBox>(f, "_cboxType").Text; f.Close(); })))
+                Field<ToolStripMenuItem>(frmMain, "_mnuReportHtml").PerformClick();
+
+            // File > New Project: the user names it, takes the offered folder and the project's details, and no section yet.
+            SaveLocation.UpdateSavePath("project", DataFolder.Path);
+            bool made = false;
+            using (Answer((f => f is FrmNewProject, f =>
+                {
+                    Field<TextBox>(f, "_tbProjectName").Text = "Gamma Culvert Job";
+                    f.BeginInvoke((Action)(() => Field<Button>(f, "_cbCreate").PerformClick()));
+                }), Press(f => f.GetType().Name == "DialogForm", "OK"), Press(f => f is FrmProjectManager, "&Ok"),
+                (f => f is FrmHeaderDetail, f => { Field<Button>(f, "_cbCancel").PerformClick(); made = true; })))
+            {
+                Field<ToolStripMenuItem>(frmMain, "_mnuNewProject").PerformClick();
+                PumpUntil(() => made);
+            }
+            string job = Path.Combine(DataFolder.Path, "Gamma Culvert Job");
             using (Answer(edit("Access to MH3 was by rope.")))
                 Field<ToolStripMenuItem>(frmMain, "_customPageToolStripMenuItem").PerformClick();
             using (Answer(edit("Surveyed by Drains Ltd.")))
                 Field<ToolStripMenuItem>(frmMain, "detailPageToolStripMenuItem").PerformClick();
-            string type = null;
-            using (Answer((f => f is FrmReportManager, f => { type = Field<ComboBox>(f, "_cboxType").Text; f.Close(); })))
-                Field<ToolStripMenuItem>(frmMain, "_mnuReportHtml").PerformClick();
 
             Assert.Equal(new[] { "Success: XML export completed successfully." }, Messages);
             Assert.Equal("HTML", type);
@@ -71,11 +107,15 @@ namespace Lorvolia.Tests
             p.WaitForExit();
             Assert.Contains("ProjectName: Metric Demo Project", text);
             Assert.Contains("ObservationDescription=Fracture longitudinal at 12 o'clock - Severity 3", text);
+            Assert.Contains("ImageRef=1_2", text);
+            Assert.Contains("ImageRef=2_2", text);
+            Assert.True(validation);
             Assert.Contains("<td>MH02 - MH03</td>", File.ReadAllText(html));
             Assert.Contains("<StartNodeRef>MH02</StartNodeRef>", File.ReadAllText(Directory.GetFiles(folder, "*.xml").Single()));
             Assert.Contains("Station Road", File.ReadAllText(doc));
-            Assert.Contains("Access to MH3 was by rope.", File.ReadAllText(Path.Combine(folder, "customreport.rtf")));
-            Assert.True(File.Exists(Path.Combine(folder, "customReport", "customreport0.png")));
+            Assert.Contains("Access to MH3 was by rope.", File.ReadAllText(Path.Combine(job, "customreport.rtf")));
+            Assert.True(File.Exists(Path.Combine(job, "customReport", "customreport0.png")));
+            Assert.Single(Field<CodeArtEng.Controls.ToolStripMruList>(frmMain, "_toolStripMruList1").RecentFileList, f => f.Contains("Gamma Culvert Job"));
             Assert.Contains("Surveyed by Drains Ltd.", File.ReadAllText(Path.Combine(DataFolder.Path, "detail.htm")));
             Assert.True(File.Exists(Path.Combine(DataFolder.Path, "detail.png")));
             using (new ModalCloser())

@@ -96,11 +96,11 @@ namespace Lorvolia.Tests
             var prj = SurveyedProject("Word Report");
 
             // As FrmReportManager: on an STA thread, from the first to the last section, with the
-            // first ordering of each list, grades 1 to 5, logo, address and images.
+            // first ordering of each list, grades 0 to 5, logo, address and images.
             BuildDoc bw = null;
             var thread = new Thread(() =>
             {
-                bw = new BuildDoc(prj, 0, 1, "Header Order", "Position", 1, 5, true, true, true, new Progress<string>());
+                bw = new BuildDoc(prj, 0, 1, "Header Order", "Position", 0, 5, true, true, true, new Progress<string>());
                 bw.Work();
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -115,8 +115,11 @@ namespace Lorvolia.Tests
             Assert.Contains(@"\qr Drains Ltd\par", text);
             Assert.Contains("Acme Housing,\\par\n\\pard\\ql York.\\par", text);
             Assert.Contains("Albion Street, Leeds", text);
-            Assert.Contains("Section 2 - ", text);
-            Assert.Contains(@"\b Section 1 - ", text);
+            // Section 1 first, each section from 0 m on, the picture at the start of its observation's line.
+            string plain = System.Text.RegularExpressions.Regex.Replace(text, @"\{\\pict[^}]*\}", "[picture]");
+            int at = 0;
+            foreach (string s in new[] { "Section 1 - ", " 00.00m  - ", "[picture]  04.50m  - Crack", @"\b Section 2 - ", " 00.00m  - ", " 04.50m  - Fracture" })
+                Assert.True((at = plain.IndexOf(s, at)) >= 0, s);
             Assert.Contains("MH1 unknown to", text);
             Assert.Contains(" 04.50m  - ", text);
             Assert.Contains("Image Ref 1_2", text);
