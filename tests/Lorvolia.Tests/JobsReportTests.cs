@@ -30,6 +30,7 @@ namespace Lorvolia.Tests
         {
             Environment.SetEnvironmentVariable("BROWSER", "true");
             DataManager.SetContractor("Drains Ltd");
+            Properties.Settings.Default.projectHistory = "";
             // Two observations, one in each section, have pictures.
             var demo = new Utils.ProjectDetails { StrName = "Metric Demo Project", StrLocation = Path.Combine(DataFolder.Path, "Metric Demo Project") };
             DataSet ds = null;
