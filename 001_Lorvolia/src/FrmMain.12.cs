@@ -1600,6 +1600,7 @@ namespace Lorvolia
             this._uCtrlVideo1.CapCapable += new velteDor.CaptureCapable(this.uCtrlVideo1_CapCapable);
             this._uCtrlVideo1.VidDelete += new velteDor.VideoDeleting(this.uCtrlVideo1_VidDelete);
             this._uCtrlVideo1.VidChange += new velteDor.VideoChanging(this.uCtrlVideo1_VidChange);
+            this._uCtrlVideo1.VidAttach += new velteDor.uCtrl.UCtrlVideo.VideoAttaching(this.uCtrlVideo1_VidAttach);
             this._uCtrlVideo1.CaptureComplete += new velteDor.FrameCaptureComplete(this.uCtrlVideo1_CaptureComplete);
             this._uCtrlVideo1.DetachVideo += new velteDor.Detach(this.uCtrlVideo1_DetachVideo);
             this._uCtrlVideo1.VideoPathChanged += new velteDor.SomeFunctionDelegate(this.uCtrlVideo1_VideoPathChanged);

@@ -419,6 +419,8 @@ namespace Lorvolia
 
                 _grpImageLocation = _grpImage.Location;
                 _grpImageSize = _grpImage.Size;
+                _videoLocation = _uCtrlVideo1.Location;
+                _videoSize = _uCtrlVideo1.Size;
 
                 _frmVideoFull = new FrmVideoFull(this);
                 _frmVideoFull.AddVideoSurface(_uCtrlVideo1);
@@ -457,8 +459,9 @@ namespace Lorvolia
             // Give focus back to this form
             _uCtrlVideo1.Dock = DockStyle.None;
             Controls.Add(_uCtrlVideo1);
-            // Fixed restored size, with the maximum size capping any later resizing.
-            _uCtrlVideo1.Size = new Size(360, 380);
+            // Back to its place and size, with the maximum size capping any later resizing.
+            _uCtrlVideo1.Location = _videoLocation;
+            _uCtrlVideo1.Size = _videoSize;
             _uCtrlVideo1.MaximumSize = new Size(700, 760);
             _uCtrlVideo1.DetachEnabled = true;
             _uCtrlVideo1.BringToFront();
@@ -560,6 +563,7 @@ namespace Lorvolia
                 
                 // Attach events now that the original video UI is in the right state for this
                 AttachVideoEventHandlers(lv);
+                lv.VidAttach += uCtrlVideo1_VidAttach;
 
                 // Set the new Video surface to this large video control
                 videoInterface = lv;

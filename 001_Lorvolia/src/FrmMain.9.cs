@@ -451,7 +451,7 @@ namespace Lorvolia
         }
 
         /// <summary>
-        /// Handles the empty headers case by disabling relevant controls
+        /// Handles the empty headers case by disabling relevant controls (enabled again once there are headers)
         /// </summary>
         private void HandleEmptyHeaders()
         {
@@ -464,6 +464,7 @@ namespace Lorvolia
             }
             else
             {
+                this.videoInterface.VideoControlsReady(true);
                 _rtObsComments.Enabled = _pnlObservations.Enabled = _cbRemoveHeader.Enabled = true;
             }
         }

@@ -42,8 +42,8 @@ namespace Lorvolia
         // Rows of overlay text the capture height is shared between when sizing the font.
         private int lines = 10;
         private long _lastCaptureFrame;
-        private Point _grpImageLocation, _obsTabsLocation, _lvObservationsLocation, _lvxHeadersLocation;
-        private Size _grpImageSize, _obsTabsSize, _lvObservationsSize, _lvxHeadersSize;
+        private Point _grpImageLocation, _obsTabsLocation, _lvObservationsLocation, _lvxHeadersLocation, _videoLocation;
+        private Size _grpImageSize, _obsTabsSize, _lvObservationsSize, _lvxHeadersSize, _videoSize;
 
         public bool IsTouchUI { get; set; }
 
@@ -276,12 +276,43 @@ namespace Lorvolia
                 return;
             }
 
+            if (dr["Video"].ToString() != "")
+            {
+                DataManager.UpdateVideoRef(dr["Video"].ToString(), false, ActivePrj);
+            }
+            DataManager.UpdateVideoRef(add.NVidId, true, ActivePrj);
             dr["Video"] = add.NVidId;
             dr["VideoStart"] = 0;
             dr["VideoEnd"] = 0;
             UpdateMain();
             ((velteDor.uCtrl.UCtrlVideo)videoInterface).ChangeVid(GetVideoPath(add.NVidId), 0, 0);
             _lvxHeaders.SelectedItems[0].SubItems[11].Text = "√";
+        }
+
+        /// <summary>
+        /// Manage: Video Management lists the project's videos for the selected section; the one
+        /// attached becomes its video (the project keeps a count of the sections using each).
+        /// </summary>
+        private void uCtrlVideo1_VidAttach(string sActiveVid)
+        {
+            if (_lvxHeaders.SelectedItems.Count == 0) return;
+
+            DataRow dr = DsMain.Tables["Headers"].Rows.Find(ActiveHeaderIndex);
+            using (frmAttachVid frm = new frmAttachVid(_primaryDescription, ActivePrj, DsMain))
+            {
+                if (frm.ShowDialog(this) != DialogResult.OK || frm.sVid == "") return;
+                if (dr["Video"].ToString() != "")
+                {
+                    DataManager.UpdateVideoRef(dr["Video"].ToString(), false, ActivePrj);
+                }
+                DataManager.UpdateVideoRef(Path.GetFileName(frm.sVid), true, ActivePrj);
+                dr["Video"] = Path.GetFileName(frm.sVid);
+                dr["VideoStart"] = frm.nStart;
+                dr["VideoEnd"] = frm.nEnd;
+                UpdateMain();
+                ((velteDor.uCtrl.UCtrlVideo)videoInterface).ChangeVid(frm.sVid, frm.nStart, frm.nEnd);
+                _lvxHeaders.SelectedItems[0].SubItems[11].Text = "√";
+            }
         }
 
         /// <summary>The selected section's video is released and deleted with its project entry.</summary>

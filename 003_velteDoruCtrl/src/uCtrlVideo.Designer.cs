@@ -405,7 +405,7 @@ namespace velteDor.uCtrl
             // 
             // cbDetach
             // 
-            this.cbDetach.Location = new System.Drawing.Point(8, 376);
+            this.cbDetach.Location = new System.Drawing.Point(190, 8);
             this.cbDetach.Name = "cbDetach";
             this.cbDetach.TabIndex = 1;
             this.cbDetach.Text = "En&large";
@@ -413,7 +413,7 @@ namespace velteDor.uCtrl
             // 
             // cbTouch
             // 
-            this.cbTouch.Location = new System.Drawing.Point(88, 376);
+            this.cbTouch.Location = new System.Drawing.Point(270, 8);
             this.cbTouch.Name = "cbTouch";
             this.cbTouch.TabIndex = 2;
             this.cbTouch.Text = "&Touch";
@@ -421,11 +421,11 @@ namespace velteDor.uCtrl
             // 
             // uCtrlVideo
             // 
-            this.Controls.Add(this.tabVidContext);
             this.Controls.Add(this.cbDetach);
             this.Controls.Add(this.cbTouch);
+            this.Controls.Add(this.tabVidContext);
             this.Name = "uCtrlVideo";
-            this.Size = new System.Drawing.Size(360, 408);
+            this.Size = new System.Drawing.Size(360, 380);
             this.EnabledChanged += new System.EventHandler(this.uCtrlVideo_EnabledChanged);
             this.tabVidContext.ResumeLayout(false);
             this.tabVideo.ResumeLayout(false);

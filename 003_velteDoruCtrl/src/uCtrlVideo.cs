@@ -209,7 +209,6 @@ namespace velteDor.uCtrl
         {
             captureTmr.Enabled = false;
             bRecordPaused = false;
-            OnRecord(RecordStop, "Recording stopped");
             // Capability is dropped while the stop runs, and restored only if the post-stop UI
             // update succeeds.
             CapCapable(false);
@@ -366,7 +365,7 @@ namespace velteDor.uCtrl
 
         private void mnuRefresh_Click(object sender, EventArgs e)
         {
-            if (!capture.IsReady())
+            if (capture == null || !capture.IsReady())
                 RestartCapture();
         }
 
@@ -471,7 +470,12 @@ namespace velteDor.uCtrl
                 }
             }
             else
+            {
                 capture.Stop();
+                // Told once the capture has stopped: a host that opens a window on it (the touch
+                // screen's finish node) would otherwise keep the recording running meanwhile.
+                OnRecord(RecordStop, "Recording stopped");
+            }
         }
 
         /// <summary>
@@ -1327,11 +1331,11 @@ namespace velteDor.uCtrl
         }
 
         /// <summary>
-        /// Rebuild a capture that is not ready, and show the preview again
+        /// Rebuild a capture that is not ready or was released, and show the preview again
         /// </summary>
         public void RefreshCapture()
         {
-            if (capture != null && !capture.IsReady())
+            if (capture == null || !capture.IsReady())
                 RestartCapture();
             pnlCapturePreview.Invalidate();
         }
