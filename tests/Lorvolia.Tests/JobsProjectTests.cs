@@ -47,16 +47,23 @@ namespace Lorvolia.Tests
         }
 
         [Fact]
-        public void NewProject_FromTheToolbar_MakesTheProjectFolderOpensItAndOffersAFirstSection()
+        public void NewProject_FromTheToolbar_MakesTheProjectFolderOpensItAndOffersAFirstSectionThatCanOpenAVideo()
         {
             FrmMain frmMain = Start();
             string parent = Path.Combine(DataFolder.Path, "jobs-new");
             CreateProject("Brook Lane", parent);
             bool offered = false;
-            WhenOpen(f => f is FrmHeaderDetail, f => { offered = true; Get<Button>(f, "_cbCancel").PerformClick(); });
+            WhenOpen(f => f is FrmHeaderDetail, f =>
+            {
+                offered = true;
+                Get<TextBox>(f, "_tbStartManhole").Text = "SW1";
+                Get<TextBox>(f, "_tbEndManhole").Text = "SW2";
+                Get<Button>(f, "_cbOk").PerformClick();
+            });
 
             Field<ToolStripButton>(frmMain, "_toolBarButtonNew").PerformClick();
-            PumpUntil(() => offered);
+            PumpUntil(() => offered && Field<ListView>(frmMain, "_lvxHeaders").Items.Count == 1);
+            Assert.True(Field<velteDor.uCtrl.UCtrlVideo>(frmMain, "_uCtrlVideo1").Controls.Find("cbOpenVideo", true)[0].Enabled);
 
             Assert.Equal("Brook Lane", frmMain.ActiveProject.StrName);
             Assert.True(File.Exists(Path.Combine(parent, "Brook Lane", "project.sdf")));

@@ -31,11 +31,19 @@ namespace Lorvolia.Tests
             return texts.Contains(slot) ? (string)texts[slot].GetType().GetField("Value").GetValue(texts[slot]) : null;
         }
 
+        static bool Recording(UCtrlVideo video)
+        {
+            var capture = (SELRABEX.raldaZo.VMR9Capture)typeof(UCtrlVideo).GetField("capture", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(video);
+            return capture != null && capture.Recording;
+        }
+
         [Fact]
-        public void SurveyVideo_RecordedWithItsOverlay_SavedToTheSection_PlayedBackAndGrabbed_EnlargedAndInTouchMode()
+        public void SurveyVideo_RecordedWithItsOverlay_SavedToTheSection_PlayedBackAndGrabbed_EnlargedAndInTouchMode_AttachedToAnotherSection()
         {
             VideoTests.CompressorList();
             int enlargedTicks = 0;
+            bool? recordingAtFinishNode = null;
+            string sectionVideo = null;
             var answer = new Timer { Interval = 200 };
             answer.Tick += (s, e) =>
             {
@@ -46,6 +54,16 @@ namespace Lorvolia.Tests
                         Find<CheckBox>(f, "cBoxEnableVideoOverlay").Checked = Find<CheckBox>(f, "cBoxTopRowOverlayEnabled").Checked = true;
                         Find<TextBox>(f, "tbTopRowOverlay").Text = "PIPE {Distance}";
                         Find<Button>(f, "butOK").PerformClick();
+                    }
+                    else if (f is FrmFinishNodeEdit && recordingAtFinishNode == null)
+                    {
+                        recordingAtFinishNode = Recording(Application.OpenForms.OfType<FrmTouch>().Single().MediaControl);
+                        f.Close();
+                    }
+                    else if (f is frmAttachVid)
+                    {
+                        Field<ListView>(f, "lvVids").Items.Cast<ListViewItem>().Single(i => ((System.Data.DataRow)i.Tag)["VideoId"].ToString() == sectionVideo).Selected = true;
+                        Field<Button>(f, "cbOk").PerformClick();
                     }
                     // The enlarged window stays up a while, as a user looks at it.
                     else if (!(f is FrmBusy) && (!(f is FrmVideoFull) || ++enlargedTicks > 5))
@@ -69,7 +87,8 @@ namespace Lorvolia.Tests
                 Find<Button>(video, "cbRecord").PerformClick();
                 Pump(300);
                 Find<Button>(video, "cbCaptureSave").PerformClick();
-                string saved = DataManager.GetVideo(frmMain.ActiveProject, frmMain.DsMain.Tables["Headers"].Rows.Find(frmMain.ActiveHeaderIndex)["Video"].ToString());
+                sectionVideo = frmMain.DsMain.Tables["Headers"].Rows.Find(frmMain.ActiveHeaderIndex)["Video"].ToString();
+                string saved = DataManager.GetVideo(frmMain.ActiveProject, sectionVideo);
                 Assert.True(File.Exists(saved), saved);
 
                 // Play it back on the Video tab and grab a frame into the selected observation.
@@ -83,21 +102,46 @@ namespace Lorvolia.Tests
                 Assert.Contains(frmMain.DsMain.Tables["Observations"].Select("HeaderIndex = " + frmMain.ActiveHeaderIndex), r => Convert.ToInt32(r["Frame"]) == frame);
 
                 // The enlarged window takes the video, observations and image and gives them back where they were.
+                // Enlarge and Touch show within the size the main window gives the control, over its tabs.
                 Control tabs = Field<Control>(frmMain, "_tabsObs"), image = Field<Control>(frmMain, "_grpImage");
-                Rectangle tabsBounds = tabs.Bounds, imageBounds = image.Bounds;
+                Rectangle tabsBounds = tabs.Bounds, imageBounds = image.Bounds, videoBounds = video.Bounds;
+                Assert.All(new[] { "cbDetach", "cbTouch" }, b => Assert.True(video.ClientRectangle.Contains(Find<Button>(video, b).Bounds) &&
+                    video.Controls.GetChildIndex(Find<Button>(video, b)) < video.Controls.GetChildIndex(Find<TabControl>(video, "tabVidContext"))));
                 Find<Button>(video, "cbDetach").PerformClick();
                 Pump(500);
-                Assert.Equal(new[] { tabsBounds, imageBounds }, new[] { tabs.Bounds, image.Bounds });
+                Assert.Equal(new[] { tabsBounds, imageBounds, videoBounds }, new[] { tabs.Bounds, image.Bounds, video.Bounds });
                 Assert.Same(frmMain, video.Parent);
 
                 // Touch mode has its own video surface; Exit Touch brings the main window's back.
                 Find<Button>(video, "cbTouch").PerformClick();
                 FrmTouch touch = Application.OpenForms.OfType<FrmTouch>().Single();
                 Assert.True(frmMain.IsTouchUI);
-                Assert.IsType<LargeVideo>(Find<Panel>(touch, "pnlVideo").Controls[0]);
+                Assert.Same(touch.MediaControl, Find<Panel>(touch, "pnlVideo").Controls[0]);
+
+                // Stop in touch mode ends the recording before the finish node's window opens.
+                touch.MediaControl.ActiveTab = 1;
+                Pump(500);
+                Find<Button>(touch.MediaControl, "cbRecord").PerformClick();
+                Pump(1000);
+                Find<Button>(touch.MediaControl, "cbRecord").PerformClick();
+                Assert.False(recordingAtFinishNode);
+                Find<Button>(touch.MediaControl, "cbDiscardCapture").PerformClick();
+
                 Find<Button>(touch, "butExitTouch").PerformClick();
                 PumpUntil(() => !frmMain.IsTouchUI && Field<IVideo>(frmMain, "videoInterface") == video, 20);
                 Assert.Same(Field<TabPage>(frmMain, "_tabObs"), Field<ListView>(frmMain, "_lvObservations").Parent);
+                // The capture the touch screen took is back, and the preview's Refresh finds it ready.
+                Assert.Equal("Ready", Find<Label>(video, "lbStatus").Text);
+                Field<MenuItem>(video, "mnuRefresh").PerformClick();
+
+                // Manage on the other section: Video Management attaches the first section's recording to it.
+                Field<ListView>(frmMain, "_lvxHeaders").Items.Cast<ListViewItem>().First(i => !i.Selected).Selected = true;
+                video.ActiveTab = 0;
+                Find<Button>(video, "cbVidManage").PerformClick();
+                System.Data.DataSet project = new System.Data.DataSet();
+                DataManager.GetProjectData(ref project, frmMain.ActiveProject);
+                Assert.Equal(sectionVideo, project.Tables["Headers"].Rows.Find(frmMain.ActiveHeaderIndex)["Video"]);
+                Assert.Equal(2, DataManager.GetVideoRef(sectionVideo, frmMain.ActiveProject));
 
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
