@@ -451,7 +451,7 @@ namespace Lorvolia
         }
 
         /// <summary>
-        /// Handles the empty headers case by disabling relevant controls (enabled again once there are headers)
+        /// Handles the empty headers case by disabling relevant controls (enabled again once there are headers and no video is playing or recording)
         /// </summary>
         private void HandleEmptyHeaders()
         {
@@ -464,7 +464,7 @@ namespace Lorvolia
             }
             else
             {
-                this.videoInterface.VideoControlsReady(true);
+                this.videoInterface.VideoControlsReady(!this.videoInterface.Active);
                 _rtObsComments.Enabled = _pnlObservations.Enabled = _cbRemoveHeader.Enabled = true;
             }
         }
