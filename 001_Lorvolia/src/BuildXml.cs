@@ -168,7 +168,9 @@ namespace Lorvolia
             {
                 // Show validation form if there are issues
                 frmValidation.StartPosition = FormStartPosition.CenterParent;
-                return (DialogResult)Application.OpenForms[0].Invoke((Func<DialogResult>)frmValidation.ShowDialog) != DialogResult.Abort;
+                DialogResult result = DialogResult.None;
+                InvokeIfNeeded(() => result = frmValidation.ShowDialog());
+                return result != DialogResult.Abort;
             }
 
             return true;
