@@ -40,6 +40,9 @@ namespace Lorvolia
             t.Start();
         }
 
+        /// <summary>True once a QSB_S is held, for a handler attached after discovery announced it.</summary>
+        internal bool IsConnected => mQSB != null;
+
         private void InitThreaded()
         {
             mDeviceManager = new DeviceManager();

@@ -753,6 +753,7 @@ namespace Lorvolia
                     _distance = new DistanceReader();
                     _distance.DstRead_OnDeviceConnection += distance_OnDeviceConnection;
                     _distance.DstRead_OnValueUpdate += _distance_OnValueUpdate;
+                    if (((DistanceReader)_distance).IsConnected) distance_OnDeviceConnection(true);
                 }
 
                 PopulateCounterProfiles();

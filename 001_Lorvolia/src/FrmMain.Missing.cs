@@ -315,7 +315,10 @@ namespace Lorvolia
             }
         }
 
-        /// <summary>The selected section's video is released and deleted with its project entry.</summary>
+        /// <summary>
+        /// The selected section's video is released and taken off the section; the file and its
+        /// project entry are deleted once no section uses it.
+        /// </summary>
         private void uCtrlVideo1_VidDelete()
         {
             if (_lvxHeaders.SelectedItems.Count == 0) return;
@@ -324,7 +327,11 @@ namespace Lorvolia
             videoInterface.VideoRelease();
             if (dr["Video"].ToString() != "")
             {
-                DataManager.DeleteVideo(ActivePrj, dr["Video"].ToString());
+                DataManager.UpdateVideoRef(dr["Video"].ToString(), false, ActivePrj);
+                if (DataManager.GetVideoRef(dr["Video"].ToString(), ActivePrj) == 0)
+                {
+                    DataManager.DeleteVideo(ActivePrj, dr["Video"].ToString());
+                }
             }
             dr["Video"] = "";
             UpdateMain();

@@ -417,9 +417,9 @@ public class PipeLine
    /// </summary>
    public void ContextToSurface()
    {
+      Load();
       SetStartXy(_sx, _sy);
       SetEndXy(_ex, _ey);
-      Load();
       _cParent.Invalidate();
    }
 

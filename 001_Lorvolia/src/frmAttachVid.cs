@@ -500,7 +500,6 @@ namespace Lorvolia
                     // The column is read as "VideoID", while FillVideos uses "VideoId"; DataTable
                     // column lookup ignores case when no column differs only by case.
                     string sTpId = ((DataRow)lvVids.SelectedItems[0].Tag)["VideoID"].ToString();
-					Int64 myVid = Convert.ToInt64(sTpId);
 					DataManager.DeleteVideo(prj, sTpId);
 					// The list is rebuilt from the data source, so the deleted video no longer
 					// appears.

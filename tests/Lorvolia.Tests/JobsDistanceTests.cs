@@ -57,8 +57,10 @@ namespace Lorvolia.Tests
             try
             {
                 FrmMain frmMain = OpenDemoProject();
-                Click(frmMain, "distanceReaderToolStripMenuItem");
                 ComboBox profiles = Field<ComboBox>(frmMain, "cBoxDistanceReader");
+                // The reader found at start enables the profiles, however soon it announces itself.
+                PumpUntil(() => profiles.Enabled, 5);
+                Click(frmMain, "distanceReaderToolStripMenuItem");
                 profiles.SelectedIndex = profiles.FindStringExact("Wheel");
 
                 // The simulated encoder pays out 0.25 m/s with this profile.

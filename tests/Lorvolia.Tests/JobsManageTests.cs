@@ -179,10 +179,26 @@ namespace Lorvolia.Tests
             Assert.Equal("True", item.SubItems[6].Text);
             Assert.NotNull(DataManager.GetProjectPlan(frmMain.ActiveProject, false));
 
+            // A bend added and dragged out, then Fit and "+": the exported plan draws it where the screen shows it.
+            Get<MenuItem>(map, "_mnuItemAdd").PerformClick();
+            DragButton bend = pbMap.Controls.OfType<DragButton>().Single(b => b.NodeId == 1);
+            bend.Location = new Point(pbMap.Width * 84 / 100, pbMap.Height * 80 / 100);
+            foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bend, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0) });
+            Get<Button>(map, "_cbZoomFit").PerformClick();
+            Get<Button>(map, "_cbZoomIn").PerformClick();
+            bend = pbMap.Controls.OfType<DragButton>().Single(b => b.NodeId == 1);
+
             AnswerFileDialog(export);
             Get<Button>(map, "_cbExport").PerformClick();
-            using (Image exported = Image.FromFile(export))
+            using (Bitmap exported = (Bitmap)Image.FromFile(export))
+            {
                 Assert.Equal(System.Drawing.Imaging.ImageFormat.Bmp, exported.RawFormat);
+                double scale = (double)exported.Width / pbMap.Width;
+                Point drawn = new Point((int)(bend.Left * scale), (int)(bend.Top * scale) + 5);
+                Assert.Contains(Enumerable.Range(-3, 7).SelectMany(dx => Enumerable.Range(-3, 7).Select(dy => exported.GetPixel(drawn.X + dx, drawn.Y + dy))),
+                    c => c.ToArgb() != Color.SteelBlue.ToArgb());
+            }
 
             bool viewed = false;
             WhenOpen(f => f is FrmObservationView, f => { viewed = true; Get<Button>(f, "_cbFinished").PerformClick(); });

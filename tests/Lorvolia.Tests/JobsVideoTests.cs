@@ -43,7 +43,7 @@ namespace Lorvolia.Tests
             VideoTests.CompressorList();
             int enlargedTicks = 0;
             bool? recordingAtFinishNode = null;
-            string sectionVideo = null;
+            string sectionVideo = null, spare = null;
             var answer = new Timer { Interval = 200 };
             answer.Tick += (s, e) =>
             {
@@ -59,6 +59,15 @@ namespace Lorvolia.Tests
                     {
                         recordingAtFinishNode = Recording(Application.OpenForms.OfType<FrmTouch>().Single().MediaControl);
                         f.Close();
+                    }
+                    else if (f is frmAttachVid && spare != null)
+                    {
+                        // Video Management's Delete on a video no section uses.
+                        string id = spare;
+                        spare = null;
+                        Field<ListView>(f, "lvVids").Items.Cast<ListViewItem>().Single(i => ((System.Data.DataRow)i.Tag)["VideoId"].ToString() == id).Selected = true;
+                        // Pressed after this tick, so a message it raises is answered by the next.
+                        f.BeginInvoke(new Action(() => { Field<Button>(f, "cbDelete").PerformClick(); f.Close(); }));
                     }
                     else if (f is frmAttachVid)
                     {
@@ -142,6 +151,20 @@ namespace Lorvolia.Tests
                 DataManager.GetProjectData(ref project, frmMain.ActiveProject);
                 Assert.Equal(sectionVideo, project.Tables["Headers"].Rows.Find(frmMain.ActiveHeaderIndex)["Video"]);
                 Assert.Equal(2, DataManager.GetVideoRef(sectionVideo, frmMain.ActiveProject));
+
+                Assert.True(DataManager.AddVideo(frmMain.ActiveProject, saved, "spare.avi", out string unused));
+                // Delete on this section leaves the shared recording to the first.
+                Find<Button>(video, "cbDeleteVideo").PerformClick();
+                Assert.True(File.Exists(saved));
+                Assert.Equal(1, DataManager.GetVideoRef(sectionVideo, frmMain.ActiveProject));
+
+                // Video Management deletes a video no section uses, its file and its row.
+                spare = unused;
+                Find<Button>(video, "cbVidManage").PerformClick();
+                System.Data.DataSet videos = new System.Data.DataSet();
+                DataManager.GetVideos(frmMain.ActiveProject, ref videos);
+                Assert.Empty(videos.Tables["Videos"].Select("VideoId = 'spare.avi'"));
+                Assert.False(File.Exists(DataManager.GetVideo(frmMain.ActiveProject, "spare.avi")));
 
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
