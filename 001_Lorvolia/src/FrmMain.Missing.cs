@@ -400,8 +400,9 @@ namespace Lorvolia
 
         /// <summary>
         /// Fills the profile combo with the distance-reader profiles from the local database, after
-        /// the entries the designer gives it. The profile chosen before is chosen again by its id,
-        /// with its values as saved now; the combo's handler is held off while the old items go.
+        /// the designer's "No Distance Reader" entry; its "Test Profile" placeholder goes. The profile
+        /// chosen before is chosen again by its id, with its values as saved now; the combo's handler
+        /// is held off while the old items go.
         /// </summary>
         private void PopulateCounterProfiles()
         {
@@ -410,9 +411,9 @@ namespace Lorvolia
                 int? chosen = ((cBoxDistanceReader.SelectedItem as ComboboxItem)?.Tag as DistanceReaderProfile)?.id;
                 cBoxDistanceReader.SelectedIndexChanged -= cBoxDistanceReader_SelectedIndexChanged;
                 cBoxDistanceReader.SelectedIndex = -1;
-                foreach (ComboboxItem item in cBoxDistanceReader.Items.OfType<ComboboxItem>().ToList())
+                while (cBoxDistanceReader.Items.Count > 1)
                 {
-                    cBoxDistanceReader.Items.Remove(item);
+                    cBoxDistanceReader.Items.RemoveAt(1);
                 }
                 cBoxDistanceReader.SelectedIndexChanged += cBoxDistanceReader_SelectedIndexChanged;
                 foreach (DistanceReaderProfile profile in DataManager.GetDistanceReaderProfiles())

@@ -70,6 +70,8 @@ namespace Lorvolia.Tests
                 // Edited in the dialog again, the chosen profile stays chosen and in use with its new values.
                 Click(frmMain, "distanceReaderToolStripMenuItem");
                 Assert.Equal("Wheel 2", profiles.Text);
+                Assert.Equal(new[] { "No Distance Reader" }.Concat(DataManager.GetDistanceReaderProfiles().Select(p => p.profileName)),
+                    profiles.Items.Cast<object>().Select(i => i.ToString()));
                 After(frmMain, 600);
                 Assert.InRange(double.Parse(Field<Label>(frmMain, "lbMps").Text, CultureInfo.InvariantCulture), 0.08, 0.18);
                 Assert.True(Field<Button>(frmMain, "butResetDistance").Enabled);
