@@ -276,16 +276,25 @@ namespace Lorvolia
                 return;
             }
 
+            SetSectionVideo(dr, add.NVidId, GetVideoPath(add.NVidId), 0, 0);
+        }
+
+        /// <summary>
+        /// Makes the project video the selected section's, played from start to end; the project's
+        /// count of the sections using each video moves from the section's old video to this one.
+        /// </summary>
+        private void SetSectionVideo(DataRow dr, string video, string path, long start, long end)
+        {
             if (dr["Video"].ToString() != "")
             {
                 DataManager.UpdateVideoRef(dr["Video"].ToString(), false, ActivePrj);
             }
-            DataManager.UpdateVideoRef(add.NVidId, true, ActivePrj);
-            dr["Video"] = add.NVidId;
-            dr["VideoStart"] = 0;
-            dr["VideoEnd"] = 0;
+            DataManager.UpdateVideoRef(video, true, ActivePrj);
+            dr["Video"] = video;
+            dr["VideoStart"] = start;
+            dr["VideoEnd"] = end;
             UpdateMain();
-            ((velteDor.uCtrl.UCtrlVideo)videoInterface).ChangeVid(GetVideoPath(add.NVidId), 0, 0);
+            ((velteDor.uCtrl.UCtrlVideo)videoInterface).ChangeVid(path, start, end);
             _lvxHeaders.SelectedItems[0].SubItems[11].Text = "√";
         }
 
@@ -301,17 +310,7 @@ namespace Lorvolia
             using (frmAttachVid frm = new frmAttachVid(_primaryDescription, ActivePrj, DsMain))
             {
                 if (frm.ShowDialog(this) != DialogResult.OK || frm.sVid == "") return;
-                if (dr["Video"].ToString() != "")
-                {
-                    DataManager.UpdateVideoRef(dr["Video"].ToString(), false, ActivePrj);
-                }
-                DataManager.UpdateVideoRef(Path.GetFileName(frm.sVid), true, ActivePrj);
-                dr["Video"] = Path.GetFileName(frm.sVid);
-                dr["VideoStart"] = frm.nStart;
-                dr["VideoEnd"] = frm.nEnd;
-                UpdateMain();
-                ((velteDor.uCtrl.UCtrlVideo)videoInterface).ChangeVid(frm.sVid, frm.nStart, frm.nEnd);
-                _lvxHeaders.SelectedItems[0].SubItems[11].Text = "√";
+                SetSectionVideo(dr, Path.GetFileName(frm.sVid), frm.sVid, frm.nStart, frm.nEnd);
             }
         }
 
