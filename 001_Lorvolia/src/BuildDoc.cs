@@ -154,9 +154,11 @@ namespace Lorvolia
         }
 
         var grade = (int)obsRow["Grade"];
-        // Only grades from _minGrade to _maxGrade inclusive are kept. For example, min 2 and max 4
+        // Apart from the start and end node rows, only grades from _minGrade to _maxGrade inclusive
+        // are kept. For example, min 2 and max 4
         // keep 2, 3 and 4. Deleted rows stay in Rows but are left out of later Select calls.
-        if ((grade <= (_minGrade - 1)) || (grade >= (_maxGrade + 1)))
+        if (((grade <= (_minGrade - 1)) || (grade >= (_maxGrade + 1))) &&
+            (int)dr["ObservationIndex"] > 0 && (int)dr["ObservationIndex"] < 9999)
         {
           dr.Delete();
         }
