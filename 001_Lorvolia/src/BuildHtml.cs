@@ -648,8 +648,8 @@ namespace Lorvolia
             }
             catch (Exception e)
             {
-                // A failed write is only logged and does not mark the export as failed.
-                LogError($"Error writing file {path}: {e.Message}");
+                // A failed write marks the export as failed; the remaining pages are still written.
+                HandleError($"Error writing file {path}", e);
                 return false;
             }
         }
