@@ -215,6 +215,7 @@ namespace Lorvolia
                             MessageBox.Show("Failed to repair the database.", "Repair Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return false;
                         }
+                        _bReady = true;
                     }
                     else
                     {
@@ -297,7 +298,7 @@ namespace Lorvolia
 
                 if (!dontCheckVersion)
                 {
-                    // Sync and the grade and score columns are added before the V2 step.
+                    // Sync, the grade and score columns and Joint are added before the V2 step.
                     // UpdateV1ToV2 reads Observations through GetProjectData's fixed column list,
                     // and that list names them. Each step is guarded by a column probe, so a file
                     // that is already current skips them all.
@@ -311,14 +312,14 @@ namespace Lorvolia
                         UpdateObservationsToIndustry(prj);
                     }
 
-                    if (!ProjectIsV2(prj))
-                    {
-                        UpdateV1ToV2(prj);
-                    }
-
                     if (!ProjectIs550(prj))
                     {
                         UpdateV2To550(prj);
+                    }
+
+                    if (!ProjectIsV2(prj))
+                    {
+                        UpdateV1ToV2(prj);
                     }
 
                     if (!ProjectIs20017(prj))
@@ -343,19 +344,27 @@ namespace Lorvolia
                         if (!RepairDatabase(_strPrjPath))
                         {
                             MessageBox.Show("Failed to repair the database.", "Repair Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            _strPrjPath = "";
                             return false;
                         }
                     }
                     else
                     {
+                        _strPrjPath = "";
                         return false;
                     }
                 }
                 else
                 {
                     MessageBox.Show($"An error occurred: {ex.Message}", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    _strPrjPath = "";
                     return false;
                 }
+            }
+            catch (Exception)
+            {
+                _strPrjPath = "";
+                throw;
             }
 
             return true; // Successfully initialized
@@ -556,7 +565,10 @@ namespace Lorvolia
 
                 using (var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
-                    return new Bitmap(stream);
+                    using (var loaded = new Bitmap(stream))
+                    {
+                        return new Bitmap(loaded);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1102,7 +1114,12 @@ namespace Lorvolia
         {
             return ExecuteWithConnection(GetConnectionString(Path.Combine(prj.StrLocation, "project.sdf")), connection =>
             {
-                string sPath = GetVideo(prj, nVidId);
+                SqlCeCommand pathCommand = new SqlCeCommand("SELECT Video FROM Videos WHERE VideoId = @VideoId", connection);
+                pathCommand.Parameters.AddWithValue("@VideoId", nVidId);
+                object storedPath = pathCommand.ExecuteScalar();
+                string sPath = storedPath != null && storedPath != DBNull.Value
+                    ? Path.Combine(prj.StrLocation, Path.GetFileName(storedPath.ToString()))
+                    : GetVideo(prj, nVidId);
 
                 if (sPath != null)
                 {
@@ -1376,7 +1393,10 @@ namespace Lorvolia
 
                     using (MemoryStream ms = new MemoryStream(actualData))
                     {
-                        return new Bitmap(ms);
+                        using (Bitmap loaded = new Bitmap(ms))
+                        {
+                            return new Bitmap(loaded);
+                        }
                     }
                 }
                 else
@@ -1390,7 +1410,10 @@ namespace Lorvolia
 
                     using (MemoryStream ms = new MemoryStream(imageData))
                     {
-                        return new Bitmap(ms);
+                        using (Bitmap loaded = new Bitmap(ms))
+                        {
+                            return new Bitmap(loaded);
+                        }
                     }
                 }
             }
@@ -1430,7 +1453,10 @@ namespace Lorvolia
                 {
                     using (MemoryStream ms = new MemoryStream(data, i + 10, length))
                     {
-                        return new Bitmap(ms);
+                        using (Bitmap loaded = new Bitmap(ms))
+                        {
+                            return new Bitmap(loaded);
+                        }
                     }
                 }
             }
@@ -2083,9 +2109,9 @@ namespace Lorvolia
             switch (sContext)
             {
                 case "StartNode":
-                    return "SELECT * FROM [Codes] WHERE [StartNode] = true ORDER BY [System]";
+                    return "SELECT * FROM [Codes] WHERE [StartNode] = 1 ORDER BY [System]";
                 case "EndNode":
-                    return "SELECT * FROM [Codes] WHERE [EndNode] = true ORDER BY [System]";
+                    return "SELECT * FROM [Codes] WHERE [EndNode] = 1 ORDER BY [System]";
                 default:
                     return $"SELECT [DEFINITION] FROM [{QuoteIdentifier(sContext)}]";
             }

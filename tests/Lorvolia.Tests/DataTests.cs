@@ -216,7 +216,8 @@ namespace Lorvolia.Tests
             using (var c = new SqlCeConnection($"Data Source=\"{Path.Combine(prj.StrLocation, "project.sdf")}\""))
             {
                 c.Open();
-                foreach (string sql in new[] { "ALTER TABLE Headers DROP COLUMN Overview", "ALTER TABLE Headers DROP COLUMN HeaderOrder", "ALTER TABLE Observations DROP COLUMN Sync" })
+                foreach (string sql in new[] { "ALTER TABLE Headers DROP COLUMN Overview", "ALTER TABLE Headers DROP COLUMN HeaderOrder", "ALTER TABLE Observations DROP COLUMN Sync",
+                    "ALTER TABLE Observations DROP COLUMN Joint" })
                     new SqlCeCommand(sql, c).ExecuteNonQuery();
             }
             Assert.False(DataManager.CheckFieldInProject(prj, "Headers", "Overview"));
@@ -225,6 +226,7 @@ namespace Lorvolia.Tests
             Assert.True(DataManager.GetProjectData(ref ds, prj));
             Assert.True(DataManager.CheckFieldInProject(prj, "Headers", "Overview"));
             Assert.True(DataManager.CheckFieldInProject(prj, "Observations", "Sync"));
+            Assert.True(DataManager.CheckFieldInProject(prj, "Observations", "Joint"));
             Assert.Equal(1, ds.Tables["Headers"].Rows[0]["HeaderOrder"]);
             DataManager.CloseProject();
         }
