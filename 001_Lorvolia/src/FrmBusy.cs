@@ -101,10 +101,15 @@ namespace Lorvolia
       // No await, Task runs in the background
       Task.Run(async () =>
       {
-        await backgroundTask();  // Execute background task
-
-        // Ensure UI updates happen on the main thread
-        Invoke(new Action(HideBusyForm));
+        try
+        {
+          await backgroundTask();  // Execute background task
+        }
+        finally
+        {
+          // Ensure UI updates happen on the main thread
+          Invoke(new Action(HideBusyForm));
+        }
       });
     }
 
