@@ -354,11 +354,13 @@ namespace Lorvolia
 							bool bEndNode = ((bool)_dsImport.Tables["Codes"].Rows.Find(lvItem.Text)["EndNode"]);
 							string strReportAs = ((string)_dsImport.Tables["Codes"].Rows.Find(lvItem.Text)["ReportAs"]);
 
+							bool bJunction = false;
+							bool bAppendChangeToCode = false;
 							if(_dsLocal.Tables["Codes"].Columns.Contains("Junction") && _dsImport.Tables["Codes"].Columns.Contains("Junction"))
 							{
 								try
 								{
-									bool bJunction = ((bool)_dsImport.Tables["Codes"].Rows.Find(lvItem.Text)["Junction"]);
+									bJunction = ((bool)_dsImport.Tables["Codes"].Rows.Find(lvItem.Text)["Junction"]);
 								}
 								catch
 								{
@@ -368,7 +370,7 @@ namespace Lorvolia
 							{
 								try
 								{
-									bool bAppendChangeToCode = ((bool)_dsImport.Tables["Codes"].Rows.Find(lvItem.Text)["AppendChangeToCode"]);
+									bAppendChangeToCode = ((bool)_dsImport.Tables["Codes"].Rows.Find(lvItem.Text)["AppendChangeToCode"]);
 								}
 								catch
 								{
@@ -377,13 +379,21 @@ namespace Lorvolia
 
 							// LoadDataRow fills columns by position, so this order must match the
 							// column order of the local Codes table. Columns after ReportAs get
-							// their defaults.
+							// their defaults unless set below.
 							object[] oCodeInfo = {strCode, bSystem, strObservation, nGrade, strComments, bLoss, nClock, nRefs, bDiameter, strLossText, strDiameterText, bChange, strChangeText, bStartNode, bEndNode, strReportAs};
 
 							_dsLocal.Tables["Codes"].BeginLoadData();
 							// With acceptChanges false the new row stays in the Added state.
 							// EndLoadData re-checks constraints and can throw.
-							_dsLocal.Tables["Codes"].LoadDataRow(oCodeInfo , false);
+							DataRow drNew = _dsLocal.Tables["Codes"].LoadDataRow(oCodeInfo , false);
+							if(_dsLocal.Tables["Codes"].Columns.Contains("Junction") && _dsImport.Tables["Codes"].Columns.Contains("Junction"))
+							{
+								drNew["Junction"] = bJunction;
+							}
+							if(_dsLocal.Tables["Codes"].Columns.Contains("AppendChangeToCode") && _dsImport.Tables["Codes"].Columns.Contains("AppendChangeToCode"))
+							{
+								drNew["AppendChangeToCode"] = bAppendChangeToCode;
+							}
 							_dsLocal.Tables["Codes"].EndLoadData();
 						}
 					}
