@@ -70,6 +70,8 @@ namespace Lorvolia
                 // The button stays disabled until the worker completes, because RunWorkerAsync
                 // throws if the worker is already busy.
                 btnCompress.Enabled = false;
+                btnRestoreBackup.Enabled = false;
+                btnRemoveBackup.Enabled = false;
                 progressBar.Value = 0;
                 txtResults.Clear();
                 worker.RunWorkerAsync();
