@@ -852,6 +852,7 @@ namespace Lorvolia
 			this._tbSpecifics.TextCase = System.Windows.Forms.CharacterCasing.Normal;
 			this._tbSpecifics.TextType = ExtendedTextBox.ExtTextBox.TextTypes.alpha_numeric;
 			this._tbSpecifics.Wrapping = false;
+			this._tbSpecifics.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbSpecifics_KeyPress);
 			// 
 			// lvContinuousDefects
 			// 
@@ -1008,9 +1009,9 @@ namespace Lorvolia
                     if (_tbQuickCode.Text == "")
 					{
                         // A continuation copies code and position from the original observation.
-                        // Otherwise the lookup uses the index one above the new one: new index 5
-                        // reads row 6.
-                        int offset = _isContinuationPassThrough ? 0 : -1;
+                        // Otherwise the lookup uses the index one below the new one: new index 5
+                        // reads row 4.
+                        int offset = _isContinuationPassThrough ? 0 : 1;
                         int index = _isContinuationPassThrough ? _originalObsIndex : ObservationIndex;
 						try
 						{
@@ -1113,7 +1114,7 @@ namespace Lorvolia
 			_sOldCode = _dr["Code"].ToString();
 
 			// Stored zeros are shown as blank fields, and ValidateAndSave writes blanks back as 0.
-			_tbPos.Text = $"{_dr["Posistion"]:0.0}";
+			_tbPos.Text = $"{_dr["Posistion"]:0.00}";
 			_tbClockFrom.Text = $"{_dr["ClockFromAt"]:00}";
 			if (_tbClockFrom.Text == "00")
 			{
@@ -1400,6 +1401,10 @@ namespace Lorvolia
 						{
 							var specificsRow = foundRow[0];
 							_dr["Specifics"] = specificsRow["ObservationIndex"].ToString();
+						}
+						if (_sOldCode != "") // restore the reference removed above
+						{
+							DataManager.UpdateObservationRef(_lvCodes.SelectedItems[0].Text, true);
 						}
                         if (_isContinuationPassThrough)
                         {
@@ -1921,31 +1926,31 @@ namespace Lorvolia
 
 		private void textBoxDecimal_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// Only '.' is accepted as a separator, and at most two decimals. Typing over a
+			// Only the culture's decimal separator is accepted, and at most two decimals. Typing over a
 			// selection on a full "12.34" clears the field first, so the key starts a new value.
-			char decSep = Convert.ToChar(Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
+			char decSep = Convert.ToChar(Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 			if (Char.IsDigit(e.KeyChar) || Char.IsControl(e.KeyChar))
 			{
 				if (((TextBox)sender).SelectionLength > 0)
 				{
-					if (((TextBox)sender).Text.Length == (((TextBox)sender).Text.IndexOf(".") + 3))
+					if (((TextBox)sender).Text.Length == (((TextBox)sender).Text.IndexOf(decSep) + 3))
 					{
 						((TextBox)sender).Clear();
 					}
 				}
 
-				if (((TextBox)sender).Text.IndexOf(".") != -1)
+				if (((TextBox)sender).Text.IndexOf(decSep) != -1)
 				{
 					if (Char.IsDigit(e.KeyChar))
 					{
-						if(((TextBox)sender).Text.Length == (((TextBox)sender).Text.IndexOf(".") + 3))
+						if(((TextBox)sender).Text.Length == (((TextBox)sender).Text.IndexOf(decSep) + 3))
 						{
 							e.Handled = true;
 						}
 					}
 				}
 			}
-			else if ((e.KeyChar == '.') && ((TextBox)sender).Text.IndexOf(".") == -1) { }
+			else if ((e.KeyChar == decSep) && ((TextBox)sender).Text.IndexOf(decSep) == -1) { }
 			else
 			{
 				e.Handled = true;
@@ -2002,9 +2007,12 @@ namespace Lorvolia
 					if(_bNew)
 					{
 						_dr["Frame"] = 0;
-						// For a new row, the saved comment is reset to the code's default and the
-						// typed one is dropped.
-						_dr["Comments"] = _dsObs.Tables["Codes"].Rows.Find(_dr["Code"])["Comments"].ToString();
+						// For a new row whose comment was not typed by the user, the saved comment
+						// is the code's default.
+						if (!_commentEdited)
+						{
+							_dr["Comments"] = _dsObs.Tables["Codes"].Rows.Find(_dr["Code"])["Comments"].ToString();
+						}
 					}
 					try
 					{
@@ -2069,6 +2077,10 @@ namespace Lorvolia
 						{
 							var specificsRow = foundRow[0];
 							_dr["Specifics"] = specificsRow["ObservationIndex"].ToString();
+						}
+						if (_sOldCode != "") // restore the reference removed above
+						{
+							DataManager.UpdateObservationRef(_lvCodes.SelectedItems[0].Text, true);
 						}
 					}
 					else   // Add reference to observation
@@ -2345,7 +2357,7 @@ namespace Lorvolia
 		private void tbMetric_TextChanged(object sender, EventArgs e)
 		{
 			double inches = 0;
-			if ((ComboBox)sender == _tbPos)
+			if (sender == _tbPos)
 			{
 				try
 				{
@@ -2502,7 +2514,7 @@ namespace Lorvolia
 		/// </summary>
 		private void tbMM1Value_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			if ((bool)_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text)["Junction"] && _tbPos.Text != "" && _dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["Diameter"] != DBNull.Value)
+			if (_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text) != null && (bool)_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text)["Junction"] && _tbPos.Text != "" && _dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["Diameter"] != DBNull.Value)
 			{
 				double pos = 0;
 				if (double.TryParse(_tbPos.Text, out pos))
@@ -2728,7 +2740,7 @@ namespace Lorvolia
 		protected void PopulateContinuousStartAndEnd()
 		{
 
-			if (!_isContinuationPassThrough)
+			if (!_isContinuationPassThrough && _dr != null)
 			{
 				string codeExtension = _dr["CodeExtension"].ToString().Replace("C", "S");
 
