@@ -622,10 +622,10 @@ namespace Lorvolia
 
 					if(_tbQuickCode.Text == "")
 					{
-                        // Outside a continuation the offset of -1 makes the lookup use
-                        // NObservationIndex + 1, e.g. 5 looks up 6; a continuation looks up the
+                        // Outside a continuation the offset of 1 makes the lookup use
+                        // NObservationIndex - 1, e.g. 5 looks up 4; a continuation looks up the
                         // original index. If no such row exists the catch leaves the code blank.
-                        int offset = (_isContinuation) ? 0 : -1;
+                        int offset = (_isContinuation) ? 0 : 1;
                         int index = (_isContinuation) ? _originalObsIndex : NObservationIndex;
 
                         try
@@ -651,8 +651,8 @@ namespace Lorvolia
 						" AND ObservationIndex = " + NObservationIndex.ToString())[0];
                     _sOldCode = _dr["Code"].ToString();
                     _tbSpecifics.Text = _dr["Comments"].ToString();
-					// The stored position is shown to one decimal place.
-					_tbPos.Text = string.Format("{0:0.0}",_dr["Posistion"]);
+					// The stored position is shown to two decimal places.
+					_tbPos.Text = string.Format("{0:0.00}",_dr["Posistion"]);
 					_tbPos.Select();
 				}
 
@@ -891,7 +891,7 @@ namespace Lorvolia
 		private void textBoxDecimal_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			NumberFormatInfo numInfo = Thread.CurrentThread.CurrentCulture.NumberFormat;
-			char decimalSeparator = Convert.ToChar(numInfo.CurrencyDecimalSeparator);
+			char decimalSeparator = Convert.ToChar(numInfo.NumberDecimalSeparator);
 
 			if( char.IsDigit( e.KeyChar )|| char.IsControl( e.KeyChar ) )
 			{
@@ -900,18 +900,18 @@ namespace Lorvolia
 					// With a selection and exactly two decimals, the whole box is cleared so the
 					// key starts a new value. Without a '.', IndexOf gives -1, so any
 					// two-character text also matches.
-					if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(".") + 3)
+					if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(decimalSeparator) + 3)
 					{
 						((TextBox)sender).Clear();
 					}
 				}
-				if(((TextBox)sender).Text.IndexOf(".") != -1)
+				if(((TextBox)sender).Text.IndexOf(decimalSeparator) != -1)
 				{
 					if(char.IsDigit(e.KeyChar))
 					{
 						// At most two digits after the point: in "12.34" the point is at 2 and 2 +
 						// 3 equals the length 5, so further digits are blocked.
-						if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(".") + 3)
+						if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(decimalSeparator) + 3)
 						{
 							e.Handled = true;
 							return;
@@ -920,8 +920,8 @@ namespace Lorvolia
 				}
 				return;
 			}
-			// Only one '.' is accepted; every other non-digit, non-control key is dropped.
-			if(e.KeyChar != '.' || ((TextBox)sender).Text.IndexOf(".") != -1)
+			// Only one decimal separator is accepted; every other non-digit, non-control key is dropped.
+			if(e.KeyChar != decimalSeparator || ((TextBox)sender).Text.IndexOf(decimalSeparator) != -1)
 				e.Handled = true;
 			return;
 

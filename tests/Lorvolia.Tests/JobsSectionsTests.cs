@@ -136,7 +136,9 @@ namespace Lorvolia.Tests
                 Label high = Field<Label>(frmMain, "_lbGrade4"), total = Field<Label>(frmMain, "_lbGradeTotal");
                 Func<int, DataRow> saved = i => Saved(frmMain).Tables["Observations"].Rows.Find(new object[] { i, frmMain.ActiveHeaderIndex });
 
-                // The finish node: its summary and the DRB grade picked are kept, and the survey is finished.
+                // The finish node: its summary and the DRB grade picked are kept, its position to the centimetre,
+                // and the survey is finished.
+                frmMain.DsMain.Tables["Observations"].Rows.Find(new object[] { 9999, frmMain.ActiveHeaderIndex })["Posistion"] = 24.55;
                 Select(observations, "9999");
                 closer.Answer = Once(f =>
                 {
@@ -150,7 +152,7 @@ namespace Lorvolia.Tests
                 PumpUntil(() => headers.SelectedItems.Count > 0 && headers.SelectedItems[0].SubItems[10].Text == "B");
                 DataRow header = Saved(frmMain).Tables["Headers"].Rows.Find(frmMain.ActiveHeaderIndex);
                 Assert.Equal("Fair|B", header["Overview"] + "|" + header["DrbGrade"]);
-                Assert.Equal("", saved(9999)["Specifics"]);
+                Assert.Equal("|24.55", saved(9999)["Specifics"] + "|" + saved(9999)["Posistion"]);
                 Assert.Equal(Color.White, headers.SelectedItems[0].BackColor);
 
                 // The crack at a joint (CCJ, not in the first group's tab) opens on "All" with its code and moves.
