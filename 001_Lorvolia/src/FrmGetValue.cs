@@ -43,6 +43,7 @@ namespace Lorvolia
 			_nLeft = nStartLeft;
 			// The box opens above the given point. For example, with nStartTop 400 and Height 118
 			// (no border), Top is 282.
+			StartPosition = FormStartPosition.Manual;
 			Top = _nTop - Height;
 			Left = _nLeft;
 		}
@@ -75,6 +76,7 @@ namespace Lorvolia
 			_bExclude = true;
 			_bCapital = bCapital;
 
+			StartPosition = FormStartPosition.Manual;
 			Top = _nTop - Height;
 			Left = _nLeft;
 		}
