@@ -286,7 +286,7 @@ namespace Lorvolia
 						if (lvi.SubItems[1].Text == "Yes")
 						{
 							// Group exist in local data so delete it before import
-							foreach (DataRow dr in _dsLocal.Tables["GroupMembership"].Rows)
+							foreach (DataRow dr in _dsLocal.Tables["GroupMembership"].Select())
 							{
 								// Reading a column of a deleted row throws, so rows already
 								// deleted are skipped.
@@ -297,7 +297,7 @@ namespace Lorvolia
 							}
 							// Profile links to the replaced group are removed and are not rebuilt
 							// by the import.
-							foreach (DataRow dr in _dsLocal.Tables["ProfileMembership"].Rows)
+							foreach (DataRow dr in _dsLocal.Tables["ProfileMembership"].Select())
 							{
 								if (dr.RowState != DataRowState.Deleted && dr["GroupName"].ToString() == lvi.Text)
 								{
@@ -368,6 +368,11 @@ namespace Lorvolia
 				
 				foreach (DataRow drc in _dsLocal.Tables["Codes"].Rows)
 				{
+					if (drc.RowState != DataRowState.Deleted && drg["CodeName"].ToString() == drc["Code"].ToString() && (bool)drc["System"])
+					{
+						bExist = true;
+						break;
+					}
 					if (drc.RowState != DataRowState.Deleted && drg["CodeName"].ToString() == drc["Code"].ToString() && !(bool)drc["System"]) // Don't import the system code
 					{
 						// Found so update existing user code with imported code data
