@@ -1618,6 +1618,15 @@ namespace Lorvolia
         _dr["FlowControl"] = _cBoxFlowControl.Text;
         _dr["LandOwnership"] = _cBoxLandOwbership.Text;
         _dr["Standard"] = _cBoxStandard.Text;
+        _dr["InspectionMethod"] = _cBoxInspectionMethod.Text;
+        _dr["VideoImageVolume"] = _txtVideoIv.Text;
+        try
+        {
+          _dr["PipeUnitLength"] = System.Convert.ToDecimal(_txtUnitLength.Text);
+        }
+        catch
+        {
+        }
 
         _dr["DrbGrade"] = "";
 
@@ -2380,15 +2389,19 @@ namespace Lorvolia
     private void txtDepth_Validating(object sender, System.ComponentModel.CancelEventArgs e)
     {
       string s = ((TextBox)sender).Text;
-      if (s != "")
+      if (s != "" && double.TryParse(s, out double d))
       {
-        double d = System.Convert.ToDouble(s);
         ((TextBox)sender).Text = $"{d:00.00}";
       }
     }
 
     private void cbMisconnection_CheckedChanged(object sender, EventArgs e)
     {
+      if (_bLock == true)
+      {
+        return;
+      }
+
       if (cbMisconnection.Checked)
       {
         _dr["Present"] = "Misconnection";
