@@ -227,6 +227,7 @@ namespace Lorvolia
                         // the reload.
                         UpdateEndPositions(this.ActiveHeaderIndex, noUIUpdate: false, noForceSave: false);
                         RefreshObservationList();
+                        DsMain.AcceptChanges();
 
                                 // This needs a header still selected after the refresh, or
                                 // SelectedItems[0] throws into the catch below.
@@ -243,9 +244,6 @@ namespace Lorvolia
                     }
                     finally
                     {
-                        // This runs even when the save or reload threw, so pending edits in DsMain
-                        // are marked unchanged either way.
-                        DsMain.AcceptChanges();
                         // update grade
                         UpdateActiveHeaderGrade();
                     }
