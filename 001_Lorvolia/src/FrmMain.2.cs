@@ -220,7 +220,7 @@ namespace Lorvolia {
             }
         }
         private void mnuHeaderMoveDown_Click(object sender, EventArgs e) {
-            if ((this._lvxHeaders.Items.Count >= 2) && (this._lvxHeaders.SelectedItems.Count <= 1) &&
+            if ((this._lvxHeaders.Items.Count >= 2) && (this._lvxHeaders.SelectedItems.Count == 1) &&
                 (this._lvxHeaders.SelectedItems[0].Index != (this._lvxHeaders.Items.Count - 1))) {
                 int num = 0;
                 int num2 = 0;
@@ -263,7 +263,7 @@ namespace Lorvolia {
         }
 
         private void mnuHeaderMoveUp_Click(object sender, EventArgs e) {
-            if ((this._lvxHeaders.Items.Count >= 2) && (this._lvxHeaders.SelectedItems.Count <= 1) &&
+            if ((this._lvxHeaders.Items.Count >= 2) && (this._lvxHeaders.SelectedItems.Count == 1) &&
                 (this._lvxHeaders.SelectedItems[0].Index >= 1)) {
                 int num3 = this._lvxHeaders.SelectedItems[0].Index;
                 int num4 = 0;
@@ -301,7 +301,7 @@ namespace Lorvolia {
         }
 
         private void mnuHeaderInsertAbove_Click(object sender, EventArgs e) {
-            if (this._lvxHeaders.SelectedItems.Count <= 1) {
+            if (this._lvxHeaders.SelectedItems.Count == 1) {
                 // Passes the selected index plus one, so with index 0 selected NewHeader receives
                 // 1.
                 int index = this._lvxHeaders.SelectedItems[0].Index + 1;
@@ -310,7 +310,7 @@ namespace Lorvolia {
         }
 
         private void mnuHeaderInsertBelow_Click(object sender, EventArgs e) {
-            if (this._lvxHeaders.SelectedItems.Count <= 1) {
+            if (this._lvxHeaders.SelectedItems.Count == 1) {
                 // The selected index plus 2 is passed, or -1 once that reaches the item count.
                 // With 3 headers, selecting index 0 passes 2, while index 1 or 2 passes -1.
                 int insertIndex = this._lvxHeaders.SelectedItems[0].Index + 2;
@@ -451,7 +451,7 @@ MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 // Offset is held in hundredths of a metre: it is divided by 100 for the prompt,
                 // and an entry of 1.25 is stored as 125. An unparsable entry leaves Offset
                 // unchanged.
-                FrmGetValue f = new FrmGetValue("Please provide an offset distance in meters 0.00", string.Format("{0:00}", _distance.Offset / 100));
+                FrmGetValue f = new FrmGetValue("Please provide an offset distance in meters 0.00", string.Format("{0:0.00}", _distance.Offset / 100.0));
                 f.IsNumeric = true;
                 f.BringToFront();
                 f.ShowDialog(this);
