@@ -210,7 +210,8 @@ namespace Lorvolia
         private void lbCodes_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             // The code string is the drag payload, which DragEnter reads back as typeof(string).
-            this._lbCodes.DoDragDrop(_lbCodes.SelectedItem, DragDropEffects.Move);
+            if (_lbCodes.SelectedItem != null)
+                this._lbCodes.DoDragDrop(_lbCodes.SelectedItem, DragDropEffects.Move);
         }
 
         private void lbCodes_DragOver(object sender, DragEventArgs e)
@@ -223,6 +224,7 @@ namespace Lorvolia
             if (!e.Data.GetDataPresent(typeof(string)))
             {
                 e.Effect = DragDropEffects.None;
+                return;
             }
 
             _dragCode = e.Data.GetData(typeof(string)).ToString();
@@ -861,10 +863,10 @@ namespace Lorvolia
                 {
                     // Single quotes are doubled so the name stays one literal in the filter
                     // expression. For example, A'B becomes 'A''B'.
-                    surv = surv.Replace("'", "''");
+                    string survFilter = surv.Replace("'", "''");
                     // Headers with an empty StartRef are excluded, so they keep whatever Operator
                     // they have.
-                    DataRow[] rows = DsMain.Tables["Headers"].Select("StartRef <> '' AND Operator <> '" + surv + "'", "HeaderIndex DESC");
+                    DataRow[] rows = DsMain.Tables["Headers"].Select("StartRef <> '' AND Operator <> '" + survFilter + "'", "HeaderIndex DESC");
                     if (rows.Length > 0)
                     {
                         // The prompt appears only when at least one started header names a
