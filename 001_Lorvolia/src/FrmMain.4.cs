@@ -293,7 +293,7 @@ namespace Lorvolia
             }
             else
             {
-                Task.Run(async () =>
+                ((Func<Task>)(async () =>
                 {
                     try
                     {
@@ -304,7 +304,7 @@ namespace Lorvolia
                     {
                         tcs.SetException(ex);
                     }
-                });
+                }))();
             }
             return tcs.Task;
         }
@@ -774,7 +774,7 @@ namespace Lorvolia
         /// <summary>
         /// Saves, verifies and closes the active project.
         /// </summary>
-        private async void CloseProjectWork()
+        private void CloseProjectWork()
         {
             // Update project data
             DataManager.UpdateProjectData(ref this.DsMain, this.ActivePrj, false);
@@ -783,7 +783,7 @@ namespace Lorvolia
             ProjectScanning scanning = new ProjectScanning(this.DsMain, this.DsObs);
             // Verification runs after the save and before CloseProject, while the project is still
             // open.
-            await scanning.VerifyCodingAsync(this.ActivePrj);
+            scanning.VerifyCodingAsync(this.ActivePrj).GetAwaiter().GetResult();
 
             // Close the project
             DataManager.CloseProject();
