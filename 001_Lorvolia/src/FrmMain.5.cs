@@ -643,10 +643,10 @@ namespace Lorvolia
             _fb.ShowDialog();
         }
 
-        private async void backgroundWorker3_DoWork(object sender, DoWorkEventArgs e)
+        private void backgroundWorker3_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Run the initialization logic asynchronously
-            await CloseTouchAsync();
+            // Run the initialization logic on the worker thread and wait for it to finish
+            CloseTouchAsync().GetAwaiter().GetResult();
 
             // Do not set _isTouchTransitioning = false; here.
         }
