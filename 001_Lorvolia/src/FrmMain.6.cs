@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -229,14 +230,14 @@ namespace Lorvolia
 
                                 DateTime frameValue = observation.podmpegposition;
 
-                                string frameRef = frameValue.ToString();
+                                string frameRef = frameValue.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
 
                                 // VideoRef keeps only the last seven characters of the position's
-                                // culture-dependent string. When that string ends in "00:12:34",
+                                // 24-hour time string. When that string ends in "00:12:34",
                                 // the value is "0:12:34".
                                 if (frameRef.Length > 7)
                                 {
-                                    rowObservation["VideoRef"] = frameValue.ToString().Substring(frameRef.Length - 7);
+                                    rowObservation["VideoRef"] = frameRef.Substring(frameRef.Length - 7);
                                 }
                                 else
                                 {
