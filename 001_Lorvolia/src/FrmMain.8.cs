@@ -128,6 +128,7 @@ namespace Lorvolia
                 }
                 if (code == "DH")
                 {
+                    code = "D";
                     comment = "Horizontal. " + comment;
                 }
                 if (code == "JD")
@@ -901,6 +902,7 @@ namespace Lorvolia
                                 IFrmObservation frmOb;
                                 frmOb = InitializeOrResetForm(obsCode, pos, useTouchForm, posLeft, posTop, sOcr, predictions, sortedResults); // Use the helper method
 
+                                bool bSavedOnClose = false;
                                 //this is a custom form and not the default one;
                                 if (frmOb is FrmObservationEx frmOb2)
                                 {
@@ -914,6 +916,7 @@ namespace Lorvolia
                                     {
                                         if (frmOb2.DialogResult == DialogResult.OK)
                                         {
+                                            bSavedOnClose = true;
                                             await ProcessObservation(frmOb2);
                                         }
                                     };
@@ -926,7 +929,7 @@ namespace Lorvolia
                                     bRepeat = frmOb.DialogResult == DialogResult.Retry;
                                 }
 
-                                if (frmOb.DialogResult == DialogResult.OK ||
+                                if ((frmOb.DialogResult == DialogResult.OK && !bSavedOnClose) ||
                                     frmOb.DialogResult == DialogResult.Retry)
                                 {
                                     await ProcessObservation(frmOb);
