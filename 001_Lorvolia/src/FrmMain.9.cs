@@ -239,8 +239,8 @@ namespace Lorvolia
             _uCtrlVideo1.MaximumSize = new Size(700, 760);
             _uCtrlVideo1.DetachEnabled = true;
             _uCtrlVideo1.BringToFront();
-            _cBoxEnhanceObs.Enabled = false;
-            _cBoxOcr.Enabled = false;
+            _cBoxEnhanceObs.Enabled = true;
+            _cBoxOcr.Enabled = true;
 
             try
             {
@@ -526,10 +526,8 @@ namespace Lorvolia
                     _lvxHeaders.SelectedItems[0].SubItems[9].Text = L3.ToString();
 
                     int nIndex = ActiveHeaderIndex;
-                    // Rows.Find is given a string key here. If DrbGrade is DBNull, the cast throws
-                    // and the outer catch ends the method, so the counts above are updated but the
-                    // grade column is not.
-                    string strDRBGrade = (string)DsMain.Tables["Headers"].Rows.Find(nIndex.ToString())["DrbGrade"];
+                    // Rows.Find is given a string key here. A null DrbGrade becomes an empty string.
+                    string strDRBGrade = DsMain.Tables["Headers"].Rows.Find(nIndex.ToString())["DrbGrade"].ToString();
                     Color cColor = Color.Green;
                     if (strDRBGrade == "B")
                     {
