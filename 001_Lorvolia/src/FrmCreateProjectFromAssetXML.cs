@@ -42,7 +42,15 @@ namespace Lorvolia
             if (OpenFileDialog.ShowDialog() == DialogResult.OK)
             {
                 var xmlDocument = new XmlDocument();
-                xmlDocument.Load(OpenFileDialog.FileName);
+                try
+                {
+                    xmlDocument.Load(OpenFileDialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
                 this._file = OpenFileDialog.FileName;
                 // The tree view is built before deserialization, so a file that is valid XML but
                 // does not fit the projects schema still shows its tree. Its section list stays
@@ -55,7 +63,7 @@ namespace Lorvolia
                 {
                     var serializer = new XmlSerializer(typeof(projects), new XmlRootAttribute("projects"));
 
-                    using (var fileStream = new FileStream(_file, FileMode.Open))
+                    using (var fileStream = new FileStream(_file, FileMode.Open, FileAccess.Read))
                     {
                         _XMLInternal = (projects)serializer.Deserialize(fileStream);
                     }

@@ -114,7 +114,15 @@ namespace Lorvolia
                 XmlDocument doc = new XmlDocument();
                 // Load runs before _file is set, so a file that fails to parse leaves the previous
                 // path as the Preview target.
-                doc.Load(dlg.FileName);
+                try
+                {
+                    doc.Load(dlg.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
                 _file = dlg.FileName;
                 // The tree is built from the parsed document, not from _file.
                 XmlTreeViewBuilder tb = new XmlTreeViewBuilder(doc, this.treeView1);
@@ -151,9 +159,7 @@ namespace Lorvolia
                 // With _file still null, the FileStream constructor throws and that message
                 // appears here.
                 MessageBox.Show(eb.Message);
-                // A bare throw keeps the original stack trace, and the exception reaches the Click
-                // caller after the message box closes.
-                throw;
+                // The message box is the only report; the exception does not reach the Click caller.
             }
         } 
 
