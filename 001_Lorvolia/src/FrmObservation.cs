@@ -1084,7 +1084,9 @@ namespace Lorvolia
                          // that opened this form. The new change therefore inherits that
                          // observation's code and, when no OCR text was given, its position. A
                          // lookup that finds no row is swallowed and leaves the fields empty.
-                         int diff = _isContinuationPassThrough ? 0 : -1;
+                         // Otherwise diff is 1 and the lookup targets the last observation before
+                         // the new one.
+                         int diff = _isContinuationPassThrough ? 0 : 1;
                          int index = _isContinuationPassThrough ? _originalObsIndex : ObservationIndex;
                         try
                         {
@@ -1531,6 +1533,7 @@ namespace Lorvolia
 
         private void textBoxDecimal_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
+            char separator = Convert.ToChar(Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             if (sender is TextBox)
             {
                 if (Char.IsDigit(e.KeyChar) || Char.IsControl(e.KeyChar))
@@ -1538,19 +1541,19 @@ namespace Lorvolia
                     // With text selected and already at two decimals, the box is cleared so the
                     // key replaces the text. With no point, IndexOf is -1 and -1 + 3 = 2, so a
                     // selected two-character entry such as 12 is cleared as well.
-                    if (((TextBox)sender).SelectionLength > 0 && ((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(".") + 3)
+                    if (((TextBox)sender).SelectionLength > 0 && ((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(separator) + 3)
                     {
                         ((TextBox)sender).Clear();
                     }
 
                     // This allows at most two decimals. In 12.34 the point is at index 2 and the
                     // length is 5 = 2 + 3, so a further digit is rejected.
-                    if (((TextBox)sender).Text.IndexOf(".") != -1 && Char.IsDigit(e.KeyChar) && ((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(".") + 3)
+                    if (((TextBox)sender).Text.IndexOf(separator) != -1 && Char.IsDigit(e.KeyChar) && ((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(separator) + 3)
                     {
                         e.Handled = true;
                     }
                 }
-                else if (e.KeyChar == '.' && ((TextBox)sender).Text.IndexOf(".") == -1)
+                else if (e.KeyChar == separator && ((TextBox)sender).Text.IndexOf(separator) == -1)
                 {
                 }
                 else
@@ -1565,18 +1568,18 @@ namespace Lorvolia
             {
                 if (Char.IsDigit(e.KeyChar) || Char.IsControl(e.KeyChar))
                 {
-                    if (((ComboBox)sender).SelectionLength > 0 && ((ComboBox)sender).Text.Length == ((ComboBox)sender).Text.IndexOf(".") + 3)
+                    if (((ComboBox)sender).SelectionLength > 0 && ((ComboBox)sender).Text.Length == ((ComboBox)sender).Text.IndexOf(separator) + 3)
                     {
                         ((ComboBox)sender).ResetText();
                     }
 
-                    if (((ComboBox)sender).Text.IndexOf(".") != -1 && Char.IsDigit(e.KeyChar) && ((ComboBox)sender).Text.Length == ((ComboBox)sender).Text.IndexOf(".") + 3)
+                    if (((ComboBox)sender).Text.IndexOf(separator) != -1 && Char.IsDigit(e.KeyChar) && ((ComboBox)sender).Text.Length == ((ComboBox)sender).Text.IndexOf(separator) + 3)
                     {
                         e.Handled = true;
                         return;
                     }
                 }
-                else if (e.KeyChar == '.' && ((ComboBox)sender).Text.IndexOf(".") == -1)
+                else if (e.KeyChar == separator && ((ComboBox)sender).Text.IndexOf(separator) == -1)
                 {
                 }
                 else
@@ -1638,6 +1641,10 @@ namespace Lorvolia
                         {
                             DataRow targetObservation = startObservation[0];
                             _dr["Specifics"] = targetObservation["ObservationIndex"].ToString();
+                        }
+                        if (_sOldCode != "") // restore the reference removed above
+                        {
+                            DataManager.UpdateObservationRef(_lvCodes.SelectedItems[0].Text, true);
                         }
 
                         if (_isContinuationPassThrough)
@@ -1928,7 +1935,7 @@ namespace Lorvolia
                         {
                             try
                             {
-                                if (Convert.ToDecimal(row["Posistion"]) == position)
+                                if (row != _dr && Convert.ToDecimal(row["Posistion"]) == position)
                                 {
                                     exists = true;
                                     break;
@@ -2200,9 +2207,12 @@ namespace Lorvolia
                     if (_bNew)
                     {
                         _dr["Frame"] = 0;
-                        // For a new row the stored comment is taken from the code's default
-                        // comment.
-                        _dr["Comments"] = _dsObs.Tables["Codes"].Rows.Find(_dr["Code"])["Comments"].ToString(); // Auto populated comments.
+                        // For a new row whose remarks were not typed, the stored comment is taken
+                        // from the code's default comment.
+                        if (!_commentEdited)
+                        {
+                            _dr["Comments"] = _dsObs.Tables["Codes"].Rows.Find(_dr["Code"])["Comments"].ToString(); // Auto populated comments.
+                        }
                     }
                     try { _dr["ClockFromAt"] = Convert.ToInt32(_tbClockFrom.Text); }
                     catch { _dr["ClockFromAt"] = 0; }
@@ -2234,6 +2244,10 @@ namespace Lorvolia
                         {
                             DataRow targetObservation = startObservation[0];
                             _dr["Specifics"] = targetObservation["ObservationIndex"].ToString();
+                        }
+                        if (_sOldCode != "") // restore the reference removed above
+                        {
+                            DataManager.UpdateObservationRef(_lvCodes.SelectedItems[0].Text, true);
                         }
                     }
                     else
@@ -2591,7 +2605,8 @@ namespace Lorvolia
         private void tbMM1Value_Validating(object sender, CancelEventArgs e)
         {
             // Both end rings and junctions use the same validation from the codes table
-            if ((((bool)_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text)["Junction"]))
+            if (_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text) != null
+                && (((bool)_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text)["Junction"]))
                 && _tbPos.Text != string.Empty
                 && _dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["Diameter"] != DBNull.Value)
             {

@@ -171,11 +171,18 @@ namespace Lorvolia.Tests
                 Assert.Equal("CC|" + frmMain.DsObs.Tables["Codes"].Select("StartNode = false AND EndNode = false").Length, opened);
                 Assert.Equal("6.5|True", saved(2)["Posistion"] + "|" + saved(2)["Joint"]);
 
-                // New Observation (no video: no frame) with the code the form offers, the first in "All": Broken, grade 4.
+                // New Observation (no video: no frame) offers the last observation's code and position.
                 Select(observations, "2");
-                closer.Answer = Once(f => SaveObservation(f));
+                string offered = null;
+                closer.Answer = Once(f =>
+                {
+                    if (!(f is FrmObservation)) return false;
+                    offered = Field<Control>(f, "_tbQuickCode").Text + "|" + Field<Control>(f, "_tbPos").Text;
+                    return SaveObservation(f);
+                });
                 Field<Button>(frmMain, "_cbObsNew").PerformClick();
                 PumpUntil(() => observations.Items.Count == 7);
+                Assert.Equal(saved(4)["Code"] + "|" + saved(4)["Posistion"], offered);
 
                 // A code dragged from Defect Codes onto the Pipeline Diagram: Broken, grade 4, saved as it opens.
                 string highBefore = high.Text, totalBefore = total.Text;
@@ -188,7 +195,7 @@ namespace Lorvolia.Tests
                 PumpUntil(() => observations.Items.Count == 8);
                 Assert.Equal("B", observations.SelectedItems[0].SubItems[3].Text);
                 Assert.Equal((int.Parse(highBefore) + 1) + "|" + (int.Parse(totalBefore) + 1), high.Text + "|" + total.Text);
-                Assert.Equal("2", headers.SelectedItems[0].SubItems[9].Text);
+                Assert.Equal("1", headers.SelectedItems[0].SubItems[9].Text);
                 string added = observations.SelectedItems[0].Text;
 
                 // Edit moves it.
@@ -211,7 +218,7 @@ namespace Lorvolia.Tests
                 Field<Button>(frmMain, "_cbObsRemove").PerformClick();
                 Assert.Null(saved(int.Parse(added)));
                 Assert.Equal("Behind the junction", saved(3)["Comments"]);
-                Assert.Equal(highBefore + "|" + totalBefore + "|1", high.Text + "|" + total.Text + "|" + headers.SelectedItems[0].SubItems[9].Text);
+                Assert.Equal(highBefore + "|" + totalBefore + "|0", high.Text + "|" + total.Text + "|" + headers.SelectedItems[0].SubItems[9].Text);
 
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
