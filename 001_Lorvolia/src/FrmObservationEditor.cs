@@ -1362,16 +1362,16 @@ namespace Lorvolia
                     continue;
                 }
                 String strGroup = objRow["Name"].ToString();
-                if (_dsObs.Tables["ProfileMembership"].Select("GroupName = '" + objRow["Name"]?.ToString() + "' AND ProfileName = '" + strMember + "'").Length > 0)
+                if (_dsObs.Tables["ProfileMembership"].Select("GroupName = '" + objRow["Name"]?.ToString().Replace("'", "''") + "' AND ProfileName = '" + strMember.Replace("'", "''") + "'").Length > 0)
                 {
                     ListViewItem objItem = new ListViewItem(strGroup);
-                    objItem.SubItems.Add(_dsObs.Tables["GroupMembership"].Select("GroupName = '" + strGroup + "'").Length.ToString());
+                    objItem.SubItems.Add(_dsObs.Tables["GroupMembership"].Select("GroupName = '" + strGroup.Replace("'", "''") + "'").Length.ToString());
                     objItem.SubItems.Add(_dsObs.Tables["Groups"].Rows.Find(strGroup)["Description"].ToString());
                     _lvProfileMembers.Items.Add(objItem);
                     continue;
                 }
                 ListViewItem objItem2 = new ListViewItem(strGroup);
-                objItem2.SubItems.Add(_dsObs.Tables["GroupMembership"].Select("GroupName = '" + strGroup + "'").Length.ToString());
+                objItem2.SubItems.Add(_dsObs.Tables["GroupMembership"].Select("GroupName = '" + strGroup.Replace("'", "''") + "'").Length.ToString());
                 objItem2.SubItems.Add(_dsObs.Tables["Groups"].Rows.Find(strGroup)["Description"].ToString());
                 _lvProfileGroupsAvailable.Items.Add(objItem2);
             }
@@ -1420,7 +1420,7 @@ namespace Lorvolia
                 if (objRow.RowState != DataRowState.Deleted)
                 {
                     ListViewItem objItem = new ListViewItem(objRow["Name"].ToString());
-                    int iMembers = _dsObs.Tables["GroupMembership"].Select("GroupName = '" + objRow["Name"]?.ToString() + "'").Length;
+                    int iMembers = _dsObs.Tables["GroupMembership"].Select("GroupName = '" + objRow["Name"]?.ToString().Replace("'", "''") + "'").Length;
                     objItem.SubItems.Add(iMembers.ToString());
                     _lvGroups.Items.Add(objItem);
                 }
@@ -1464,7 +1464,7 @@ namespace Lorvolia
                     continue;
                 }
                 String strCode = objRow["Code"].ToString();
-                if (_dsObs.Tables["GroupMembership"].Select("CodeName = '" + objRow["Code"]?.ToString() + "' AND GroupName = '" + strGroup + "'").Length > 0)
+                if (_dsObs.Tables["GroupMembership"].Select("CodeName = '" + objRow["Code"]?.ToString().Replace("'", "''") + "' AND GroupName = '" + strGroup.Replace("'", "''") + "'").Length > 0)
                 {
                     ListViewItem objItem = new ListViewItem(strCode);
                     objItem.SubItems.Add(_dsObs.Tables["Codes"].Rows.Find(strCode)["Observation"].ToString());
@@ -1541,7 +1541,7 @@ namespace Lorvolia
                     {
                         objItem.SubItems.Add(iRefs.ToString());
                     }
-                    int iMembers = _dsObs.Tables["GroupMembership"].Select("CodeName = '" + objRow["Code"]?.ToString() + "'").Length;
+                    int iMembers = _dsObs.Tables["GroupMembership"].Select("CodeName = '" + objRow["Code"]?.ToString().Replace("'", "''") + "'").Length;
                     objItem.SubItems.Add(iMembers.ToString());
                     if ((bool)objRow["System"])
                     {
@@ -1661,7 +1661,7 @@ namespace Lorvolia
             {
                 // Looks the code up by value rather than by list position, so the list and the row
                 // table need not be in the same order.
-                DataRow[] arrRows = _dsObs.Tables["Codes"].Select("Code = '" + _lvCodes.SelectedItems[0].Text + "'");
+                DataRow[] arrRows = _dsObs.Tables["Codes"].Select("Code = '" + _lvCodes.SelectedItems[0].Text.Replace("'", "''") + "'");
                 _bCheckLock = true;
                 _tbCodeObservation.Text = arrRows[0]["Observation"].ToString();
                 _tbCodeComment.Text = arrRows[0]["Comments"].ToString();
@@ -1844,7 +1844,7 @@ namespace Lorvolia
                 }
                 else if (_tbCodeObservation.Text.ToLower().IndexOf("atmosphere") > -1 || _tbCodeObservation.Text.ToLower().IndexOf("ppm") > -1)
                 {
-                    _cboxCodePercentage.SelectedIndex = 5;
+                    _cboxCodePercentage.SelectedIndex = 6;
                 }
                 else
                 {
@@ -2035,7 +2035,7 @@ namespace Lorvolia
                     // For a change code, the reported text ends at the first " to" after "
                     // change". For example, "Material change to .." gives "Material change".
                     int iPos = _tbCodeObservation.Text.ToLower().IndexOf(" change");
-                    int iPos1 = _tbCodeObservation.Text.ToLower().IndexOf(" to", iPos);
+                    int iPos1 = _tbCodeObservation.Text.ToLower().IndexOf(" to", Math.Max(0, iPos));
                     if (iPos1 == -1)
                     {
                         iReportAsPos = -1;
@@ -2110,7 +2110,7 @@ namespace Lorvolia
                 {
                     _cbCodeLoss.Checked = false;
                 }
-                if (_tbCodeObservation.Text.ToLower().IndexOf("at .") > -1 || _tbCodeObservation.Text.ToLower().IndexOf("at.") > -1 && !bAct)
+                if ((_tbCodeObservation.Text.ToLower().IndexOf("at .") > -1 || _tbCodeObservation.Text.ToLower().IndexOf("at.") > -1) && !bAct)
                 {
                     _cbCodeClockPos.Checked = true;
                 }
@@ -2126,7 +2126,7 @@ namespace Lorvolia
                 {
                     _cbCodeClockFromTo.Checked = false;
                 }
-                if (_tbCodeObservation.Text.ToLower().IndexOf(".. mm") > -1 || _tbCodeObservation.Text.ToLower().IndexOf(".mm") > -1 && !bAct)
+                if ((_tbCodeObservation.Text.ToLower().IndexOf(".. mm") > -1 || _tbCodeObservation.Text.ToLower().IndexOf(".mm") > -1) && !bAct)
                 {
                     _cbCodeDiameter.Checked = true;
                     if (_tbCodeObservation.Text.ToLower().IndexOf("length") > -1 && _tbCodeObservation.Text.ToLower().IndexOf("mm") > -1)
@@ -2160,7 +2160,7 @@ namespace Lorvolia
                     _tbCodeReported.Text = _tbCodeObservation.Text.Substring(0, iReportAsPos);
                     // Looks only at the last two characters. If a comma is among them, one
                     // character is dropped from the end.
-                    if (_tbCodeReported.Text.ToLower().IndexOf(",", _tbCodeReported.Text.Length - 2) > -1)
+                    if (_tbCodeReported.Text.ToLower().IndexOf(",", Math.Max(0, _tbCodeReported.Text.Length - 2)) > -1)
                     {
                         _tbCodeReported.Text = _tbCodeReported.Text.Substring(0, _tbCodeReported.Text.Length - 1);
                         return;
@@ -2192,7 +2192,7 @@ namespace Lorvolia
                     return;
                 }
                 _tbCodeReported.Text = _tbCodeObservation.Text.Substring(0, iReportAsPos);
-                if (_tbCodeReported.Text.ToLower().IndexOf(",", _tbCodeReported.Text.Length - 2) > -1)
+                if (_tbCodeReported.Text.ToLower().IndexOf(",", Math.Max(0, _tbCodeReported.Text.Length - 2)) > -1)
                 {
                     _tbCodeReported.Text = _tbCodeReported.Text.Substring(0, _tbCodeReported.Text.Length - 1);
                 }
@@ -2308,7 +2308,7 @@ namespace Lorvolia
                     bool bEndNode = (bool)_dsObs.Tables["Codes"].Rows.Find(_lvCodes.SelectedItems[0].Text)["EndNode"];
                     string strReportAsText = (string)_dsObs.Tables["Codes"].Rows.Find(_lvCodes.SelectedItems[0].Text)["ReportAs"];
                     bool bJunc = (bool)_dsObs.Tables["Codes"].Rows.Find(_lvCodes.SelectedItems[0].Text)["Junction"];
-                    bool bAppend = (bool)_dsObs.Tables["Codes"].Rows.Find(_lvCodes.SelectedItems[0].Text)["AppendChangeToCode"];
+                    bool bAppend = (_dsObs.Tables["Codes"].Rows.Find(_lvCodes.SelectedItems[0].Text)["AppendChangeToCode"] as bool?) ?? false;
                     object[] arrNew = { strCode, bSys, strObs, iGrade, strComment, bLoss, iClock, iRefs, bDiameter, strLossText, strDiameterText, bChange, strChangeText, bStartNode, bEndNode, strReportAsText, bJunc, bAppend };
                     _dsObs.Tables["Codes"].BeginLoadData();
                     _dsObs.Tables["Codes"].LoadDataRow(arrNew, false);
@@ -2371,7 +2371,7 @@ namespace Lorvolia
         {
             if (_lvGroups.SelectedItems.Count > 0)
             {
-                DataRow[] arrRows = _dsObs.Tables["Groups"].Select("Name = '" + _lvGroups.SelectedItems[0].Text + "'");
+                DataRow[] arrRows = _dsObs.Tables["Groups"].Select("Name = '" + _lvGroups.SelectedItems[0].Text.Replace("'", "''") + "'");
                 _tbGroupDescription.Text = arrRows[0]["Description"].ToString();
                 _tbGroupDescription.Enabled = true;
                 RefreshGroupMemberLists();
@@ -2493,7 +2493,7 @@ namespace Lorvolia
                     _dsObs.Tables["Groups"].EndLoadData();
                     // Duplicates every code membership of the source group under the new name.
                     // Membership rows are GroupName, CodeName.
-                    DataRow[] arrRows = _dsObs.Tables["GroupMembership"].Select("GroupName = '" + _lvGroups.SelectedItems[0].Text + "'");
+                    DataRow[] arrRows = _dsObs.Tables["GroupMembership"].Select("GroupName = '" + _lvGroups.SelectedItems[0].Text.Replace("'", "''") + "'");
                     foreach (DataRow objRow in arrRows)
                     {
                         object[] arrNewRow = { strGroup, objRow["CodeName"] };
@@ -2566,7 +2566,7 @@ namespace Lorvolia
                 {
                     // The row to delete is matched on both group and code name. Only the first
                     // match is deleted.
-                    _dsObs.Tables["GroupMembership"].Select("GroupName = '" + _lvGroups.SelectedItems[0].Text + "'AND CodeName = '" + _lvGroupMembers.SelectedItems[0].Text + "'")[0].Delete();
+                    _dsObs.Tables["GroupMembership"].Select("GroupName = '" + _lvGroups.SelectedItems[0].Text.Replace("'", "''") + "'AND CodeName = '" + _lvGroupMembers.SelectedItems[0].Text.Replace("'", "''") + "'")[0].Delete();
                     int iSelect = _lvGroups.SelectedItems[0].Index;
                     RefreshGroupsList();
                     _lvGroups.Items[iSelect].Selected = true;
@@ -2642,7 +2642,7 @@ namespace Lorvolia
         {
             if (_lbProfiles.SelectedIndex > -1)
             {
-                DataRow[] arrRows = _dsObs.Tables["Profiles"].Select("Name = '" + _lbProfiles.SelectedItem?.ToString() + "'");
+                DataRow[] arrRows = _dsObs.Tables["Profiles"].Select("Name = '" + _lbProfiles.SelectedItem?.ToString().Replace("'", "''") + "'");
                 _tbDescriptionProfile.Text = arrRows[0]["Description"].ToString();
                 _tbDescriptionProfile.Enabled = true;
                 RefreshProfileMemberLists();
@@ -2754,7 +2754,7 @@ namespace Lorvolia
                     _dsObs.Tables["Profiles"].BeginLoadData();
                     _dsObs.Tables["Profiles"].LoadDataRow(arrNew, false);
                     _dsObs.Tables["Profiles"].EndLoadData();
-                    DataRow[] arrRows = _dsObs.Tables["ProfileMembership"].Select("ProfileName = '" + _lbProfiles.SelectedItem?.ToString() + "'");
+                    DataRow[] arrRows = _dsObs.Tables["ProfileMembership"].Select("ProfileName = '" + _lbProfiles.SelectedItem?.ToString().Replace("'", "''") + "'");
                     foreach (DataRow objRow in arrRows)
                     {
                         object[] arrNewRow = { strProfile, objRow["GroupName"] };
@@ -2876,7 +2876,7 @@ namespace Lorvolia
             {
                 if (_lvProfileMembers.SelectedItems.Count > 0)
                 {
-                    _dsObs.Tables["ProfileMembership"].Select("ProfileName = '" + _lbProfiles.SelectedItem?.ToString() + "'AND GroupName = '" + _lvProfileMembers.SelectedItems[0].Text + "'")[0].Delete();
+                    _dsObs.Tables["ProfileMembership"].Select("ProfileName = '" + _lbProfiles.SelectedItem?.ToString().Replace("'", "''") + "'AND GroupName = '" + _lvProfileMembers.SelectedItems[0].Text.Replace("'", "''") + "'")[0].Delete();
                     int iSelected = _lbProfiles.SelectedIndex;
                     RefreshProfileList();
                     _lbProfiles.SelectedIndex = iSelected;
