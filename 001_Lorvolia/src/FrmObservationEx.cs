@@ -136,6 +136,8 @@ namespace Lorvolia
                             DataRow foundRow = foundRows[0];
                             _dr["Specifics"] = foundRow["ObservationIndex"].ToString();
                         }
+                        if (_sOldCode != "") // restore the reference removed above
+                            DataManager.UpdateObservationRef(_lvCodes.SelectedItems[0].Text, true);
                     }
                     else
                     {
@@ -349,8 +351,8 @@ namespace Lorvolia
                 return;
             }
 
-            // Forward to the parent form
-            ((FrmMain)this.Parent).FrmObservationEx_FormClosing(sender, e);
+            // Forward to the main form
+            FrmMain.GetInstance().FrmObservationEx_FormClosing(sender, e);
         }
 
         /// <summary>
