@@ -897,9 +897,9 @@ namespace Lorvolia
                     if (_tbQuickCode.Text == "")
                     {
                         // In continuation mode the code and position come from the observation
-                        // that Add Change was pressed on. If no row matches, the lookup throws and
-                        // the fields stay empty.
-                        int nFrom = _isContinuationPassThrough == true ? 0 : -1;
+                        // that Add Change was pressed on, otherwise from the last observation before
+                        // the new one. If no row matches, the lookup throws and the fields stay empty.
+                        int nFrom = _isContinuationPassThrough == true ? 0 : 1;
                         int nCheckForIndex = _isContinuationPassThrough == true ? _originalObsIndex : ObservationIndex;
                         try
                         {
@@ -928,7 +928,7 @@ namespace Lorvolia
                         _dsMain.Tables["Observations"].Select("HeaderIndex = " + _nHeaderIndex + " AND ObservationIndex = " +
                                                              ObservationIndex)[0];
                     _sOldCode = _dr["Code"].ToString();
-                    _tbPos.Text = string.Format("{0:0.0}", _dr["Posistion"]);
+                    _tbPos.Text = string.Format("{0:0.00}", _dr["Posistion"]);
                     _tbClockFrom.Text = string.Format("{0:00}", _dr["ClockFromAt"]);
                     if (_tbClockFrom.Text == "00")
                     {
@@ -1282,8 +1282,8 @@ namespace Lorvolia
 
         private void textBoxDecimal_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // The only decimal point accepted by the keypress checks below is '.'.
-            char seperator = Convert.ToChar(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
+            // The only decimal point accepted by the keypress checks below is the culture's separator.
+            char seperator = Convert.ToChar(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             if (sender is TextBox)
             {
                 if (char.IsDigit(e.KeyChar) || char.IsControl(e.KeyChar))
@@ -1292,20 +1292,20 @@ namespace Lorvolia
                     // cleared so the typed key replaces it.
                     if (((TextBox)sender).SelectionLength > 0)
                     {
-                        if (((TextBox)sender).Text.Length == (((TextBox)sender).Text.IndexOf(".") + 3))
+                        if (((TextBox)sender).Text.Length == (((TextBox)sender).Text.IndexOf(seperator) + 3))
                         {
                             ((TextBox)sender).Clear();
                         }
                     }
                     // At most two decimal places are allowed: with "12.34" in the box, a further
                     // digit is rejected.
-                    if (((((TextBox)sender).Text.IndexOf(".") != -1) && (char.IsDigit(e.KeyChar) &&
-                    (((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(".") + 3))))
+                    if (((((TextBox)sender).Text.IndexOf(seperator) != -1) && (char.IsDigit(e.KeyChar) &&
+                    (((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(seperator) + 3))))
                     {
                         e.Handled = true;
                     }
                 }
-                else if ((e.KeyChar == '.') && (((TextBox)sender).Text.IndexOf(".") == -1))
+                else if ((e.KeyChar == seperator) && (((TextBox)sender).Text.IndexOf(seperator) == -1))
                 {
 
                 }
@@ -1322,19 +1322,19 @@ namespace Lorvolia
                 {
                     if (((ComboBox)sender).SelectionLength > 0)
                     {
-                        if (((ComboBox)sender).Text.Length == (((ComboBox)sender).Text.IndexOf(".") + 3))
+                        if (((ComboBox)sender).Text.Length == (((ComboBox)sender).Text.IndexOf(seperator) + 3))
                         {
                             ((ComboBox)sender).ResetText();
                         }
                     }
-                    if ((((ComboBox)sender).Text.IndexOf(".") != -1) && (char.IsDigit(e.KeyChar) &&
-                    (((ComboBox)sender).Text.Length == ((ComboBox)sender).Text.IndexOf(".") + 3)))
+                    if ((((ComboBox)sender).Text.IndexOf(seperator) != -1) && (char.IsDigit(e.KeyChar) &&
+                    (((ComboBox)sender).Text.Length == ((ComboBox)sender).Text.IndexOf(seperator) + 3)))
                     {
                         e.Handled = true;
                         return;
                     }
                 }
-                else if ((e.KeyChar == '.') && (((ComboBox)sender).Text.IndexOf(".") == -1))
+                else if ((e.KeyChar == seperator) && (((ComboBox)sender).Text.IndexOf(seperator) == -1))
                 {
 
                 }
@@ -1423,8 +1423,8 @@ namespace Lorvolia
                         _dr["DefectEnd"] = 0;
                     }
 
-                    // The old code's reference is released first. The new code is registered only
-                    // when the row is not part of a continuous defect.
+                    // The old code's reference is released first. The new code is registered when
+                    // the row is not part of a continuous defect, or when an edit released the old one.
                     if (_sOldCode != "")
                     {
                         DataManager.UpdateObservationRef(_sOldCode, false);
@@ -1445,6 +1445,10 @@ namespace Lorvolia
                             // selected start extension. It is set only when exactly one such row
                             // exists.
                             _dr["Specifics"] = changeCode["ObservationIndex"].ToString();
+                        }
+                        if (_sOldCode != "") // restore the reference removed above
+                        {
+                            DataManager.UpdateObservationRef(_lvCodes.SelectedItems[0].Text, true);
                         }
 
                         if (_isContinuationPassThrough)
@@ -1735,7 +1739,7 @@ namespace Lorvolia
                             try
                             {
                                 decimal cp = Convert.ToDecimal(dr["Posistion"]);
-                                if (cp == enteredPosition)
+                                if (cp == enteredPosition && dr != _dr)
                                 {
                                     noMatchingPositions = true;
                                     break;
@@ -1954,9 +1958,12 @@ namespace Lorvolia
                     if (_bNew)
                     {
                         _dr["Frame"] = 0;
-                        // For a new row, the stored comment is the selected code's default text
-                        // rather than the contents of the comment box.
-                        _dr["Comments"] = _dsObs.Tables["Codes"].Rows.Find(_dr["Code"])["Comments"].ToString();
+                        // For a new row whose comment was not typed by the user, the stored
+                        // comment is the selected code's default text.
+                        if (!_commentEdited)
+                        {
+                            _dr["Comments"] = _dsObs.Tables["Codes"].Rows.Find(_dr["Code"])["Comments"].ToString();
+                        }
                     }
 
                     try
@@ -2025,6 +2032,10 @@ namespace Lorvolia
                         {
                             DataRow changeCode = codeExtensionCodes[0];
                             _dr["Specifics"] = changeCode["ObservationIndex"].ToString();
+                        }
+                        if (_sOldCode != "") // restore the reference removed above
+                        {
+                            DataManager.UpdateObservationRef(_lvCodes.SelectedItems[0].Text, true);
                         }
                     }
                     else
@@ -2388,7 +2399,7 @@ namespace Lorvolia
             // This handler is shared by both mm boxes. For a junction code, when the header has a
             // diameter, a connection may not exceed the pipe diameter at the entered position. A
             // diameter of 0 or less skips the check.
-            if ((bool)_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text)["Junction"] && (_tbPos.Text != "") && (_dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["Diameter"] != DBNull.Value))
+            if (_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text) != null && (bool)_dsObs.Tables["Codes"].Rows.Find(_tbQuickCode.Text)["Junction"] && (_tbPos.Text != "") && (_dsMain.Tables["Headers"].Rows.Find(_nHeaderIndex)["Diameter"] != DBNull.Value))
             {
                 double nPos = 0;
                 if (double.TryParse(_tbPos.Text, out nPos))
