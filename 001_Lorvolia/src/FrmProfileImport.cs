@@ -360,7 +360,7 @@ namespace Lorvolia
 						// row itself.
 						if (_dsLocal.Tables["Profiles"].Rows.Find(lvItem.Text) != null)
 						{
-							foreach (DataRow drMatch in _dsLocal.Tables["ProfileMembership"].Rows)
+							foreach (DataRow drMatch in _dsLocal.Tables["ProfileMembership"].Select())
 							{
 								if (drMatch.RowState != DataRowState.Deleted)
 								{
@@ -443,7 +443,7 @@ namespace Lorvolia
 		{
 			if (_dsLocal.Tables["Groups"].Rows.Find(sGroup) != null)
 			{
-				foreach (DataRow drMatch in _dsLocal.Tables["GroupMembership"].Rows)
+				foreach (DataRow drMatch in _dsLocal.Tables["GroupMembership"].Select())
 				{
 					if (drMatch.RowState != DataRowState.Deleted)
 					{
@@ -453,7 +453,7 @@ namespace Lorvolia
 						}
 					}
 				}
-				foreach (DataRow drMatch in _dsLocal.Tables["ProfileMembership"].Rows)
+				foreach (DataRow drMatch in _dsLocal.Tables["ProfileMembership"].Select())
 				{
 					if (drMatch.RowState != DataRowState.Deleted)
 					{
@@ -481,7 +481,7 @@ namespace Lorvolia
 
 		/// <summary>
 		/// Non-system local codes that share a name with a member are overwritten from the import
-		/// copy. Other members are added as new, unless the import marks them as System.
+		/// copy. Members with no local code of that name are added as new, unless the import marks them as System.
 		/// </summary>
 		private void ImportsCodes(string sGroup)
 		{
@@ -492,7 +492,7 @@ namespace Lorvolia
 				bool bFound = false;
 				foreach (DataRow drLocalCodes in _dsLocal.Tables["Codes"].Rows)
 				{
-					if (drGroupMembership.RowState != DataRowState.Deleted)
+					if (drLocalCodes.RowState != DataRowState.Deleted)
 					{
 						if (drGroupMembership["CodeName"].ToString() == drLocalCodes["Code"].ToString() && !(bool) drLocalCodes["System"])
 						{
@@ -526,6 +526,11 @@ namespace Lorvolia
 								(bool) _dsImport.Tables["Codes"].Rows.Find(drGroupMembership["CodeName"].ToString())["EndNode"];
 							_dsLocal.Tables["Codes"].Rows.Find(drGroupMembership["CodeName"].ToString())["ReportAs"] =
 								(string) _dsImport.Tables["Codes"].Rows.Find(drGroupMembership["CodeName"].ToString())["ReportAs"];
+							bFound = true;
+							break;
+						}
+						if (drGroupMembership["CodeName"].ToString() == drLocalCodes["Code"].ToString())
+						{
 							bFound = true;
 							break;
 						}
