@@ -1203,7 +1203,8 @@ namespace Lorvolia
 			// must be pushed into the row here, or they would not be saved.
 			_dtDate.DataBindings["Value"].BindingManagerBase.EndCurrentEdit();
             _rtComments.DataBindings["Text"].BindingManagerBase.EndCurrentEdit();
-			_dsProj.Tables["Project"].Rows[0]["Contractor"] = _lbContractors.SelectedValue.ToString();
+			if (_lbContractors.SelectedValue != null)
+				_dsProj.Tables["Project"].Rows[0]["Contractor"] = _lbContractors.SelectedValue.ToString();
             
 			try
 			{
