@@ -11,6 +11,7 @@ using Microsoft.Reporting.WinForms;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 
 using System.Diagnostics;
 
@@ -558,6 +559,21 @@ namespace Lorvolia
             return !_htExcludeObservations.ContainsKey(headerIndex.ToString() + "_" + observationIndex.ToString());
         }
 
+        private int CountInRange(DataRow[] rows)
+        {
+            int n = 0;
+            foreach (DataRow r in rows)
+            {
+                if (ObservationIsInRange(Convert.ToInt32(r["HeaderIndex"]), Convert.ToInt32(r["ObservationIndex"]))) { n++; }
+            }
+            return n;
+        }
+
+        private static string ToFilterNumber(string formatted)
+        {
+            return double.Parse(formatted, CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture);
+        }
+
         /// <summary>
         /// A header is kept only if it is in range and still has at least one in-range observation.
         /// A section whose observations were all filtered out by grade disappears from the report.
@@ -607,7 +623,7 @@ namespace Lorvolia
         private DataTable GetCodedHeaders(DataTable rangedHeaders)
         {
             DataTable dt = rangedHeaders.Clone();           
-            foreach (DataRow dr in _dsInspectionData.Tables["Headers"].Rows)
+            foreach (DataRow dr in rangedHeaders.Rows)
             {
                 dt.ImportRow(dr);
             }
@@ -1074,7 +1090,7 @@ namespace Lorvolia
 
                     int headerIndex = Convert.ToInt32(obsRow["HeaderIndex"]);
                     int observationIndex = Convert.ToInt32(obsRow["ObservationIndex"]);
-                    if (ObservationIsInRange(headerIndex, observationIndex)) {
+                    if (HeaderIsInRange(headerIndex) && ObservationIsInRange(headerIndex, observationIndex)) {
 
                         DataRow header = _dsInspectionData.Tables["Headers"].Select("HeaderIndex = " + obsRow["HeaderIndex"])[0];
                         string start = header["StartRef"].ToString();
@@ -1374,13 +1390,13 @@ namespace Lorvolia
                     // Observations with index 0 and 9999 carry the section's start and end
                     // positions. They are left out of the change counts and grade tallies and are
                     // read separately for FromTo.
-                    iNbrMC = observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Code = 'MC'").Length;
+                    iNbrMC = CountInRange(observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Code = 'MC'"));
                 }
                 catch
                 { }
                 try
                 {
-                    iNbrSC = observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Code = 'SC'").Length;
+                    iNbrSC = CountInRange(observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Code = 'SC'"));
                 }
                 catch
                 { }
@@ -1575,7 +1591,7 @@ namespace Lorvolia
                                     {
                                         foreach (
                                             DataRow drBits2 in
-                                            observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Posistion >= " + positionmm + " AND Posistion < " + positionmm2)
+                                            observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Posistion >= " + ToFilterNumber(positionmm) + " AND Posistion < " + ToFilterNumber(positionmm2))
                                             )
                                         {
                                             int iGrade;
@@ -1655,7 +1671,7 @@ namespace Lorvolia
                                             {
                                                 foreach (
                                                     DataRow drBits2 in
-                                                    observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Posistion >= " + positionmm + " AND Posistion <= " + positionmm2)
+                                                    observationsDS.Tables["Observations"].Select("HeaderIndex =" + headerDr["HeaderIndex"] + " AND ObservationIndex > 0 AND ObservationIndex < 9999 AND Posistion >= " + ToFilterNumber(positionmm) + " AND Posistion <= " + ToFilterNumber(positionmm2))
                                                     )
                                                 {
                                                     int iGrade;
@@ -1913,7 +1929,7 @@ namespace Lorvolia
                         // to 11 draws it unflipped, 50 px right. Clock 12 draws the round marker
                         // at its own size, 20 px right. Clock 6 or 0 leaves offset at 0, so
                         // nothing is drawn.
-                        int clock = (int)obsRow["ClockFromAt"];
+                        int clock = obsRow["ClockFromAt"] == DBNull.Value ? 0 : (int)obsRow["ClockFromAt"];
                         int offset = 0;
                         int scale = 2;
                         if (clock < 6 && clock > 0)
