@@ -111,8 +111,8 @@ namespace Lorvolia
             LoadHeaderNodes(myParent);
             _cboxOrderHeaders.SelectedIndex = 0;
             _cboxOrderObs.SelectedIndex = 0;
-            CheckForDetailPageImage();
             LoadStickyOptions();
+            CheckForDetailPageImage();
             // Applied after LoadStickyOptions, so certInReport overrides the CertificateLogo value
             // set there. This assignment also fires the CheckedChanged handler, which saves
             // certInReport again.
@@ -685,7 +685,7 @@ namespace Lorvolia
 
                     // Only headers at or after the start's HeaderOrder are offered as the end.
                     // index is an int, so the filter is a numeric comparison.
-                    foreach (var r in myParent.DsMain.Tables["Headers"].Select(string.Format("EndRef is not NULL AND HeaderOrder >= {0}", index), "HeaderOrder"))
+                    foreach (var r in myParent.DsMain.Tables["Headers"].Select(string.Format("HeaderIndex > -1 AND StartRef is not NULL AND HeaderOrder >= {0}", index), "HeaderOrder, HeaderIndex"))
                     {
                         _cboxEndNode.Items.Add(new ComboboxItem(string.Format("{0}. {1}", r["HeaderOrder"], r["EndRef"]), r["EndRef"].ToString(), null));
                     }
