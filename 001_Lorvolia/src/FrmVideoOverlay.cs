@@ -111,7 +111,10 @@ namespace Lorvolia
 				// overwrites this same path.
 				using(MemoryStream ms = new MemoryStream(File.ReadAllBytes(Path.Combine(_dataPath, "overlay-logo.png"))))
 				{
-					_pbLogo.Image = System.Drawing.Image.FromStream(ms);
+					using(System.Drawing.Image img = System.Drawing.Image.FromStream(ms))
+					{
+						_pbLogo.Image = new Bitmap(img);
+					}
 				}
 			}
 
