@@ -928,7 +928,7 @@ namespace Lorvolia
 			// Sorted descending, so the first row is the nearest SC at or before this position,
 			// including one at the same position. If mm1 cannot be converted, the header diameter
 			// is kept.
-			DataRow[] scRow = (from DataRow res in inspectionData.Tables["Observations"].Select("HeaderIndex = " + headerIndex.ToString() + " AND Code = 'SC' AND Posistion <= " + observationPos.ToString(), "Posistion DESC") select res).ToArray();
+			DataRow[] scRow = (from DataRow res in inspectionData.Tables["Observations"].Select("HeaderIndex = " + headerIndex.ToString() + " AND Code = 'SC' AND Posistion <= " + observationPos.ToString(System.Globalization.CultureInfo.InvariantCulture), "Posistion DESC") select res).ToArray();
 			if (scRow.Count() > 0)
 			{
 				try
@@ -954,7 +954,7 @@ namespace Lorvolia
 			// The material from the nearest MC observation at or before the position replaces the
 			// header material. The result is passed through ObservationCode.GetCodeFromItem.
 			string material = inspectionData.Tables["Headers"].Select("HeaderIndex = " + headerIndex.ToString())[0]["Material"].ToString();
-			DataRow[] mcRow = (from DataRow res in inspectionData.Tables["Observations"].Select("Code = 'MC' AND Posistion <= " + observationPos.ToString(), "Posistion DESC") select res).ToArray();
+			DataRow[] mcRow = (from DataRow res in inspectionData.Tables["Observations"].Select("HeaderIndex = " + headerIndex.ToString() + " AND Code = 'MC' AND Posistion <= " + observationPos.ToString(System.Globalization.CultureInfo.InvariantCulture), "Posistion DESC") select res).ToArray();
 			if (mcRow.Count() > 0)
 			{
 				try
@@ -1163,7 +1163,7 @@ namespace Lorvolia
 			int peakGrade = 0;
 			var obs = obsCopy.Select(sortColumn + " > 0 AND HeaderIndex = " + headerRow.HeaderIndex, sortColumn + " DESC");
 			if (obs.Length > 0)
-				peakScore = ((ProjectDS.ObservationsRow)obs[0]).Score;
+				peakScore = Convert.ToInt32(obs[0][sortColumn]);
 
 			// The bands follow the per-defect structural scores of 10, 40, 80 and 165. For
 			// example, a peak of 120 gives grade 4.
