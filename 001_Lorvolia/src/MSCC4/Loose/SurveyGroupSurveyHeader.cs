@@ -798,7 +798,7 @@ namespace Lorvolia.MSCC4.Loose {
             }
         }
 
-        private bool _clientSpecified;
+        private bool _clientSpecified = true;
 
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool ClientSpecified {
