@@ -942,10 +942,10 @@ namespace Lorvolia
             private SurveyGroupNodeSurveyObservations observationsField;
 
             /// <summary>
-            /// XmlIgnore means the serializer neither reads nor writes Header. After a file is
-            /// loaded it is null and can only be filled in by code.
+            /// Header is read from and written to the &lt;Header&gt; element. It stays null when
+            /// the element is absent.
             /// </summary>
-            [System.Xml.Serialization.XmlIgnoreAttribute()]
+            [System.Xml.Serialization.XmlElementAttribute("Header")]
             public SurveyGroupNodeSurveyHeader Header {
                 get {
                     return this.headerField;
@@ -956,10 +956,10 @@ namespace Lorvolia
             }
         
             /// <summary>
-            /// XmlIgnore applies here too: Observations is never read from or written to the file.
-            /// A loaded NodeSurvey therefore carries no XML data through either property.
+            /// Observations is read from and written to the &lt;Observations&gt; element. It stays
+            /// null when the element is absent.
             /// </summary>
-            [System.Xml.Serialization.XmlIgnoreAttribute()]
+            [System.Xml.Serialization.XmlElementAttribute("Observations")]
             public SurveyGroupNodeSurveyObservations Observations {
                 get {
                     return this.observationsField;
