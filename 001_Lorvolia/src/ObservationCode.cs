@@ -191,7 +191,7 @@ namespace Lorvolia
                             stShow += string.Format(" from {0} o'clock", mmcl);
                             try { mmclTo = drOb["ClockFromTo"].ToString(); }
                             catch { }
-                            if (mmclTo != "")
+                            if (mmclTo != "" && mmclTo != "0")
                             {
                                 if (mmclTo.Length == 1)
                                     mmclTo = "0" + mmclTo;
