@@ -340,9 +340,13 @@ public class PipeLine
       db.MouseUp += db_MouseUp;
       var n1 = new Node();
       n1.Db = db;
-      // The id is Count+1, taken before the insert.
-      db.NodeId = _alNodes.Count + 1;
-      n1.NodeId = _alNodes.Count + 1;
+      // The id is one above the highest id in use, taken before the insert.
+      var newId = 1;
+      foreach (Node existing in _alNodes)
+         if (existing.NodeId >= newId)
+            newId = existing.NodeId + 1;
+      db.NodeId = newId;
+      n1.NodeId = newId;
 
       // nodeId 0 puts the point first, right after the start. nodeId -1 puts it last, right before
       // the end.
@@ -558,7 +562,8 @@ public class PipeLine
          double ey = 0;
          GetStartXy(ref sx, ref sy);
          GetEndXy(ref ex, ref ey);
-         Updated(this, sx, sy, ex, ey);
+         GetStartXy(ref _sx, ref _sy);
+         OnUpdated(this, sx, sy, ex, ey);
       }
    }
 
@@ -573,7 +578,7 @@ public class PipeLine
          GetStartXy(ref sx, ref sy);
          GetEndXy(ref ex, ref ey);
          UpdatePercentages();
-         Updated(this, sx, sy, ex, ey);
+         OnUpdated(this, sx, sy, ex, ey);
       }
    }
 
