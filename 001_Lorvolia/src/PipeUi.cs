@@ -204,7 +204,7 @@ namespace Lorvolia
                             {
                                 isJunction = (bool)dsObs.Tables["Codes"].Rows.Find(dataRow["Code"])["Junction"];
                             }
-                            else if (code == "JN " || code == "JX" || code == "JXB" || code == "JXD" || code == "JXP")
+                            else if (code == "JN" || code == "JX" || code == "JXB" || code == "JXD" || code == "JXP")
                             {
                                 isJunction = true;
                             }
@@ -357,12 +357,12 @@ namespace Lorvolia
                         endLabel = dataRow["Posistion"]?.ToString() + "m";
                         try
                         {
-                            // page stays 0 here, so the scale ends at the 30th row's position.
-                            // With fewer than 30 rows the index is out of range and the whole pipe
-                            // length is used.
+                            // The scale ends at the 30th row's position, or at the last row's
+                            // position when there are more. With fewer than 30 rows the index is
+                            // out of range and the whole pipe length is used.
                             pageEnd = Convert.ToDouble(
                                 dtObs.Select("HeaderIndex = " + (object)headerIndex, "Posistion")[
-                                        (page + 1) * 30 - 1][
+                                        Math.Max(30, rowCount) - 1][
                                     "Posistion"]);
                         }
                         catch
@@ -424,7 +424,7 @@ namespace Lorvolia
                         {
                             isJunction = (bool)dsObs.Tables["Codes"].Rows.Find(dataRow["Code"])["Junction"];
                         }
-                        else if (code == "JN " || code == "JX" || code == "JXB" || code == "JXD" || code == "JXP")
+                        else if (code == "JN" || code == "JX" || code == "JXB" || code == "JXD" || code == "JXP")
                         {
                             isJunction = true;
                         }
@@ -463,7 +463,7 @@ namespace Lorvolia
                         ++rowsOnPage;
                         ++rowCursor;
                         ++rowsDone;
-                        if (rowsOnPage == 30)
+                        if (rowsOnPage == rowCount)
                         {
                             pageStart = Convert.ToDouble(dataRow["Posistion"]);
                             break;
@@ -472,7 +472,7 @@ namespace Lorvolia
                 }
             }
 
-            if (rowsOnPage != 30)
+            if (rowsOnPage < 30)
                 endLabel = pipeLen.ToString() + "m";
             graphics.DrawString(startLabel, new Font(FontFamily.GenericSansSerif, 2.5f), Brushes.Black, 505f, 0.0f,
                 StringFormat.GenericDefault);
