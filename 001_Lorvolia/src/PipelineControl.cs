@@ -438,7 +438,7 @@ namespace Lorvolia
             // 55.
             if (next == null)
             {
-                double my_scale = _pipelen / Convert.ToDouble(prev.Top);
+                double my_scale = prev.Top == 0 ? 0 : _pipelen / Convert.ToDouble(prev.Top);
                 double obs_top = Convert.ToDouble(y) - prev.Top;
                 try
                 {
