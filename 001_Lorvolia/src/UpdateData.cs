@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Lorvolia
 {
@@ -118,12 +119,13 @@ namespace Lorvolia
         protected float YieldVersion(string versionFilePath)
         {
             float val;
-            // The text is parsed with the current culture's number format. Leading and trailing
+            // The text is parsed with the invariant culture's number format. Leading and trailing
             // white space, such as a final newline, is accepted.
             if (!File.Exists(Path.Combine(versionFilePath, @"data.version")))
                 return -1;
             // Get version from required file to be updated
-            if (float.TryParse(File.ReadAllText(Path.Combine(versionFilePath, @"data.version")), out val))
+            if (float.TryParse(File.ReadAllText(Path.Combine(versionFilePath, @"data.version")),
+                               NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val))
                 return val;
             return -1;
         }
