@@ -39,7 +39,7 @@ namespace Lorvolia
       try
       {
         var ser = new XmlSerializer(typeof(SurveyGroup));
-        using (var reader = new FileStream(_pathToXMLFile, FileMode.Open))
+        using (var reader = new FileStream(_pathToXMLFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
         {
           SurveyData = (SurveyGroup)ser.Deserialize(reader);
         }
