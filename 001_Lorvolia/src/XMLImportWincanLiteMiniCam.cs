@@ -37,7 +37,7 @@ namespace Lorvolia
         XmlSerializer ser;
         ser = new XmlSerializer(typeof(WincanMiniCamXML.exportdata));
 
-        using (var reader = new FileStream(_pathToXMLFile, FileMode.Open))
+        using (var reader = new FileStream(_pathToXMLFile, FileMode.Open, FileAccess.Read))
         {
           SurveyData = (WincanMiniCamXML.exportdata)ser.Deserialize(reader);
         }
