@@ -41,7 +41,7 @@ namespace Lorvolia
         XmlSerializer ser;
         ser = new XmlSerializer(typeof(ScanprobeWincanXML.exportdata));
 
-        using (var reader = new FileStream(_pathToXMLFile, FileMode.Open))
+        using (var reader = new FileStream(_pathToXMLFile, FileMode.Open, FileAccess.Read))
         {
           SurveyData = (ScanprobeWincanXML.exportdata)ser.Deserialize(reader);
         }
