@@ -322,7 +322,8 @@ namespace Lorvolia
 				{
 					// Local system codes are never overwritten here; only a matching non-system
 					// code is refreshed from the import.
-					if ((rGroup.RowState != System.Data.DataRowState.Deleted) && (rGroup["CodeName"].ToString() == r["Code"].ToString()) && (!((bool)r["System"])))
+					if ((r.RowState != System.Data.DataRowState.Deleted) && (rGroup["CodeName"].ToString() == r["Code"].ToString()) && ((bool)r["System"])) { blnFound = true; break; }
+					if ((r.RowState != System.Data.DataRowState.Deleted) && (rGroup["CodeName"].ToString() == r["Code"].ToString()) && (!((bool)r["System"])))
 					{
 						dsLocal.Tables["Codes"].Rows.Find(rGroup["CodeName"].ToString())["Observation"]   = (string)dsImport.Tables["Codes"].Rows.Find(rGroup["CodeName"].ToString())["Observation"];
 						dsLocal.Tables["Codes"].Rows.Find(rGroup["CodeName"].ToString())["Grade"]         = (int)dsImport.Tables["Codes"].Rows.Find(rGroup["CodeName"].ToString())["Grade"];
