@@ -279,6 +279,7 @@ namespace Lorvolia
 					MessageBox.Show("It was not possible to create the project at the suggested location as it would result in nested project folders.");
 					return;
 				}
+				bool bFolderExisted=false;
 				try
 				{
 					// An existing project.mdb is never overwritten; the user must remove it first.
@@ -288,6 +289,7 @@ namespace Lorvolia
 					{
 						if (System.IO.Directory.Exists(strLocation+"\\"+strProjectName))
 						{
+							bFolderExisted=true;
 							if(MessageBox.Show(this,"If the projected is created at this location it will be placed in the following folder:\n\n"+ strLocation+"\\"+strProjectName+
 								"\n\nThis is an existing folder on your file system, if lorvolia generates a project in this folder it may effect existing files.\nIf this is is your intended action click 'ok' to continue, else click 'cancel' and choose a new location or project name.","Folder Exists!",MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
 								return;
@@ -301,8 +303,8 @@ namespace Lorvolia
 					
 						DataManager.AddProject(pdNewProject);
 
-						// Throwing here sends control to the catch block, which deletes the new
-						// folder.
+						// Throwing here sends control to the catch block, which removes what was
+						// created.
 						if (!DataManager.SetProjectDate(pdNewProject))
 							throw new Exception("Could not write to new database.");
 
@@ -315,8 +317,14 @@ namespace Lorvolia
 				catch(Exception excep)
 				{
 					MessageBox.Show("Project Creation failed generating the following error : \n"+excep.Message);
-					// Deletes the project folder and everything under it.
-					if (System.IO.Directory.Exists(strLocation+"\\"+strProjectName))
+					// Deletes a newly created project folder and everything under it; in a folder
+					// that already existed, only the copied project.mdb is removed.
+					if (bFolderExisted)
+					{
+						if (System.IO.File.Exists(strLocation+"\\"+strProjectName+"\\project.mdb"))
+							System.IO.File.Delete(strLocation+"\\"+strProjectName+"\\project.mdb");
+					}
+					else if (System.IO.Directory.Exists(strLocation+"\\"+strProjectName))
 						System.IO.Directory.Delete(strLocation+"\\"+strProjectName,true);
 					DialogResult=DialogResult.Cancel;
 					this.Hide();
