@@ -1080,7 +1080,7 @@ namespace Lorvolia
 		private void textBoxDecimal_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Determine the decimal separator
-			string funcDecimalSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator;
+			string funcDecimalSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 			char KeyDecimalSeparator = System.Convert.ToChar(funcDecimalSeparator);
 			
 			if(char.IsDigit(e.KeyChar) || char.IsControl(e.KeyChar))
@@ -1088,20 +1088,20 @@ namespace Lorvolia
 				// When part of the text is selected and it already has two decimals, typing
 				// replaces the whole text.
 				if(((TextBox)sender).SelectionLength>0)
-					if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(".") + 3)
+					if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(KeyDecimalSeparator) + 3)
 						((TextBox)sender).Clear();
 
-				// This allows at most two digits after '.'. For example, "12.34" has '.' at 2 and
-				// length 5 = 2 + 3, so another digit is blocked.
-				if(((TextBox)sender).Text.IndexOf(".")!=-1)
+				// This allows at most two digits after the decimal separator. For example, "12.34"
+				// has the separator at 2 and length 5 = 2 + 3, so another digit is blocked.
+				if(((TextBox)sender).Text.IndexOf(KeyDecimalSeparator)!=-1)
 					if(char.IsDigit(e.KeyChar))
-						if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(".") + 3)
+						if(((TextBox)sender).Text.Length == ((TextBox)sender).Text.IndexOf(KeyDecimalSeparator) + 3)
 							e.Handled = true;
 			}
 			else
 			{
-				// '.' is accepted only once.
-				if((e.KeyChar == '.')  && (((TextBox)sender).Text.IndexOf(".") == -1))
+				// The decimal separator is accepted only once.
+				if((e.KeyChar == KeyDecimalSeparator)  && (((TextBox)sender).Text.IndexOf(KeyDecimalSeparator) == -1))
 				{
 					// This is the first decimal separator, so it is allowed
 					return;
