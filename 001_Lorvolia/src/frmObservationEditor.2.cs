@@ -1934,7 +1934,7 @@ namespace Lorvolia
 					// change to PVC" reports as "Lining change".
 					int iFchg=tbCodeObservation.Text.ToLower().IndexOf(" change");
 
-					int iFTo=tbCodeObservation.Text.ToLower().IndexOf(" to",iFchg);
+					int iFTo=tbCodeObservation.Text.ToLower().IndexOf(" to",System.Math.Max(0,iFchg));
 
 					if (iFTo == -1)
 
