@@ -137,6 +137,7 @@ namespace Lorvolia
 
 		private void butPrev_Click(object sender, System.EventArgs e)
 		{
+			if (printPreviewControl1.StartPage <= 0) return;
 			printPreviewControl1.StartPage -= 1;		
 		}
 
