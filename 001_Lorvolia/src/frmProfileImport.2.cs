@@ -429,7 +429,7 @@ namespace Lorvolia
 			{
 				bool bExist = false;
 				foreach (DataRow drLocal in dsLocal.Tables["Codes"].Rows)
-					if (drGroup.RowState != DataRowState.Deleted)
+					if (drLocal.RowState != DataRowState.Deleted)
 						if (drGroup["CodeName"].ToString() == drLocal["Code"].ToString() && !((bool) drLocal["System"]))
 					{
 						dsLocal.Tables["Codes"].Rows.Find(drGroup["CodeName"].ToString())["Observation"] = (string) dsImport.Tables["Codes"].Rows.Find(drGroup["CodeName"].ToString())["Observation"];
@@ -453,7 +453,7 @@ namespace Lorvolia
 
 				// Only non-system codes from the import are added as new rows. The array order
 				// must match the Codes column order.
-				if (!bExist && !((bool) dsImport.Tables["Codes"].Rows.Find(drGroup["CodeName"].ToString())["System"]))
+				if (!bExist && dsLocal.Tables["Codes"].Rows.Find(drGroup["CodeName"].ToString()) == null && !((bool) dsImport.Tables["Codes"].Rows.Find(drGroup["CodeName"].ToString())["System"]))
 				{
 					string sCode = drGroup["CodeName"].ToString();
 					bool bSystem = false;
