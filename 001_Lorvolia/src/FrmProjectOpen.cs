@@ -470,8 +470,9 @@ namespace Lorvolia
                     frmNewProj.ShowDialog(this);
                     if (frmNewProj.DialogResult == DialogResult.OK)
                     {
-                        Prj.StrName = frmNewProj.StrProjectName;
-                        Prj.StrLocation = frmNewProj.StrLocation;
+                        var prjImport = Prj;
+                        prjImport.StrName = frmNewProj.StrProjectName;
+                        prjImport.StrLocation = frmNewProj.StrLocation;
 
                         // Disables the dialog because DoEvents below pumps messages, and the user
                         // must not start another action while the copy runs.
@@ -486,7 +487,7 @@ namespace Lorvolia
                         
                         frmBusy.Show();
                         Application.DoEvents();
-                        var worker = new ImportWorker(Prj, fdlgDataImport.FileName);   // Pass a string, or any objects you want to share with the child thread
+                        var worker = new ImportWorker(prjImport, fdlgDataImport.FileName);   // Pass a string, or any objects you want to share with the child thread
                         worker.SAction = "Importing Project";
                         
                         var worker_thread = new Thread(worker.Work);    //create your thread and let it know what "work" to call
@@ -511,6 +512,7 @@ namespace Lorvolia
                         {
                             throw new Exception(worker.SError);
                         }
+                        Prj = prjImport;
 
                         BRefreshRefs = true;
                         _lvProjects.Items.Clear();

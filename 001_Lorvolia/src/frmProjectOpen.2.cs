@@ -324,8 +324,9 @@ namespace Lorvolia
                     {
                         // Set the projectdetails to indicate the new project.
 
-                        prj.strName = dlgNewProject.strProjectName;
-                        prj.strLocation = dlgNewProject.strLocation;
+                        Utils.ProjectDetails prjImport = new Utils.ProjectDetails();
+                        prjImport.strName = dlgNewProject.strProjectName;
+                        prjImport.strLocation = dlgNewProject.strLocation;
 
                         // Perform the import.
 
@@ -338,7 +339,7 @@ namespace Lorvolia
                         // Lets the busy dialog paint before the copy begins.
                         System.Windows.Forms.Application.DoEvents();
 
-                        ImportWorker iw = new ImportWorker(prj, dlgOpen.FileName);
+                        ImportWorker iw = new ImportWorker(prjImport, dlgOpen.FileName);
                         iw.sAction = "Importing Project";
                         System.Threading.ThreadStart ts = new System.Threading.ThreadStart(iw.Work);
                         System.Threading.Thread t = new System.Threading.Thread(ts);
@@ -369,6 +370,7 @@ namespace Lorvolia
                         // Thrown only after the form is re-enabled and the busy dialog closed, so
                         // the catch below reports the error on a usable form.
                         if (!iw.bSuccess) throw new Exception(iw.sError);
+                        prj = prjImport;
 
                         // To restart the form without actually restarting
                         // it as a button press would normally do put the methods in here.
