@@ -890,6 +890,13 @@ namespace Lorvolia
 			{
 				// Creating the Word COM object is the probe. Any failure counts as no usable Word.
 				Word.Application wrdApp=new Microsoft.Office.Interop.Word.ApplicationClass();
+				try
+				{
+					object oSave=false;
+					object oMissing=System.Reflection.Missing.Value;
+					((Word._Application)wrdApp).Quit(ref oSave,ref oMissing,ref oMissing);
+				}
+				catch{}
 				wrdApp=null;
 			}
 			catch
@@ -908,11 +915,11 @@ namespace Lorvolia
 					bLock=true;
 					frmMain main=(frmMain)Owner;
 					cboxEndNode.Items.Clear();
-					// The start header is found by its StartRef, taking the first match if several
-					// share it. The index is lowered by one so that "HeaderIndex >" also includes
-					// the start header itself. Text with no match throws, and the empty catch
-					// leaves the end list empty.
-					int indStart=(int)main.dsMain.Tables["Headers"].Select("StartRef = '"+cboxStartNode.Text.Replace("'","''")+"'")[0]["HeaderIndex"];
+					// The start header is found by its position in the HeaderIndex-ordered list the
+					// start list was filled from. The index is lowered by one so that "HeaderIndex >"
+					// also includes the start header itself. A selection with no header throws, and
+					// the empty catch leaves the end list empty.
+					int indStart=(int)main.dsMain.Tables["Headers"].Select("HeaderIndex > -1","HeaderIndex")[cboxStartNode.SelectedIndex]["HeaderIndex"];
 					indStart--;
 					foreach (DataRow dr in main.dsMain.Tables["Headers"].Select("HeaderIndex > "+indStart))
 					{
@@ -1680,18 +1687,16 @@ namespace Lorvolia
 					//Skip counting
 					Hashtable skips=new Hashtable();
 					// Headers outside st..en of the HeaderIndex-ordered list are skipped by their
-					// StartRef. Example: six headers with start 1 and end 3 skip positions 0, 4
-					// and 5. Two skipped headers with the same StartRef make Add throw and fail
-					// the build. An in-range header that shares a StartRef with a skipped one is
-					// skipped too.
+					// HeaderIndex. Example: six headers with start 1 and end 3 skip positions 0, 4
+					// and 5.
 					DataRow[] head=dsObs.Tables["Headers"].Select("HeaderIndex > -1","HeaderIndex");
 					for(int i=0;i<startHeader;i++)
 					{
-						skips.Add(head[i]["StartRef"].ToString(),true);
+						skips.Add(head[i]["HeaderIndex"].ToString(),true);
 					}
 					for(int i=endHeader+1;i<head.Length;i++)
 					{
-						skips.Add(head[i]["StartRef"].ToString(),true);
+						skips.Add(head[i]["HeaderIndex"].ToString(),true);
 					}
 
 					string comments="";
@@ -1822,7 +1827,7 @@ namespace Lorvolia
 					foreach (DataRow dr in dsObs.Tables["Headers"].Select("HeaderIndex > -1"))
 					{
 						//Obs specs
-						if (!skips.ContainsKey(dr["StartRef"].ToString())
+						if (!skips.ContainsKey(dr["HeaderIndex"].ToString())
 							&& dsObs.Tables["Observations"].Select("HeaderIndex = "+dr["HeaderIndex"].ToString()+"AND ObservationIndex > 0 AND ObservationIndex < 9999").Length>-1)
 						{
 							date=Convert.ToDateTime(dr["Date"]).ToShortDateString();
@@ -1935,8 +1940,8 @@ namespace Lorvolia
 
 								}
 							}
+							builder.AddPageBreak();
 						}
-						builder.AddPageBreak();
 					}
 					builder.FinishLinearLayout();
 				}
@@ -2090,7 +2095,6 @@ namespace Lorvolia
 					try
 					{
 						
-						wrdApp = new Microsoft.Office.Interop.Word.ApplicationClass();
 						wrdApp=new Microsoft.Office.Interop.Word.ApplicationClass();
 						// Word is made visible so the user sees the document when the build
 						// finishes.
