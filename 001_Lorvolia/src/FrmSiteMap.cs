@@ -557,6 +557,12 @@ namespace Lorvolia
 				_bmpOriginal = DataManager.GetProjectPlan(((FrmMain)Owner).ActivePrj, true);
 			}
 			catch { }
+			if (_bmpOriginal != null)
+			{
+				_pbMap.Image = _bmpOriginal;
+				_bImage = true;
+				EnableImageFeatures();
+			}
 		}
 		private void cbZoomFit_Click(object sender, System.EventArgs e)
 		{
@@ -825,6 +831,8 @@ namespace Lorvolia
 		private void UpdateImage()
 		{
 			FrmMain f = (FrmMain)Owner;
+			if (_bmpOriginal == null)
+				return;
 	 		// The copy is made at the original resolution, not the zoomed size. Lines render
 	 		// against that size, so the stored copy does not depend on the current zoom.
 	 		Bitmap tempBitmap = new Bitmap(_bmpOriginal, _bmpOriginal.Width, _bmpOriginal.Height);

@@ -534,6 +534,14 @@ namespace Lorvolia
 						bmpOriginal=DataManager.GetProjectPlan(frmM.ActivePrj,true);
 					}
 					catch{}
+					if(bmpOriginal!=null)
+					{
+						pbMap.Image=bmpOriginal;
+						bImage=true;
+						cbExport.Enabled=true;
+						cbDelete.Enabled=true;
+						cbZoomFit.PerformClick();
+					}
 				}
 			}
 		}
@@ -775,6 +783,8 @@ namespace Lorvolia
 		private void UpdateImage()
 		{
 			frmMain frmMain=(frmMain)this.Owner;
+			if(bmpOriginal==null)
+				return;
 			Bitmap bmp=new Bitmap(this.bmpOriginal, bmpOriginal.Width, bmpOriginal.Height);
 			Graphics g=Graphics.FromImage(bmp);
 			foreach(PipeLine pl in alPipes)
