@@ -277,9 +277,8 @@ export const observationColumns = [
 
                         }
                         string drb;
-                        // DrbGrade must hold a string. Otherwise the cast throws and the outer
-                        // catch ends the whole export, with no data2.js or zip.
-                        drb = (string)dr["DrbGrade"];
+                        // A null DrbGrade becomes an empty string.
+                        drb = dr["DrbGrade"].ToString();
                         
                         // Passing true adds the surrounding double quotes, so each value is a
                         // complete JS string literal.
