@@ -190,7 +190,7 @@ namespace SELRABEX.raldaZo
 			get
 			{
 				// Example: 750 captured frames over 30 seconds of graph time gives 25.
-				if ((captureGraphBuilder != null) && (recording))
+				if ((captureGraphBuilder != null) && (recording) && (Position.TotalSeconds > 0))
 					return(Convert.ToInt64(CapturedVideoFrames / Position.TotalSeconds));
 				else
 					return(0);
@@ -1040,9 +1040,6 @@ namespace SELRABEX.raldaZo
 					DsError.ThrowExceptionForHR(hr);
 
 					hr = pSpecify.GetPages(out caGUID);
-
-					// release cauuid memory
-					Marshal.FreeCoTaskMem(caGUID.pElems);
 					DsError.ThrowExceptionForHR(hr);
 
 					// Create and display the OlePropertyFrame
@@ -1050,6 +1047,9 @@ namespace SELRABEX.raldaZo
 					
 					hr = Win32.OleCreatePropertyFrame(pOwnerHandle, 0, 0, filterInfo.achName, 1, 
 						ref oDevice, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero);
+
+					// release cauuid memory
+					Marshal.FreeCoTaskMem(caGUID.pElems);
 					DsError.ThrowExceptionForHR(hr);
 				}
 			}
@@ -1058,7 +1058,7 @@ namespace SELRABEX.raldaZo
 			}
 			finally
 			{
-				if (pSpecify != null) Marshal.ReleaseComObject(pSpecify);
+				if (pSpecify != null && !object.ReferenceEquals(pSpecify, dev)) Marshal.ReleaseComObject(pSpecify);
 			}
 		}
 
@@ -1155,6 +1155,8 @@ namespace SELRABEX.raldaZo
                 if (captureDevices.Count > 0)
 					ChangeDevice(captureDevices[0].ToString());
 			}
+			// ChangeDevice may already have built the preview for the new device.
+			if (previewing) return;
 			if (DeviceName == "" || theDevice == null) throw new DeviceNotReadyException("No Capture device");
 
 			int hr				= 0;
@@ -1499,7 +1501,14 @@ namespace SELRABEX.raldaZo
                 DsError.ThrowExceptionForHR(hr);
 
                 //Setup avi filter
-				File.Delete(sFile);
+				try
+				{
+					File.Delete(sFile);
+				}
+				catch (IOException ioEx)
+				{
+					throw new UnauthorizedAccessException(ioEx.Message);
+				}
                 // If the file still exists after the delete, another process holds it open. The
                 // handler below reports this and reloads the saved device and compressor, because
                 // DestroyGraph released them.
