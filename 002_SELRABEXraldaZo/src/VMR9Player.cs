@@ -95,9 +95,9 @@ namespace SELRABEX.raldaZo {
                 if (this.graphBuilder == null) {
                     return 0;
                 } else {
-                    // Convert.ToInt64 rounds the file's rate to a whole number, so 29.97 is
-                    // reported as 30 and 23.976 as 24.
-                    return Convert.ToInt64(mFrameRate);
+                    // The file's rate is returned unrounded, so 29.97 stays 29.97 and 23.976
+                    // stays 23.976.
+                    return mFrameRate;
                 }
             }
         }
@@ -461,9 +461,11 @@ namespace SELRABEX.raldaZo {
         /// Sets an absolute position in seconds from the start, unlike Seek, which is relative.
         /// </summary>
         public void SetPosition(double seconds) {
-            (this.graphBuilder as IMediaPosition).put_CurrentPosition(seconds);
-            if (this.paused || this.stopped)
-                this.mediaCtrl.StopWhenReady();
+            if (this.graphBuilder != null) {
+                (this.graphBuilder as IMediaPosition).put_CurrentPosition(seconds);
+                if (this.paused || this.stopped)
+                    this.mediaCtrl.StopWhenReady();
+            }
         }
         /// <summary>
         /// Does nothing unless a file with a positive duration is loaded. Pausing is raised before

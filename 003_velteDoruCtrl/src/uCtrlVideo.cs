@@ -133,10 +133,10 @@ namespace velteDor.uCtrl
         {
             get
             {
-                // The frame count uses whole seconds and the rate truncated to an integer. For
-                // example, 29.97 fps over 10.9 s gives 29 × 10 = 290.
+                // The frame count uses whole seconds and the file's rate, truncated at the end. For
+                // example, 29.97 fps over 10.9 s gives 29.97 × 10 = 299.
                 if (_video != null)
-                    return (int)_video.PublishedFrameRate * (int)_video.Duration.TotalSeconds;
+                    return (int)(_video.PublishedFrameRate * (int)_video.Duration.TotalSeconds);
                 else
                     return 0;
             }
