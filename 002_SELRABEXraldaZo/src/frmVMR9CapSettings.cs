@@ -54,9 +54,9 @@ namespace SELRABEX.raldaZo
             SourceSettings = sSettings;
             CompressorSettings = cSettings;
             UpdateDetails = cUpdate;
-            cbSafe.Checked = true;
             this.sDevice = sDevice;
             this.sCompressor = sCompressor;
+            cbSafe.Checked = true;
         }
         protected override void Dispose(bool disposing)
         {
@@ -225,7 +225,10 @@ namespace SELRABEX.raldaZo
             if (sDevice != "")
                 cboxSources.SelectedIndex = cboxSources.FindStringExact(sDevice);
             else if (cboxSources.Items.Count > 0)
+            {
+                cboxSources.SelectedIndex = 0;
                 ChangeSource(cboxSources.Text);
+            }
             if (sCompressor != "")
                 cBoxCompressors.SelectedIndex = cBoxCompressors.FindStringExact(sCompressor);
             else
@@ -244,9 +247,10 @@ namespace SELRABEX.raldaZo
         private void cbSafe_CheckedChanged(object sender, System.EventArgs e)
         {
             // Toggling the filter refills the compressor list under the lock.
+            bool wasLocked = listlock;
             listlock = true;
             GetUpdate();
-            listlock = false;
+            listlock = wasLocked;
         }
     }
 }
