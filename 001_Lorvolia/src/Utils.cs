@@ -158,7 +158,7 @@ namespace Lorvolia
 
                     // The flag bits pass through unchanged as the native ulFlags value.
                     bi.ulFlags = (int)_mFlags;
-                    bi.pszDisplayName = Marshal.AllocHGlobal(256);
+                    bi.pszDisplayName = Marshal.AllocHGlobal(260 * Marshal.SystemDefaultCharSize);
 
                     // The shell writes the display name into the buffer in bi.pszDisplayName, so
                     // that buffer is allocated before this call.
@@ -171,8 +171,11 @@ namespace Lorvolia
                         return DialogResult.Cancel;
                     }
 
-                    pszPath = Marshal.AllocHGlobal(256);
-                    Win32Sdk.SHGetPathFromIDList(pidl, pszPath);
+                    pszPath = Marshal.AllocHGlobal(260 * Marshal.SystemDefaultCharSize);
+                    if (!Win32Sdk.SHGetPathFromIDList(pidl, pszPath))
+                    {
+                        return DialogResult.Cancel;
+                    }
 
                     DirectoryPath = Marshal.PtrToStringAuto(pszPath);
                     DisplayName = Marshal.PtrToStringAuto(bi.pszDisplayName);
@@ -533,11 +536,9 @@ namespace Lorvolia
         }
 
         /// <summary>
-        /// The ratio depends only on the shape of the desired box: a box taller than it is wide
-        /// matches width, otherwise height. Both outer branches are identical, so source
-        /// orientation has no effect. Example: 400x300 into 200x100 uses 100/300 and gives 133x100;
-        /// into 100x200 it uses 100/400 and gives 100x75. Current width and height must be
-        /// non-zero.
+        /// The side whose box-to-image ratio is smaller picks the ratio, so the image fits the box.
+        /// Example: 400x300 into 200x100 uses 100/300 and gives 133x100; into 100x200 it uses
+        /// 100/400 and gives 100x75. Current width and height must be non-zero.
         /// </summary>
         public static Size GetScaledImageDimensions(int currentImageWidth, int currentImageHeight, int desiredImageWidth, int desiredImageHeight)
         {
@@ -545,7 +546,7 @@ namespace Lorvolia
 
             if (currentImageHeight > currentImageWidth)
             {
-                if (desiredImageHeight > desiredImageWidth)
+                if ((double)desiredImageHeight / currentImageHeight > (double)desiredImageWidth / currentImageWidth)
                 {
                     resizeRatio = (double)desiredImageWidth / currentImageWidth;
                 }
@@ -556,7 +557,7 @@ namespace Lorvolia
             }
             else
             {
-                if (desiredImageHeight > desiredImageWidth)
+                if ((double)desiredImageHeight / currentImageHeight > (double)desiredImageWidth / currentImageWidth)
                 {
                     resizeRatio = (double)desiredImageWidth / currentImageWidth;
                 }

@@ -11,6 +11,8 @@ namespace velteDor.uCtrl
 	{
 		[DllImport("user32.Dll")]
 		public static extern IntPtr RemoveMenu(int hMenu, int nPosition, long wFlags);
+		[DllImport("user32.Dll", EntryPoint = "RemoveMenu")]
+		private static extern IntPtr RemoveMenu(int hMenu, int nPosition, int wFlags);
 		[DllImport("User32.Dll")]
 		public static extern IntPtr GetSystemMenu(int hWnd, bool bRevert);
 		[DllImport("User32.Dll")]
@@ -97,16 +99,16 @@ namespace velteDor.uCtrl
 		{
 			double scaleMultiplier = 0;
 
-			// Only the box's orientation picks the scale; the image's own orientation does not.
+			// The side whose box-to-image ratio is smaller picks the scale, so the image fits.
 			// Box 100x300 (taller) scales by width: a 400x200 image gives 0.25, so 100x50. Box
 			// 300x100 scales by height: 100/200 = 0.5, so 200x100.
 			if(currentImageHeight > currentImageWidth )
-				if(desiredImageHeight > desiredImageWidth )
+				if((double) desiredImageHeight/(double) currentImageHeight > (double) desiredImageWidth/(double) currentImageWidth )
 					scaleMultiplier = (double) desiredImageWidth/(double) currentImageWidth;
 				else
 					scaleMultiplier  = (double) desiredImageHeight/(double) currentImageHeight;
 			else
-				if( desiredImageHeight > desiredImageWidth )
+				if( (double) desiredImageHeight/(double) currentImageHeight > (double) desiredImageWidth/(double) currentImageWidth )
 					scaleMultiplier = (double) desiredImageWidth/(double) currentImageWidth;
 				else
 					scaleMultiplier = (double) desiredImageHeight/(double) currentImageHeight;
@@ -302,14 +304,16 @@ namespace velteDor.uCtrl
 					bi.ulFlags = (int)m_Flags;
 					// The shell writes the chosen folder's display name into this buffer, so it
 					// has to exist before the call.
-					bi.pszDisplayName = Marshal.AllocHGlobal(256);
+					bi.pszDisplayName = Marshal.AllocHGlobal(260 * Marshal.SystemDefaultCharSize);
 					pidlSelected = Win32SDK.SHBrowseForFolder(bi);
 					// A zero result means the user cancelled. No path buffer has been allocated
 					// yet at this point.
 					if(pidlSelected == IntPtr.Zero)
 						return System.Windows.Forms.DialogResult.Cancel;
-					pszPath = Marshal.AllocHGlobal(256);
+					pszPath = Marshal.AllocHGlobal(260 * Marshal.SystemDefaultCharSize);
 					bool success = Win32SDK.SHGetPathFromIDList(pidlSelected,pszPath);
+					if(!success)
+						return System.Windows.Forms.DialogResult.Cancel;
 					// PtrToStringAuto matches the CharSet.Auto used on the imports.
 					this.m_strDirectoryPath = Marshal.PtrToStringAuto(pszPath);
 					this.m_strDisplayName = Marshal.PtrToStringAuto(bi.pszDisplayName);
@@ -321,7 +325,7 @@ namespace velteDor.uCtrl
 				finally
 				{
 					if(pidlSelected != IntPtr.Zero)
-						Marshal.FreeHGlobal(pidlSelected);
+						Marshal.FreeCoTaskMem(pidlSelected);
 					if(pszPath != IntPtr.Zero)
 						Marshal.FreeHGlobal(pszPath);
 					if(bi != null)
