@@ -99,7 +99,8 @@ namespace Microsoft.Office.Interop.Word
     private void Changed()
     {
       if (FullName == null) return;
-      if (_timer == null) _timer = new Timer(_ => Flush());
+      // A save that meets the file open in a reader is tried again shortly.
+      if (_timer == null) _timer = new Timer(_ => { try { Flush(); } catch (IOException) { _timer.Change(300, Timeout.Infinite); } });
       _timer.Change(300, Timeout.Infinite);
     }
 
