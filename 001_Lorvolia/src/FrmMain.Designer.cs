@@ -1,6 +1,6 @@
 namespace Lorvolia
 {
-    // The fields of the main window: each control InitializeComponent (FrmMain.12.cs) creates, typed as
+    // The fields of the main window: each control InitializeComponent (FrmMain.InitializeComponent.cs) creates, typed as
     // created there, the header list that Setup1024Header builds, and the two OCR buttons _grpImage holds.
     public partial class FrmMain
     {

@@ -1,4 +1,4 @@
-// Stand-in for FFMpegSharp, the ffmpeg wrapper Lorvolia's web export uses (frmmain.11.cs) to make
+// Stand-in for FFMpegSharp, the ffmpeg wrapper Lorvolia's web export uses (FrmMain.AirExport.cs) to make
 // MP4 copies of section videos: the work is handed on to the ffmpeg and ffprobe programs on the path.
 using System;
 using System.Diagnostics;
