@@ -323,7 +323,7 @@ namespace DirectShowLib
     /// <summary>VMR-9 behaves as VMR-7 here.</summary>
     public class VideoMixingRenderer9 : VideoMixingRenderer { }
 
-    /// <summary>The sample grabber is only used by 002's DSPlayer, which nothing creates; it offers no samples.</summary>
+    /// <summary>The sample grabber is only used by SELRABEX.raldaZo's DSPlayer, which nothing creates; it offers no samples.</summary>
     public class SampleGrabber : ISampleGrabber, IBaseFilter
     {
         public int SetOneShot(bool oneShot) { return 0; }

@@ -1,4 +1,4 @@
-// Part of the DirectShow stand-in (see Types.cs). 002 releases every DirectShow object it holds with
+// Part of the DirectShow stand-in (see Types.cs). SELRABEX.raldaZo releases every DirectShow object it holds with
 // Marshal.ReleaseComObject, which Mono refuses for objects that are not COM objects, and the stand-in's objects are
 // plain managed ones. This class shadows System.Runtime.InteropServices.Marshal inside namespace SELRABEX.raldaZo:
 // releasing a stand-in object does what letting go of the last COM reference does (a released filter graph stops);

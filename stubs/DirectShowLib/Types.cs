@@ -1,6 +1,6 @@
 // Stands in for DirectShowLib (the managed DirectShow interop library) and the DirectShow interfaces it declares.
 // DirectShow does not exist here: these are plain managed declarations of the interfaces, structures and constants
-// that 002 (SELRABEX.raldaZo) uses; Filters.cs, Media.cs and Capture.cs implement them on ffmpeg/ffprobe.
+// that SELRABEX.raldaZo uses; Filters.cs, Media.cs and Capture.cs implement them on ffmpeg/ffprobe.
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;

@@ -1,5 +1,5 @@
 // Stands in for GradientControls.ColorTrackBar (a third-party gradient track bar control that can't be had here):
-// a plain WinForms control drawing a bar with a tracker, dragged with the mouse. Only the members 003's designer and code use.
+// a plain WinForms control drawing a bar with a tracker, dragged with the mouse. Only the members velteDor.uCtrl's designer and code use.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -12,7 +12,7 @@ using static Lorvolia.Tests.MainWindowTests;
 
 namespace Lorvolia.Tests
 {
-    /// <summary>Issue 10 jobs 6, 7, 8, 16 and 17: the project, site plan, Drain Draw, settings and help menus of FrmMain.</summary>
+    /// <summary>The project, site plan, Drain Draw, settings and help menus of FrmMain.</summary>
     public class JobsManageTests : IClassFixture<DataFolder>
     {
         private static object Private(object o, Type t, string name) => t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
