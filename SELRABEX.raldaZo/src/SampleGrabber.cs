@@ -67,7 +67,7 @@ namespace SELRABEX.raldaZo
                 IntPtr hDib = IntPtr.Zero;
                 IntPtr hdc = IntPtr.Zero;
                 Bitmap image = null;
-                AMMediaType aMMediaType = null;
+                AMMediaType mediaType = null;
                 try
                 {
                     // The first call, with a null pointer, only reports the needed size in
@@ -75,7 +75,7 @@ namespace SELRABEX.raldaZo
                     // only because PlayFile turned on SetBufferSamples.
                     hr = this.sampGrab.GetCurrentBuffer(ref iBufferSize, IntPtr.Zero);
                     DsError.ThrowExceptionForHR(hr);
-                    pBuffer = Marshal.AllocHGlobal((int) (Marshal.SizeOf(typeof(byte)) * iBufferSize));
+                    pBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(byte)) * iBufferSize);
                     hr = this.sampGrab.GetCurrentBuffer(ref iBufferSize, pBuffer);
                     DsError.ThrowExceptionForHR(hr);
                     byte[] destination = new byte[iBufferSize];
@@ -84,22 +84,22 @@ namespace SELRABEX.raldaZo
                     // keeps the finally block from freeing it a second time.
                     Marshal.FreeHGlobal(pBuffer);
                     pBuffer = IntPtr.Zero;
-                    aMMediaType = new AMMediaType();
-                    hr = this.sampGrab.GetConnectedMediaType(aMMediaType);
+                    mediaType = new AMMediaType();
+                    hr = this.sampGrab.GetConnectedMediaType(mediaType);
                     DsError.ThrowExceptionForHR(hr);
-                    VideoInfoHeader structure = new VideoInfoHeader();
+                    VideoInfoHeader videoInfo = new VideoInfoHeader();
                     // PtrToStructure reads formatPtr as a VideoInfoHeader, so the block must be
                     // that type and at least that large.
-                    if ((aMMediaType.formatType == FormatType.VideoInfo) && (aMMediaType.formatSize >= Marshal.SizeOf(structure)) && (aMMediaType.formatPtr != IntPtr.Zero))
+                    if ((mediaType.formatType == FormatType.VideoInfo) && (mediaType.formatSize >= Marshal.SizeOf(videoInfo)) && (mediaType.formatPtr != IntPtr.Zero))
                     {
-                        structure = (VideoInfoHeader) Marshal.PtrToStructure(aMMediaType.formatPtr, typeof(VideoInfoHeader));
+                        videoInfo = (VideoInfoHeader) Marshal.PtrToStructure(mediaType.formatPtr, typeof(VideoInfoHeader));
                     }
                     else
                     {
                         // The media type is freed and nulled before throwing so the finally block
                         // does not free it again.
-                        DsUtils.FreeAMMediaType(aMMediaType);
-                        aMMediaType = null;
+                        DsUtils.FreeAMMediaType(mediaType);
+                        mediaType = null;
                         throw new GenericDSException("Invalid media type.");
                     }
                     // FixDIBtoBMP is set the first time CreateDIBitmap returns no handle and is
@@ -108,7 +108,7 @@ namespace SELRABEX.raldaZo
                     if (!this.FixDIBtoBMP)
                     {
                         Win32.BITMAPINFO bmi = new Win32.BITMAPINFO();
-                        this.CopyBMIHeader32(ref bmi.bmiHeader, structure.BmiHeader);
+                        this.CopyBMIHeader32(ref bmi.bmiHeader, videoInfo.BmiHeader);
                         hdc = Win32.GetDC(0);
                         hDib = Win32.CreateDIBitmap(hdc, ref bmi.bmiHeader, 4, destination, ref bmi, 1);
                         Win32.ReleaseDC(0, hdc);
@@ -120,9 +120,9 @@ namespace SELRABEX.raldaZo
                         // The grabber was asked for RGB24, so the buffer matches Format24bppRgb.
                         // DIB rows and GDI+ rows are both padded to 4 bytes, e.g. a 241 pixel row
                         // is 723 bytes padded to 724. A 320x240 frame is 320*3*240 = 230400 bytes.
-                        image = new Bitmap(structure.BmiHeader.Width, structure.BmiHeader.Height);
+                        image = new Bitmap(videoInfo.BmiHeader.Width, videoInfo.BmiHeader.Height);
                         BitmapData bitmapdata = image.LockBits(new System.Drawing.Rectangle(0, 0, image.Width, image.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
-                        for (int i = 0; i < structure.BmiHeader.ImageSize; i++)
+                        for (int i = 0; i < videoInfo.BmiHeader.ImageSize; i++)
                         {
                             Marshal.WriteByte(bitmapdata.Scan0, i, destination[i]);
                         }
@@ -149,11 +149,11 @@ namespace SELRABEX.raldaZo
                 }
                 finally
                 {
-                    if (aMMediaType != null)
+                    if (mediaType != null)
                     {
-                        DsUtils.FreeAMMediaType(aMMediaType);
+                        DsUtils.FreeAMMediaType(mediaType);
                     }
-                    aMMediaType = null;
+                    mediaType = null;
                     if (pBuffer != IntPtr.Zero)
                     {
                         Marshal.FreeHGlobal(pBuffer);
@@ -264,9 +264,9 @@ namespace SELRABEX.raldaZo
             {
                 if (pPins[0] != null)
                 {
-                    PinDirection direction2;
-                    hr = pPins[0].QueryDirection(out direction2);
-                    if ((hr > -1) && (direction2 == direction))
+                    PinDirection pinDirection;
+                    hr = pPins[0].QueryDirection(out pinDirection);
+                    if ((hr > -1) && (pinDirection == direction))
                     {
                         pinCount++;
                         if (pinCount == nth)

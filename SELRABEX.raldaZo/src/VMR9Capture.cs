@@ -378,8 +378,7 @@ namespace SELRABEX.raldaZo
 
 		private bool DeviceConnected(string deviceName)
 		{
-			ArrayList AvDevices = CaptureDevices();
-			return(AvDevices.Contains(deviceName));
+			return(CaptureDevices().Contains(deviceName));
 		}
 
 		/// <summary>
@@ -521,7 +520,7 @@ namespace SELRABEX.raldaZo
 			// and the subtype. Each enumerated type is freed.
 			IPin pin = GetPin(nth ,filter ,direction );
 			IEnumMediaTypes pinMTs		= null;
-			AMMediaType[] m1			= new AMMediaType[1];
+			AMMediaType[] mediaTypes	= new AMMediaType[1];
 			int hr;
 			int iFetched				= 0;
 			bool success				= false;
@@ -533,17 +532,17 @@ namespace SELRABEX.raldaZo
 			hr = pin.EnumMediaTypes(out pinMTs);
 			if (hr < 0) return false;
  
-			while (pinMTs.Next(1 , m1, out iFetched) == 0)
+			while (pinMTs.Next(1 , mediaTypes, out iFetched) == 0)
 			{
 				success = true;
-				if (m1[0] != null)
+				if (mediaTypes[0] != null)
 				{
-					if (m1[0].majorType != mt) success = false;
-					if (m1[0].subType != mst) success = false;
+					if (mediaTypes[0].majorType != mt) success = false;
+					if (mediaTypes[0].subType != mst) success = false;
 				}
 				else success = false;
 
-				if (m1[0] != null) DsUtils.FreeAMMediaType(m1[0]);
+				if (mediaTypes[0] != null) DsUtils.FreeAMMediaType(mediaTypes[0]);
 				if (success) { break; }
 			}
 
@@ -1043,7 +1042,7 @@ namespace SELRABEX.raldaZo
 					DsError.ThrowExceptionForHR(hr);
 
 					// Create and display the OlePropertyFrame
-					object oDevice = (object)dev;
+					object oDevice = dev;
 					
 					hr = Win32.OleCreatePropertyFrame(pOwnerHandle, 0, 0, filterInfo.achName, 1, 
 						ref oDevice, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero);
@@ -1348,10 +1347,10 @@ namespace SELRABEX.raldaZo
 		{
 			// One list per device, stored in the application folder as a serialized string array
 			// in a file named after the device.
-			TextWriter xField = new StreamWriter( Application.StartupPath + "\\"+ deviceName +".xml");
+			TextWriter writer = new StreamWriter( Application.StartupPath + "\\"+ deviceName +".xml");
 			XmlSerializer xSerializer = new XmlSerializer(typeof(string[]));
-			xSerializer.Serialize(xField,(string[])al.ToArray(typeof(string)));
-			xField.Close();
+			xSerializer.Serialize(writer,(string[])al.ToArray(typeof(string)));
+			writer.Close();
 		}
 
 		private bool LoadCompressionList(ref ArrayList al)

@@ -220,11 +220,11 @@ namespace SELRABEX.raldaZo {
         /// </summary>
         private void GetFileDetails(string file) {
             try {
-                DexterLib.MediaDet deteador = new DexterLib.MediaDetClass();
-                deteador.Filename = file;
-                deteador.CurrentStream = 0;
+                DexterLib.MediaDet mediaDet = new DexterLib.MediaDetClass();
+                mediaDet.Filename = file;
+                mediaDet.CurrentStream = 0;
 
-                this.mFrameRate = deteador.FrameRate;
+                this.mFrameRate = mediaDet.FrameRate;
             } catch {
                 // Fail silently
             }

@@ -987,7 +987,7 @@ namespace velteDor.uCtrl
                 // Past the last frame, playback is stopped through the Stop button so the same
                 // stop path runs as for a user click. The frame counter is then pinned to its
                 // maximum.
-                if ((decimal)_video.CurrentPublishedFrame > nudFrame.Maximum)
+                if (_video.CurrentPublishedFrame > nudFrame.Maximum)
                 {
                     cbVideoStop.PerformClick();
                     nudFrame.Value = nudFrame.Maximum;
