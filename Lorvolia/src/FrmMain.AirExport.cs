@@ -62,10 +62,10 @@ namespace Lorvolia
                 }
                 //- - To access and send the full header and Observation data to other modules through StandardXMlReport Report, we created the StandardXmlReport object
                 StandardXmlReport report2 = new StandardXmlReport(ActivePrj, Dstemp,true,true,true,true,true,false);               
-                string rtf = report2.YieldXml(true);
+                string xml = report2.YieldXml(true);
                 using (var sw = new StreamWriter(System.IO.Path.Combine(path, "mscc5.xml")))
                 {
-                    sw.Write(rtf.ToString());
+                    sw.Write(xml.ToString());
                 }
                 if (!System.IO.Directory.Exists(System.IO.Path.Combine(path, "images")))
                 {
@@ -245,10 +245,10 @@ export const observationColumns = [
                         {
                             sb.Append(",{");
                         }
-                        int num1 = 0;
-                        int num2 = 0;
-                        int num3 = 0;
-                        int code;
+                        int g12Count = 0;
+                        int g3Count = 0;
+                        int g45Count = 0;
+                        int grade;
                         try
                         {
                             // Grade counts read DsMain, not Dstemp. Grades 1–2 go to g12, 3 to g3,
@@ -257,18 +257,18 @@ export const observationColumns = [
                             // counting stops for this header and the partial counts are kept.
                             foreach (System.Data.DataRow obs in DsMain.Tables["Observations"].Select("HeaderIndex =" + dr["HeaderIndex"].ToString()))
                             {
-                                code = (int)DsObs.Tables["Codes"].Rows.Find(obs["Code"].ToString())["Grade"];
-                                if (code > 0 && code < 3)
+                                grade = (int)DsObs.Tables["Codes"].Rows.Find(obs["Code"].ToString())["Grade"];
+                                if (grade > 0 && grade < 3)
                                 {
-                                    num1++;
+                                    g12Count++;
                                 }
-                                else if (code > 2 && code < 4)
+                                else if (grade > 2 && grade < 4)
                                 {
-                                    num2++;
+                                    g3Count++;
                                 }
-                                else if (code == 5 || code == 4)
+                                else if (grade == 5 || grade == 4)
                                 {
-                                    num3++;
+                                    g45Count++;
                                 }
                             }
                         }
@@ -288,9 +288,9 @@ export const observationColumns = [
                         sb.AppendLine("diameter: " + System.Web.HttpUtility.JavaScriptStringEncode(dr["Diameter"].ToString(), true) + ",");
                         sb.AppendLine("length: " + System.Web.HttpUtility.JavaScriptStringEncode(dr["Length"].ToString(), true) + ",");
                         sb.AppendLine("road: " + System.Web.HttpUtility.JavaScriptStringEncode(dr["Road"].ToString(), true) + ",");
-                        sb.AppendLine("g12: " + num1.ToString() + ",");
-                        sb.AppendLine("g3: " + num2.ToString() + ",");
-                        sb.AppendLine("g45: " + num3.ToString() + ",");
+                        sb.AppendLine("g12: " + g12Count.ToString() + ",");
+                        sb.AppendLine("g3: " + g3Count.ToString() + ",");
+                        sb.AppendLine("g45: " + g45Count.ToString() + ",");
                         // drb has no trailing comma, so the optional video property below adds its
                         // own leading comma.
                         sb.AppendLine("drb: " + System.Web.HttpUtility.JavaScriptStringEncode(drb, true));
@@ -306,7 +306,7 @@ export const observationColumns = [
                         }
 
                         sb.Append("}");
-                        bool f2 = true;
+                        bool firstObservation = true;
                         if (first)
                         {
                             first = false;
@@ -320,9 +320,9 @@ export const observationColumns = [
                         // name must be spelled as in the table.
                         foreach (System.Data.DataRow r1 in DsMain.Tables["Observations"].Select("HeaderIndex = " + dr["HeaderIndex"].ToString(), "Posistion ASC,ObservationIndex"))
                         {
-                            if (f2)
+                            if (firstObservation)
                             {
-                                f2 = false;
+                                firstObservation = false;
                                 obsData.AppendLine("{");
                             }
                             else
@@ -393,9 +393,9 @@ export const observationColumns = [
                 }
                 ZipFile.CreateFromDirectory(path, zipPath);
             }
-            catch (System.Exception f1)
+            catch (System.Exception ex)
             {
-                MessageBox.Show("An error was reported : " + f1.Message);
+                MessageBox.Show("An error was reported : " + ex.Message);
             }
             // Reached after an error too, so Explorer opens whatever was written.
             frmb.Close();

@@ -99,12 +99,12 @@ namespace Lorvolia {
                 // Only headers with HeaderIndex above -1 and a StartRef are checked. An
                 // observation passes if its Specifics is "Pending" or its Code is a primary key in
                 // the Codes table. With no project loaded, or no matching rows, this returns true.
-                foreach (DataRow row in this.DsMain.Tables["Headers"].Select("HeaderIndex > -1 AND StartRef is not NULL")) {
+                foreach (DataRow headerRow in this.DsMain.Tables["Headers"].Select("HeaderIndex > -1 AND StartRef is not NULL")) {
                     foreach (
-                        DataRow row2 in
-                            this.DsMain.Tables["Observations"].Select("HeaderIndex = " + row["HeaderIndex"])) {
-                        if ((row2["Specifics"].ToString() != "Pending") &&
-                            (this.DsObs.Tables["Codes"].Rows.Find(row2["Code"].ToString()) == null)) {
+                        DataRow obsRow in
+                            this.DsMain.Tables["Observations"].Select("HeaderIndex = " + headerRow["HeaderIndex"])) {
+                        if ((obsRow["Specifics"].ToString() != "Pending") &&
+                            (this.DsObs.Tables["Codes"].Rows.Find(obsRow["Code"].ToString()) == null)) {
                             return false;
                         }
                     }
@@ -222,19 +222,19 @@ namespace Lorvolia {
         private void mnuHeaderMoveDown_Click(object sender, EventArgs e) {
             if ((this._lvxHeaders.Items.Count >= 2) && (this._lvxHeaders.SelectedItems.Count == 1) &&
                 (this._lvxHeaders.SelectedItems[0].Index != (this._lvxHeaders.Items.Count - 1))) {
-                int num = 0;
-                int num2 = 0;
+                int activeOrder = 0;
+                int nextOrder = 0;
                 // Swaps the stored HeaderOrder values of the active header and the header listed
                 // below it. The item Tag is the Headers primary key, and ActiveHeaderIndex is
                 // taken to be the selected header.
-                num2 =
+                nextOrder =
                     (int)
                     this.DsMain.Tables["Headers"].Rows.Find(this._lvxHeaders.Items[this._lvxHeaders.SelectedItems[0].Index + 1].Tag)
                     ["HeaderOrder"];
-                num = (int)this.DsMain.Tables["Headers"].Rows.Find(this.ActiveHeaderIndex)["HeaderOrder"];
+                activeOrder = (int)this.DsMain.Tables["Headers"].Rows.Find(this.ActiveHeaderIndex)["HeaderOrder"];
                 this.DsMain.Tables["Headers"].Rows.Find(
-                    this._lvxHeaders.Items[this._lvxHeaders.SelectedItems[0].Index + 1].Tag)["HeaderOrder"] = num;
-                this.DsMain.Tables["Headers"].Rows.Find(this.ActiveHeaderIndex)["HeaderOrder"] = num2;
+                    this._lvxHeaders.Items[this._lvxHeaders.SelectedItems[0].Index + 1].Tag)["HeaderOrder"] = activeOrder;
+                this.DsMain.Tables["Headers"].Rows.Find(this.ActiveHeaderIndex)["HeaderOrder"] = nextOrder;
                 this.UpdateMain(3, 0x3e8);
                 this.DsMain.AcceptChanges();
                 // Indexes are captured before RefreshHeaderList rebuilds the lists, then used to
@@ -265,22 +265,22 @@ namespace Lorvolia {
         private void mnuHeaderMoveUp_Click(object sender, EventArgs e) {
             if ((this._lvxHeaders.Items.Count >= 2) && (this._lvxHeaders.SelectedItems.Count == 1) &&
                 (this._lvxHeaders.SelectedItems[0].Index >= 1)) {
-                int num3 = this._lvxHeaders.SelectedItems[0].Index;
-                int num4 = 0;
-                num4 = num3 + 1;
+                int selectedIndex = this._lvxHeaders.SelectedItems[0].Index;
+                int selectedOrder = 0;
+                selectedOrder = selectedIndex + 1;
                 this.DsMain.Tables["Headers"].Rows.Find(this._lvxHeaders.Items[this._lvxHeaders.SelectedItems[0].Index - 1].Tag)
-                    ["HeaderOrder"] = num4;
+                    ["HeaderOrder"] = selectedOrder;
                 // HeaderOrder is written from list positions here rather than swapped, so this
                 // assumes HeaderOrder equals the 1-based list position, as ReOrderHeaders
                 // produces. With the selection at index 3 (order 4), the header above gets 4 and
                 // the selected one gets 3.
-                this.DsMain.Tables["Headers"].Rows.Find(this.ActiveHeaderIndex)["HeaderOrder"] = num3;
+                this.DsMain.Tables["Headers"].Rows.Find(this.ActiveHeaderIndex)["HeaderOrder"] = selectedIndex;
                 this.UpdateMain(3, 0x3e8);
                 this.DsMain.AcceptChanges();
                 int index = this._lvxHeaders.SelectedItems[0].Index - 1;
-                int num5 = -1;
+                int indexObs = -1;
                 if (this._lvObservations.SelectedItems.Count > 0) {
-                    num5 = this._lvObservations.SelectedItems[0].Index;
+                    indexObs = this._lvObservations.SelectedItems[0].Index;
                 }
                 this.RefreshHeaderList(false);
                 try {
@@ -289,10 +289,10 @@ namespace Lorvolia {
                 }
                 catch {
                 }
-                if (num5 > -1) {
+                if (indexObs > -1) {
                     try {
-                        this._lvObservations.Items[num5].Selected = true;
-                        this._lvObservations.EnsureVisible(num5);
+                        this._lvObservations.Items[indexObs].Selected = true;
+                        this._lvObservations.EnsureVisible(indexObs);
                     }
                     catch {
                     }
@@ -325,10 +325,10 @@ namespace Lorvolia {
         /// HeaderIndex -1 are left out and keep their value.
         /// </summary>
         private void ReOrderHeaders() {
-            int num = 1;
+            int order = 1;
             foreach (DataRow row in this.DsMain.Tables["Headers"].Select("HeaderIndex > -1", "HeaderOrder")) {
-                row["HeaderOrder"] = num;
-                num++;
+                row["HeaderOrder"] = order;
+                order++;
             }
         }
 

@@ -334,13 +334,13 @@ namespace Lorvolia
                         };
 
                         // Check for pending headers
-                        bool isHeaderAllPending = DsMain.Tables["Observations"]
+                        bool isHeaderPending = DsMain.Tables["Observations"]
                             .Select($"ObservationIndex = 9999 AND HeaderIndex = {drHeaderRow["HeaderIndex"]}")
                             .Any(row => row["Specifics"].ToString() == "Pending");
 
                         // True when any row with ObservationIndex 9999 for this header has
                         // Specifics "Pending".
-                        item.BackColor = isHeaderAllPending ? Color.Orange : Color.White;
+                        item.BackColor = isHeaderPending ? Color.Orange : Color.White;
 
                         // Add subitems with appropriate values
                         item.SubItems.Add(isPlaceHolder ? "placeholder" : drHeaderRow["StartRef"].ToString(),
@@ -394,7 +394,7 @@ namespace Lorvolia
 
                         // Add DRB grade
                         string drbGrade = drHeaderRow["DrbGrade"] == DBNull.Value ?
-                            (isHeaderAllPending ? "" : Grading.GetDRBGrade((int)drHeaderRow["HeaderIndex"], DsMain, DsObs).ToString()) :
+                            (isHeaderPending ? "" : Grading.GetDRBGrade((int)drHeaderRow["HeaderIndex"], DsMain, DsObs).ToString()) :
                             drHeaderRow["DrbGrade"].ToString();
 
                         // B shows orange and C shows red. Anything else, including blank, shows
@@ -483,7 +483,7 @@ namespace Lorvolia
                     DsMain = new DataSet();
                     DataManager.GetProjectData(ref DsMain, ActivePrj);
 
-                    int L1 = 0; int L2 = 0; int L3 = 0;
+                    int lowCount = 0; int mediumCount = 0; int highCount = 0;
                     int cGrade;
                     try
                     {
@@ -503,15 +503,15 @@ namespace Lorvolia
                                 }
                                 if (cGrade > 0 && cGrade < 3) // Low grade
                                 {
-                                    ++L1;
+                                    ++lowCount;
                                 }
                                 else if (cGrade == 3) // Medium grade
                                 {
-                                    ++L2;
+                                    ++mediumCount;
                                 }
                                 else if (cGrade == 4 || cGrade == 5) // High grade
                                 {
-                                    ++L3;
+                                    ++highCount;
                                 }
                             }
                         }
@@ -521,13 +521,12 @@ namespace Lorvolia
                     }
 
                     // These indices must match the order in which RefreshHeaderList adds subitems.
-                    _lvxHeaders.SelectedItems[0].SubItems[7].Text = L1.ToString();
-                    _lvxHeaders.SelectedItems[0].SubItems[8].Text = L2.ToString();
-                    _lvxHeaders.SelectedItems[0].SubItems[9].Text = L3.ToString();
+                    _lvxHeaders.SelectedItems[0].SubItems[7].Text = lowCount.ToString();
+                    _lvxHeaders.SelectedItems[0].SubItems[8].Text = mediumCount.ToString();
+                    _lvxHeaders.SelectedItems[0].SubItems[9].Text = highCount.ToString();
 
-                    int nIndex = ActiveHeaderIndex;
                     // Rows.Find is given a string key here. A null DrbGrade becomes an empty string.
-                    string strDRBGrade = DsMain.Tables["Headers"].Rows.Find(nIndex.ToString())["DrbGrade"].ToString();
+                    string strDRBGrade = DsMain.Tables["Headers"].Rows.Find(ActiveHeaderIndex.ToString())["DrbGrade"].ToString();
                     Color cColor = Color.Green;
                     if (strDRBGrade == "B")
                     {
@@ -605,20 +604,20 @@ namespace Lorvolia
 
                             item.SubItems.Add(ObservationCode.FullCode(drRow, drCode));
 
-                            string str = ObservationCode.GenerateObservation(drRow, drCode, true);
+                            string observationText = ObservationCode.GenerateObservation(drRow, drCode, true);
 
                             // Pending rows show the prompt and get no grade subitem, so they have
                             // one column fewer than graded rows.
                             if (drRow["Specifics"].ToString() == "Pending") // Is this a pending header
                             {
-                                str = this.IsTouchUI ? "Double Tap here to complete this survey" : "Double click here to complete this survey";
-                                item.SubItems.Add(str, Color.Black, Color.Orange, item.Font);
+                                observationText = this.IsTouchUI ? "Double Tap here to complete this survey" : "Double click here to complete this survey";
+                                item.SubItems.Add(observationText, Color.Black, Color.Orange, item.Font);
                             }
                             else
                             {
-                                if (!string.IsNullOrEmpty(str)) // Valid
+                                if (!string.IsNullOrEmpty(observationText)) // Valid
                                 {
-                                    item.SubItems.Add(str);
+                                    item.SubItems.Add(observationText);
                                     item.SubItems.Add(drRow["ComputedGrade"]?.ToString() ?? drCode["Grade"].ToString());
                                 }
                                 else
@@ -681,8 +680,7 @@ namespace Lorvolia
                         else _tbFrame.Text = "No Ref";
                         
                         // For example, 12, -1 and -2 give true, while 0 and -3 give false.
-                        bool doesExist = frameId != 0 && frameId > -3;
-                        return doesExist;
+                        return frameId != 0 && frameId > -3;
                     }
                 }
             }
@@ -785,17 +783,17 @@ namespace Lorvolia
 
                         // List positions are captured before the rebuild. Selection is restored by
                         // position, not by HeaderIndex, and an out-of-range position is ignored.
-                        int activeHeaderIndex = _lvxHeaders.SelectedItems[0].Index;
-                        int activeObservationIndex = _lvObservations.SelectedItems.Count > 0 ? _lvObservations.SelectedItems[0].Index : -1;
+                        int selectedHeaderPosition = _lvxHeaders.SelectedItems[0].Index;
+                        int selectedObservationPosition = _lvObservations.SelectedItems.Count > 0 ? _lvObservations.SelectedItems[0].Index : -1;
                         RefreshHeaderList();
                         try
                         {
-                            _lvxHeaders.Items[activeHeaderIndex].Selected = true;
-                            _lvxHeaders.EnsureVisible(activeHeaderIndex);
-                            if (activeObservationIndex > -1)
+                            _lvxHeaders.Items[selectedHeaderPosition].Selected = true;
+                            _lvxHeaders.EnsureVisible(selectedHeaderPosition);
+                            if (selectedObservationPosition > -1)
                             {
-                                _lvObservations.Items[activeObservationIndex].Selected = true;
-                                _lvObservations.EnsureVisible(activeObservationIndex);
+                                _lvObservations.Items[selectedObservationPosition].Selected = true;
+                                _lvObservations.EnsureVisible(selectedObservationPosition);
                             }
                         }
                         catch { }

@@ -795,10 +795,10 @@ namespace Lorvolia
                     // The project name is the file name without extension, and its location is the
                     // containing folder.
                     string folder = Path.GetDirectoryName(path);
-                    string filepath = Path.GetFileNameWithoutExtension(path);
+                    string projectName = Path.GetFileNameWithoutExtension(path);
 
                     Utils.ProjectDetails prj = new Utils.ProjectDetails();
-                    prj.StrName = filepath;
+                    prj.StrName = projectName;
                     prj.StrLocation = folder;
 
                     await InitNewProject(prj);

@@ -139,17 +139,17 @@ namespace Lorvolia
             if (string.IsNullOrWhiteSpace(installedPath)) return false;
 
             var insDrainDrawVersion = LorvoliaUtils.WindowUtil.GetAssemblyVersion(installedPath);
-            var testDrainDrawVersion = YieldVersion(Path.Combine(Application.StartupPath, "draindraw"));
+            var bundledDrainDrawVersion = YieldVersion(Path.Combine(Application.StartupPath, "draindraw"));
             var activateInstall = false;
 
             try
             {
                 // If the version of the installed DD is lower than the version of the 
                 // DD included in the current Lorvolia installer, we need to do an update.
-                var mRemovalVersion = new Version(insDrainDrawVersion.Replace(".*", ""));
-                var bUpdateVersion = new Version(testDrainDrawVersion);
+                var installedVersion = new Version(insDrainDrawVersion.Replace(".*", ""));
+                var bundledVersion = new Version(bundledDrainDrawVersion);
 
-                if (mRemovalVersion.CompareTo(bUpdateVersion) < 0)
+                if (installedVersion.CompareTo(bundledVersion) < 0)
                 {
                     var strUpgradeText = "There is an update for Drain Draw ready to install." +
                                         "\nWould you like to install this now?";
@@ -364,13 +364,13 @@ namespace Lorvolia
             var ds = new DataSet();
 
             DataManager.GetProjectSpecifics(ActivePrj, ref ds);
-            var coCon = DataManager.GetProjectContractor(ActivePrj);
+            var contractor = DataManager.GetProjectContractor(ActivePrj);
 
-            var strCont = coCon.StrName + ",\n" +
-                            coCon.StrLocation + ",\n" +
-                            coCon.StrTown + ",\n" +
-                            coCon.StrState + ",\n" +
-                            coCon.StrZip + "\n";
+            var strCont = contractor.StrName + ",\n" +
+                            contractor.StrLocation + ",\n" +
+                            contractor.StrTown + ",\n" +
+                            contractor.StrState + ",\n" +
+                            contractor.StrZip + "\n";
 
             strCont = strCont.Replace("\n,\n", "");
 

@@ -109,12 +109,12 @@ namespace Lorvolia
 
                     // Frame maps to text as follows: DBNull becomes -1, shown as "No Ref"; 0 shows
                     // "No Image"; a positive value shows the frame number.
-                    int ii = DrKey?["Frame"] != DBNull.Value ? Convert.ToInt32(DrKey["Frame"]) : -1;
-                    if (ii > 0)
+                    int frame = DrKey?["Frame"] != DBNull.Value ? Convert.ToInt32(DrKey["Frame"]) : -1;
+                    if (frame > 0)
                     {
-                        _tbFrame.Text = ii.ToString();
+                        _tbFrame.Text = frame.ToString();
                     }
-                    else if (ii == 0)
+                    else if (frame == 0)
                     {
                         _tbFrame.Text = "No Image";
                     }
@@ -126,18 +126,18 @@ namespace Lorvolia
                     try
                     {
                         // see if we can display an image
-                        var bi = DataManager.GetObsImage(ActivePrj, Convert.ToInt32(iKeys[0]),
+                        var image = DataManager.GetObsImage(ActivePrj, Convert.ToInt32(iKeys[0]),
                             Convert.ToInt32(iKeys[1]));
-                        if (bi != null)
+                        if (image != null)
                         {
-                            _pbObservation.Image = bi;
+                            _pbObservation.Image = image;
                             _cbImageExport.Enabled = true;
                             _cbImageDelete.Enabled = true;
 
                             // If the touch ui is active, provide the standard form with the image
                             if (IsTouchUI)
                             {
-                                _frmTouch.SetObservationImageSilent(bi);
+                                _frmTouch.SetObservationImageSilent(image);
                                 _frmTouch.DisplayCaptureText = "This Observation has an Image";
                             }
 

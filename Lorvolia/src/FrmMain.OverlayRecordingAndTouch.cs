@@ -233,9 +233,9 @@ namespace Lorvolia
                     // outside 0–255.
                     _overlayTextColour = Color.FromArgb(
                         Settings.Default.voTextOpacity,
-                        (int)Settings.Default.voTextColour.R,
-                        (int)Settings.Default.voTextColour.G,
-                        (int)Settings.Default.voTextColour.B);
+                        Settings.Default.voTextColour.R,
+                        Settings.Default.voTextColour.G,
+                        Settings.Default.voTextColour.B);
                 }
 
                 return _overlayTextColour;

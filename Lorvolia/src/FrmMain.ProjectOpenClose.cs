@@ -932,12 +932,12 @@ namespace Lorvolia
             {
                 // The list item's text is the ObservationIndex. Its Code is read before the rows
                 // are deleted.
-                var observationIndex = this.DsMain.Tables["Observations"]
+                var observationCode = this.DsMain.Tables["Observations"]
                     .Select("HeaderIndex = " + this.ActiveHeaderIndex.ToString() + " AND ObservationIndex = " + this._lvObservations.SelectedItems[0].Text)[0]["Code"]
                     .ToString();
                 try
                 {
-                    DataManager.UpdateObservationRef(observationIndex, false);
+                    DataManager.UpdateObservationRef(observationCode, false);
                 }
                 catch { }
 
@@ -1182,7 +1182,7 @@ namespace Lorvolia
             var row = this.DsMain.Tables["Observations"].Rows.Find(keyObs);
             var text = this.ExpandOverlayObservationMacros(Settings.Default.voObservationsText, row);
 
-            var len = CalculateVOffset(text);
+            var vOffset = CalculateVOffset(text);
 
             this.videoInterface.OverlayText(
                 3,
@@ -1192,7 +1192,7 @@ namespace Lorvolia
                 this.GetOverlayFontSize(this.videoInterface.CaptureHeight(), 16),
                 this._overlayTextColour,
                 0,
-                len,
+                vOffset,
                 Settings.Default.voTextFont,
                 Settings.Default.voTextBorderEnabled);
 
@@ -1236,11 +1236,11 @@ namespace Lorvolia
                 {
                     if (macro == "Observation")
                     {
-                        var str1 = ObservationCode.GenerateObservation(
+                        var observationText = ObservationCode.GenerateObservation(
                             obsRow,
                             this.DsObs.Tables["Codes"].Rows.Find(obsRow["Code"].ToString()),
                             true);
-                        content = content.Replace("{" + macro + "}", str1);
+                        content = content.Replace("{" + macro + "}", observationText);
                     }
                     else if (macro == "Severity")
                     {

@@ -42,14 +42,14 @@ namespace Lorvolia
             Enable();
         }
 
-        private void uCtrlVideo1_VideoPathChanged(string param1)
+        private void uCtrlVideo1_VideoPathChanged(string videoPath)
         {
             try
             {
                 // Store location of different content types used by lorvolia
-                SaveLocation.UpdateSavePath("video", param1);
+                SaveLocation.UpdateSavePath("video", videoPath);
 
-                Trace.WriteLine("Updated video save path to {0}", param1);
+                Trace.WriteLine("Updated video save path to {0}", videoPath);
             }
             catch
             {
@@ -124,47 +124,47 @@ namespace Lorvolia
             ArrayList colOfProjects = new ArrayList();
             DataManager.GetProjectCount(ref colOfProjects);
 
-            Utils.ProjectDetails task = new Utils.ProjectDetails();
+            Utils.ProjectDetails demoProject = new Utils.ProjectDetails();
             // "[Not Found]" is a sentinel checked below. The project only loads when a list entry
             // named "Metric Demo Project" replaces it.
-            task.StrName = @"[Not Found]"; // indicates project not found in the list of projects
+            demoProject.StrName = @"[Not Found]"; // indicates project not found in the list of projects
 
-            foreach (Utils.ProjectDetails idx in colOfProjects)
+            foreach (Utils.ProjectDetails project in colOfProjects)
             {
-                if (idx.StrName == @"Metric Demo Project")
+                if (project.StrName == @"Metric Demo Project")
                 {
                     // An empty location marks an older list entry. Its location is rebuilt as
                     // CommonApplicationData\Lorvolia 550\<name>, and that location is used even
                     // when no project exists there to move.
-                    if (idx.StrLocation == "")
+                    if (project.StrLocation == "")
                     {
                         // Handle conversion from pre v6 structure
-                        Utils.ProjectDetails localTask = new Utils.ProjectDetails();
-                        localTask.StrName = idx.StrName;
+                        Utils.ProjectDetails convertedProject = new Utils.ProjectDetails();
+                        convertedProject.StrName = project.StrName;
 
                         string destinationProjectFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lorvolia 550");
-                        localTask.StrLocation = Path.Combine(destinationProjectFolder, idx.StrName);
+                        convertedProject.StrLocation = Path.Combine(destinationProjectFolder, project.StrName);
 
-                        if (ProjectExists(localTask.StrLocation))
+                        if (ProjectExists(convertedProject.StrLocation))
                         {
                             // Note: New release 5.5.0.x moves the demo project under 'Common Application Data' rather than 'Documents'
-                            DataManager.MoveProject(localTask);
+                            DataManager.MoveProject(convertedProject);
                         }
-                        task = localTask;
+                        demoProject = convertedProject;
 
                         break;
 
                     }
                     // The first entry with the demo name wins, and any later duplicates are
                     // ignored.
-                    task = idx;   // project is in list and up to date: load it
+                    demoProject = project;   // project is in list and up to date: load it
                     break;
                 }
             }
 
-            if (task.StrName != @"[Not Found]")
+            if (demoProject.StrName != @"[Not Found]")
             {
-                await InitNewProject(task);
+                await InitNewProject(demoProject);
             }
         }
 
@@ -248,12 +248,12 @@ namespace Lorvolia
         /// </summary>
         public static Cursor CreateCursor(Bitmap bmp, int xHotSpot, int yHotSpot)
         {
-            IconInfo tmp = new IconInfo();
-            GetIconInfo(bmp.GetHicon(), ref tmp);
-            tmp.xHotspot = xHotSpot;
-            tmp.yHotspot = yHotSpot;
-            tmp.fIcon = false;
-            return new Cursor(CreateIconIndirect(ref tmp));
+            IconInfo iconInfo = new IconInfo();
+            GetIconInfo(bmp.GetHicon(), ref iconInfo);
+            iconInfo.xHotspot = xHotSpot;
+            iconInfo.yHotspot = yHotSpot;
+            iconInfo.fIcon = false;
+            return new Cursor(CreateIconIndirect(ref iconInfo));
         }
 
         private void pipeLineControl1_DragDrop(object sender, DragEventArgs e)

@@ -181,21 +181,21 @@ namespace Lorvolia
                                 rowObservation["HeaderIndex"] = newIndex;
                                 String remark = observation.PODRemarks;
 
-                                String jetCode = observation.podcode;
-                                bool jet = false;
-                                String newEntry = String.Empty;
+                                String code = observation.podcode;
+                                bool joint = false;
+                                String changesTo = String.Empty;
 
                                 // ProcessCode returns an empty string for a code it cannot map. It
                                 // may also rewrite remark and set the joint flag and a changes-to
                                 // entry through the ref arguments.
-                                jetCode = ProcessCode(jetCode, "", ref remark, ref jet, ref newEntry);
+                                code = ProcessCode(code, "", ref remark, ref joint, ref changesTo);
 
-                                if (jetCode != String.Empty)
+                                if (code != String.Empty)
                                 {
-                                    rowObservation["Code"] = jetCode;
-                                    if (newEntry != String.Empty)
+                                    rowObservation["Code"] = code;
+                                    if (changesTo != String.Empty)
                                     {
-                                        rowObservation["ChagesTo"] = newEntry;
+                                        rowObservation["ChagesTo"] = changesTo;
                                     }
                                 }
                                 else
@@ -203,16 +203,16 @@ namespace Lorvolia
                                     rowObservation["Code"] = observation.podcode;
                                 }
 
-                                rowObservation["Joint"] = jet;
+                                rowObservation["Joint"] = joint;
                                 rowObservation["Comments"] = remark;
 
                                 // Only codes that ProcessCode did not recognise and that are also
                                 // missing from the Codes table become REM. A raw code found in
                                 // Codes is kept as it is.
-                                if (useREMForUnknown && jetCode == String.Empty)
+                                if (useREMForUnknown && code == String.Empty)
                                 {
-                                    var codes = DsObs.Tables["Codes"].Rows.Find(rowObservation["Code"].ToString());
-                                    if (codes == null)
+                                    var codeRow = DsObs.Tables["Codes"].Rows.Find(rowObservation["Code"].ToString());
+                                    if (codeRow == null)
                                     {
                                         rowObservation["Code"] = "REM";
                                         // Builds the remark from the original fields, e.g.
@@ -221,7 +221,7 @@ namespace Lorvolia
                                         rowObservation["Comments"] = "Code:" + observation.podcode + " ClockRefAtFrom:" + observation.PODFromClock + " ClockRefTo:" + observation.PODToClock + " Dimension1:" + observation.PODQuantification1 + " Dimension2:" + observation.PODQuantification2 + " Remarks: " + observation.PODRemarks;
                                     }
                                 }
-                                else if (jetCode == String.Empty)
+                                else if (code == String.Empty)
                                 {
                                     rowObservation["Code"] = observation.podcode;
                                 }
@@ -488,20 +488,20 @@ namespace Lorvolia
                                 rowObservation["HeaderIndex"] = newIndex;
                                 String remark = observation?.PODRemarks ?? string.Empty;
 
-                                String jetCode = observation?.podcode ?? string.Empty;
-                                bool jet = false;
-                                String newEntry = String.Empty;
+                                String code = observation?.podcode ?? string.Empty;
+                                bool joint = false;
+                                String changesTo = String.Empty;
 
-                                jetCode = ProcessCode(jetCode, String.Empty, ref remark, ref jet, ref newEntry);
+                                code = ProcessCode(code, String.Empty, ref remark, ref joint, ref changesTo);
 
-                                if (!string.IsNullOrEmpty(jetCode))
+                                if (!string.IsNullOrEmpty(code))
                                 {
                                     // Code, changes-to and comments are cut to 6, 10 and 400
                                     // characters.
-                                    rowObservation["Code"] = jetCode.Truncate(6);
-                                    if (!string.IsNullOrEmpty(newEntry))
+                                    rowObservation["Code"] = code.Truncate(6);
+                                    if (!string.IsNullOrEmpty(changesTo))
                                     {
-                                        rowObservation["ChagesTo"] = newEntry.Truncate(10);
+                                        rowObservation["ChagesTo"] = changesTo.Truncate(10);
                                     }
                                 }
                                 else
@@ -509,13 +509,13 @@ namespace Lorvolia
                                     rowObservation["Code"] = observation?.podcode?.Truncate(6) ?? string.Empty;
                                 }
 
-                                rowObservation["Joint"] = jet;
+                                rowObservation["Joint"] = joint;
                                 rowObservation["Comments"] = (remark ?? string.Empty).Truncate(400);
 
-                                if (useREMForUnknown && string.IsNullOrEmpty(jetCode))
+                                if (useREMForUnknown && string.IsNullOrEmpty(code))
                                 {
-                                    var codes = DsObs.Tables["Codes"].Rows.Find(rowObservation["Code"].ToString());
-                                    if (codes == null)
+                                    var codeRow = DsObs.Tables["Codes"].Rows.Find(rowObservation["Code"].ToString());
+                                    if (codeRow == null)
                                     {
                                         rowObservation["Code"] = "REM";
                                         // This format supplies only one dimension, so the REM text
@@ -523,7 +523,7 @@ namespace Lorvolia
                                         rowObservation["Comments"] = ("Code:" + observation?.podcode + " ClockRefAtFrom:" + observation?.PODFromClock + " ClockRefTo:" + observation?.PODToClock + " Dimension1:" + observation?.PODQuantification1?.Value + " Remarks:" + observation?.PODRemarks).Truncate(400);
                                     }
                                 }
-                                else if (string.IsNullOrEmpty(jetCode))
+                                else if (string.IsNullOrEmpty(code))
                                 {
                                     rowObservation["Code"] = observation?.podcode?.Truncate(6) ?? string.Empty;
                                 }
@@ -564,8 +564,7 @@ namespace Lorvolia
                                 // beside the XML.
                                 if (!string.IsNullOrWhiteSpace(picture))
                                 {
-                                    string imageImport = picture;
-                                    string jpegPath = Path.Combine(Path.GetDirectoryName(fullFilePath), imageImport);
+                                    string jpegPath = Path.Combine(Path.GetDirectoryName(fullFilePath), picture);
                                     if (File.Exists(jpegPath))
                                     {
                                         using (Image image = Image.FromFile(jpegPath))

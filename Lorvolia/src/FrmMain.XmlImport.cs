@@ -335,20 +335,20 @@ namespace Lorvolia
                                     string remarks = obsv.Remarks;
                                     string code = obsv.Code;
                                     bool joint = obsv.Joint != null;
-                                    string charges = string.Empty;
+                                    string changesTo = string.Empty;
 
                                     //Process standard definition
-                                    code = ProcessCode(code, obsv.Band, ref remarks, ref joint, ref charges);
+                                    code = ProcessCode(code, obsv.Band, ref remarks, ref joint, ref changesTo);
 
                                     //Now do the save
                                     if (code != string.Empty)
                                     {
                                         drO["Code"] = code;
 
-                                        // Charges are stored only when the code was translated.
-                                        if (charges != string.Empty)
+                                        // The changes-to value is stored only when the code was translated.
+                                        if (changesTo != string.Empty)
                                         {
-                                            drO["ChagesTo"] = charges;
+                                            drO["ChagesTo"] = changesTo;
                                         }
                                     }
                                     else
@@ -411,8 +411,7 @@ namespace Lorvolia
 
                                     if (foundImage != null)
                                     {
-                                        string scImg = foundImage.PhotographRef;
-                                        string scImgPath = ResolveImportFile(fullFilePath, scImg);
+                                        string scImgPath = ResolveImportFile(fullFilePath, foundImage.PhotographRef);
 
                                         if (scImgPath != null && File.Exists(scImgPath) == true)
                                         {
@@ -445,8 +444,7 @@ namespace Lorvolia
                     {
                         // Sections added before the failure stay in the table and are saved below.
                         // The title shows the header index and the observation count reached.
-                        string scErr = err.Message;
-                        MessageBox.Show(scErr, "Import of data failed on header " + index.ToString() + " Observation " + obsNo.ToString());
+                        MessageBox.Show(err.Message, "Import of data failed on header " + index.ToString() + " Observation " + obsNo.ToString());
                     }
                 }
             }
@@ -466,9 +464,9 @@ namespace Lorvolia
                 }
 
                 //Re scan there are problems
-                ProjectScanning res1 = new ProjectScanning(DsMain, DsObs);
+                ProjectScanning scanning = new ProjectScanning(DsMain, DsObs);
                 // The grade recheck runs on the whole project, not only on the imported sections.
-                res1.FixDrbGrades();
+                scanning.FixDrbGrades();
             }
             catch (Exception)
             {
@@ -680,19 +678,19 @@ namespace Lorvolia
                                     string remarks = (string)(obsv.GetValueFor(ItemsChoiceType.Remarks));
                                     string code = (string)(obsv.GetValueFor(ItemsChoiceType.Code));
                                     bool joint = (obsv.GetValueFor(ItemsChoiceType.Joint) != null);
-                                    string charges = string.Empty;
+                                    string changesTo = string.Empty;
 
                                     //Process standard definition
-                                    code = ProcessCode(code, (string)(obsv.GetValueFor(ItemsChoiceType.Band)), ref remarks, ref joint, ref charges);
+                                    code = ProcessCode(code, (string)(obsv.GetValueFor(ItemsChoiceType.Band)), ref remarks, ref joint, ref changesTo);
 
                                     //Now do the save
                                     if (code != string.Empty)
                                     {
                                         drO["Code"] = code;
 
-                                        if (charges != string.Empty)
+                                        if (changesTo != string.Empty)
                                         {
-                                            drO["ChagesTo"] = charges;
+                                            drO["ChagesTo"] = changesTo;
                                         }
                                     }
                                     else
@@ -760,8 +758,7 @@ namespace Lorvolia
 
                                     if (foundImage != null)
                                     {
-                                        string scImg = ((SurveyGroupSurveyObservationPhotographRefs)foundImage).PhotographRef;
-                                        string scImgPath = ResolveImportFile(fullFilePath, scImg);
+                                        string scImgPath = ResolveImportFile(fullFilePath, ((SurveyGroupSurveyObservationPhotographRefs)foundImage).PhotographRef);
 
                                         if (scImgPath != null && File.Exists(scImgPath) == true)
                                         {
@@ -789,9 +786,8 @@ namespace Lorvolia
                     }
                     catch (Exception err)
                     {
-                        string scErr = err.Message;
                         // Sections added before the failure stay and are saved below.
-                        MessageBox.Show(scErr, "Import of data failed on header " + index.ToString() + " Observation " + obsNo.ToString());
+                        MessageBox.Show(err.Message, "Import of data failed on header " + index.ToString() + " Observation " + obsNo.ToString());
                     }
                 }
             }
@@ -810,8 +806,8 @@ namespace Lorvolia
                 }
 
                 //Re scan there are problems
-                ProjectScanning res1 = new ProjectScanning(DsMain, DsObs);
-                res1.FixDrbGrades();
+                ProjectScanning scanning = new ProjectScanning(DsMain, DsObs);
+                scanning.FixDrbGrades();
             }
             catch (Exception)
             {

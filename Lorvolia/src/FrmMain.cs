@@ -164,14 +164,14 @@ namespace Lorvolia
                 // The project's contractor is the second column of the first Project row. It is
                 // matched as text against each contractor's NIndex.
                 string strCont = dsProject.Tables["Project"].Rows[0].ItemArray[1].ToString();
-                foreach (Contractor raw in ContractorNames)
+                foreach (Contractor contractor in ContractorNames)
                 {
                     // If no contractor matches, _lbContractor keeps whatever it showed before.
                     // Only an exception sets it to "Unknown".
-                    if (raw.NIndex.ToString() == strCont)
+                    if (contractor.NIndex.ToString() == strCont)
                     {
-                        _lbContractor.Text = raw.StrName;
-                        LogDebug("Matched contractor: " + raw.StrName);
+                        _lbContractor.Text = contractor.StrName;
+                        LogDebug("Matched contractor: " + contractor.StrName);
                         break;
                     }
                 }
