@@ -474,18 +474,18 @@ namespace Lorvolia
     private string GetObservationPosition(DataRow observationRow)
     {
       bool isContinuous = observationRow["IsContinous"] != DBNull.Value && Convert.ToBoolean(observationRow["IsContinous"]);
-      double t = observationRow["Posistion"] != DBNull.Value ? Convert.ToDouble(observationRow["Posistion"]) : 0.0;
+      double position = observationRow["Posistion"] != DBNull.Value ? Convert.ToDouble(observationRow["Posistion"]) : 0.0;
 
       if (!isContinuous)
       {
         // "00.00" pads to two integer digits, so 3.5 prints as "03.50m".
-        return $" {t:00.00}m ";
+        return $" {position:00.00}m ";
       }
       else
       {
         // When a continuous defect has no DefectEnd, the range collapses to start - start.
-        double v = observationRow["DefectEnd"] != DBNull.Value ? Convert.ToDouble(observationRow["DefectEnd"]) : t;
-        return $" {t:00.00}m - {v:00.00}m";
+        double defectEnd = observationRow["DefectEnd"] != DBNull.Value ? Convert.ToDouble(observationRow["DefectEnd"]) : position;
+        return $" {position:00.00}m - {defectEnd:00.00}m";
       }
     }
 
@@ -526,14 +526,14 @@ namespace Lorvolia
     private void InsertObservationImage(DataRow observationRow)
     {
       var imgName = $"{observationRow["HeaderIndex"]}_{observationRow["ObservationIndex"]}";
-      string tempFolder = Path.Combine(_destination, imgName + ".jpg");
+      string imagePath = Path.Combine(_destination, imgName + ".jpg");
 
       // The image is inserted only if extraction produced the file. A missing file is passed over
       // silently.
-      if (File.Exists(tempFolder))
+      if (File.Exists(imagePath))
       {
         AppendText(_wrdDoc, "DETAILS", " ", 0);
-        InsertImage(_wrdDoc, tempFolder, "DETAILS");
+        InsertImage(_wrdDoc, imagePath, "DETAILS");
       }
     }
 

@@ -76,15 +76,15 @@ namespace Lorvolia
             {
                 InitializeWork();
                 
-                var (dsMain, dsStuff, dsVids, _, dsCodes, alContractors) = GatherData();
+                var (dsObs, dsMain, dsVids, _, dsProj, alContractors) = GatherData();
                 
                 ExtractMovies(dsVids);
-                ExtractImages(dsStuff);
+                ExtractImages(dsMain);
                 
                 BuildFrontPage(alContractors);
-                BuildObsDetailsPages(dsStuff, dsMain);
-                BuildObservationPages(dsStuff, dsMain);
-                BuildHeaderPage(dsStuff, dsMain);
+                BuildObsDetailsPages(dsMain, dsObs);
+                BuildObservationPages(dsMain, dsObs);
+                BuildHeaderPage(dsMain, dsObs);
             }
             catch (Exception e)
             {
@@ -106,21 +106,21 @@ namespace Lorvolia
 
         private (DataSet, DataSet, DataSet, DataSet, DataSet, System.Collections.ArrayList) GatherData()
         {
+            DataSet dsObs = new DataSet();
             DataSet dsMain = new DataSet();
-            DataSet dsStuff = new DataSet();
             DataSet dsVids = new DataSet();
             DataSet dsText = new DataSet();
-            DataSet dsCodes = new DataSet();
+            DataSet dsProj = new DataSet();
             System.Collections.ArrayList alContractors = new System.Collections.ArrayList();
             
-            DataManager.GetObservationSpecifics(ref dsMain);
+            DataManager.GetObservationSpecifics(ref dsObs);
             DataManager.GetProjectData(ref dsText, _prj);
             DataManager.GetVideos(_prj, ref dsVids);
-            DataManager.GetProjectData(ref dsStuff, _prj);
-            DataManager.GetProjectSpecifics(_prj, ref dsCodes);
+            DataManager.GetProjectData(ref dsMain, _prj);
+            DataManager.GetProjectSpecifics(_prj, ref dsProj);
             DataManager.GetContractorCount(ref alContractors);
             
-            return (dsMain, dsStuff, dsVids, dsText, dsCodes, alContractors);
+            return (dsObs, dsMain, dsVids, dsText, dsProj, alContractors);
         }
 
         private void ExtractMovies(DataSet dsVids)

@@ -77,14 +77,14 @@ namespace Lorvolia
             {
                 // Step 1: Initialize and get data
                 ReportProgress("Initializing XML export");
-                var dsProj = new DataSet();
                 var dsProject = new DataSet();
-                DataManager.GetProjectData(ref dsProj, _prj);
-                DataManager.GetProjectSpecifics(_prj, ref dsProject);
+                var dsProj = new DataSet();
+                DataManager.GetProjectData(ref dsProject, _prj);
+                DataManager.GetProjectSpecifics(_prj, ref dsProj);
 
                 // Step 2: Validate data
                 ReportProgress("Validating data");
-                if (!ValidateData(dsProj))
+                if (!ValidateData(dsProject))
                 {
                     // User cancelled during validation
                     return;
@@ -92,7 +92,7 @@ namespace Lorvolia
 
                 // Step 3: Generate XML
                 ReportProgress("Generating XML");
-                string xmlResult = GenerateXml(dsProj);
+                string xmlResult = GenerateXml(dsProject);
 
                 // Step 4: Get save location
                 ReportProgress("Selecting export location");
@@ -107,12 +107,12 @@ namespace Lorvolia
                 ReportProgress("Exporting XML file");
                 // The XML file is written before images and videos. A failure while copying videos
                 // therefore leaves the XML and any images already on disk.
-                string xmlFilePath = ExportXmlFile(xmlResult, exportPath, dsProject, dsProj);
+                string xmlFilePath = ExportXmlFile(xmlResult, exportPath, dsProj, dsProject);
 
                 if (_includeImages)
                 {
                     ReportProgress("Exporting images");
-                    ExportImages(dsProj, exportPath);
+                    ExportImages(dsProject, exportPath);
                 }
 
                 if (_includeVideos)

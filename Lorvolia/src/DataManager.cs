@@ -1286,9 +1286,9 @@ namespace Lorvolia
             // A readable value that matches no contractor returns null instead.
             try
             {
-                long nIndexTest = Convert.ToInt64(dsProj.Tables["Project"].Rows[0]["Contractor"].ToString());
+                long contractorIndex = Convert.ToInt64(dsProj.Tables["Project"].Rows[0]["Contractor"].ToString());
 
-                return alContractors.Cast<Utils.Contractor>().FirstOrDefault(cnt => cnt.NIndex == nIndexTest);
+                return alContractors.Cast<Utils.Contractor>().FirstOrDefault(cnt => cnt.NIndex == contractorIndex);
             }
             catch
             {
@@ -1605,9 +1605,9 @@ namespace Lorvolia
         /// Default colours for grades 1 to 5. Grade 3 is RGB 255, 153, 0, and grades 4 and 5 are
         /// both red. Any other value gives black, as GetGradeColour does.
         /// </summary>
-        public static Color GetDefaultGradeColour(int v)
+        public static Color GetDefaultGradeColour(int nGrade)
         {
-            switch (v)
+            switch (nGrade)
             {
                 case 1:
                     return Color.Turquoise;
@@ -2598,9 +2598,9 @@ namespace Lorvolia
 
                 int nOrder = 1;
 
-                foreach (DataRow observationRow in dsObs.Tables["Headers"].Select("HeaderIndex > -2", "HeaderIndex"))
+                foreach (DataRow headerRow in dsObs.Tables["Headers"].Select("HeaderIndex > -2", "HeaderIndex"))
                 {
-                    observationRow["HeaderOrder"] = nOrder++;
+                    headerRow["HeaderOrder"] = nOrder++;
                 }
 
                 UpdateProjectData(ref dsObs, prj, true);

@@ -145,7 +145,7 @@ namespace Lorvolia
             if (_circumferenceValid)
             {
                 double revs = value == 0 ? 0 : ((double)value / (double)_cpr);
-                string dist = string.Format("{0:0.00}", (revs * ((double)_circumference / 100.0)) + (Offset == 0 ? 0 : ((double)Offset) / 100.0));
+                string dist = string.Format("{0:0.00}", (revs * (_circumference / 100.0)) + (Offset == 0 ? 0 : ((double)Offset) / 100.0));
 
                 if (revs > 0)
                 {

@@ -1239,7 +1239,7 @@ namespace Lorvolia
 			lvContinuousDefects.Items.Clear();
 			DataRow[] changeCodes = FetchChangeCodes(true);
 			ListViewItem finish = null;
-			string dr;
+			string extension;
 			foreach (DataRow change in changeCodes)
 			{
 				// The "00.00" format pads positions, so 3.5 shows as "03.50".
@@ -1275,20 +1275,20 @@ namespace Lorvolia
 				lvContinuousDefects.Items.Add(finish);
 			}
 
-			dr = _dr["CodeExtension"].ToString();
+			extension = _dr["CodeExtension"].ToString();
 
 			// When the form edits the defect's end, the finish row is selected instead of the
 			// start row, because the two share an ObservationIndex.
 			if (IsEnd)
 			{
-				dr = dr.Replace("S", "F");
+				extension = extension.Replace("S", "F");
 			}
 
 			foreach (ListViewItem value in lvContinuousDefects.Items)
 			{
 				if (value.Tag.Equals(_dr["ObservationIndex"]))
 				{
-					if (value.SubItems[2].Text == dr) 
+					if (value.SubItems[2].Text == extension) 
 					{
 						value.Selected = true;
 					}
@@ -1673,19 +1673,18 @@ namespace Lorvolia
                     
 
                     // Another row in the same chain at exactly this position is rejected. The row
-                    // being edited is excluded by its ObservationIndex. Here validationSuccessful
-                    // means a clash was found.
+                    // being edited is excluded by its ObservationIndex.
                     if ((_tbPos.Text != "" && _isContinuationPassThrough) || _isChangeCode)
                     {
                         decimal currentPos = Convert.ToDecimal(_tbPos.Text);
-                        var validationSuccessful = false;
+                        var clashFound = false;
                         foreach (var dr2 in changeCodes)
                         {
                             try
                             {
                                 if ((Convert.ToDecimal(dr2["Posistion"]) == currentPos) && ((Convert.ToInt32(dr2["ObservationIndex"])) != NObservationIndex))
                                 {
-                                    validationSuccessful = true;
+                                    clashFound = true;
                                     break;
                                 }
                             }
@@ -1693,7 +1692,7 @@ namespace Lorvolia
                             {
                             }
                         }
-                        if (validationSuccessful)
+                        if (clashFound)
                         {
                             sErr = "There is already a change at the position that you suggest.\nEach change must be at a unique position.";
                             _err.SetError(_tbPos, sErr);
@@ -1784,13 +1783,13 @@ namespace Lorvolia
 			{
 				try
 				{
-					string sExt = _lvCodes.SelectedItems[0].Text;
+					string sCode = _lvCodes.SelectedItems[0].Text;
 					_cboxChange.Items.Clear();
-					_llObservation.Text = _dsObs.Tables["Codes"].Rows.Find(sExt)["Observation"].ToString();
-					_llObservationReportText.Text = _dsObs.Tables["Codes"].Rows.Find(sExt)["ReportAs"].ToString();
+					_llObservation.Text = _dsObs.Tables["Codes"].Rows.Find(sCode)["Observation"].ToString();
+					_llObservationReportText.Text = _dsObs.Tables["Codes"].Rows.Find(sCode)["ReportAs"].ToString();
 					// The code's Clock flag sets the clock fields: 0 disables both, 1 enables From
 					// only, and any other value enables both.
-					switch ((int)_dsObs.Tables["Codes"].Rows.Find(sExt)["Clock"])
+					switch ((int)_dsObs.Tables["Codes"].Rows.Find(sCode)["Clock"])
 					{
 						case 0:
 							_tbClockFrom.Enabled = false;
@@ -1805,10 +1804,10 @@ namespace Lorvolia
 							_tbClockTo.Enabled = true;
 							break;
 					}
-					if ((bool)_dsObs.Tables["Codes"].Rows.Find(sExt)["Loss"])
+					if ((bool)_dsObs.Tables["Codes"].Rows.Find(sCode)["Loss"])
 					{
 						_tbPercentage.Enabled = true;
-						_lbPercentageText.Text = _dsObs.Tables["Codes"].Rows.Find(sExt)["LossText"].ToString();
+						_lbPercentageText.Text = _dsObs.Tables["Codes"].Rows.Find(sCode)["LossText"].ToString();
 					}
 					else
 					{
@@ -1816,10 +1815,10 @@ namespace Lorvolia
 						_lbPercentageText.Text = "";
 					}
 					_lblmmAnd.Text = " AND ";
-					if ((bool)_dsObs.Tables["Codes"].Rows.Find(sExt)["Diameter"])
+					if ((bool)_dsObs.Tables["Codes"].Rows.Find(sCode)["Diameter"])
 					{
 						_tbMm1Value.Enabled = true;
-						string sDiameterText = _dsObs.Tables["Codes"].Rows.Find(sExt)["DiameterText"].ToString();
+						string sDiameterText = _dsObs.Tables["Codes"].Rows.Find(sCode)["DiameterText"].ToString();
 						_lbMmText.Text = sDiameterText;
 						// "between" needs two sizes. "diameter" allows an optional second size.
 						// Any other text allows one.
@@ -1844,10 +1843,10 @@ namespace Lorvolia
 						_lbMmText.Text = "";
 
 					}
-					if ((bool)_dsObs.Tables["Codes"].Rows.Find(sExt)["Change"])
+					if ((bool)_dsObs.Tables["Codes"].Rows.Find(sCode)["Change"])
 					{
 						_cboxChange.Enabled = true;
-						string sChangeText = _dsObs.Tables["Codes"].Rows.Find(sExt)["ChangeText"].ToString();
+						string sChangeText = _dsObs.Tables["Codes"].Rows.Find(sCode)["ChangeText"].ToString();
 						_lbChangeText.Text = sChangeText;
                         
                         try
@@ -1871,7 +1870,7 @@ namespace Lorvolia
                     // Node codes only disable it.
                     if ((new List<string>() { "CN", "CX", "CXI", "JN", "JX", "JDM", "JDL", "OJM", "OJL", "CR", "FR", "D", "H",
                                             "LLQ", "LLH", "LLF", "LRQ", "LRH", "LRF", "LUQ", "LUH", "LUF", "LDQ", "LDH", "LDF",
-                                            "OB", "LX", "PC", "REM", "S", "SC", "SR", "XP", "SA", "LC", "MC", "V", "VR", "CU", "CUW"}).Contains(sExt.Trim()))
+                                            "OB", "LX", "PC", "REM", "S", "SC", "SR", "XP", "SA", "LC", "MC", "V", "VR", "CU", "CUW"}).Contains(sCode.Trim()))
                     {
                         _cBoxJoint.Enabled = false;
                         _cBoxJoint.Checked = false;
@@ -1881,19 +1880,19 @@ namespace Lorvolia
 						_cBoxJoint.Enabled = true;
                     }
 
-                    if (((bool)_dsObs.Tables["Codes"].Rows.Find(sExt)["StartNode"]) || ((bool)_dsObs.Tables["Codes"].Rows.Find(sExt)["EndNode"]))
+                    if (((bool)_dsObs.Tables["Codes"].Rows.Find(sCode)["StartNode"]) || ((bool)_dsObs.Tables["Codes"].Rows.Find(sCode)["EndNode"]))
                     {
                         _cBoxJoint.Enabled = false;
 					}
 					
 					// The code's default comment fills in only until the user has typed one. SA
 					// always starts blank unless the row was already SA.
-					if (_commentEdited == false && sExt != "SA")
+					if (_commentEdited == false && sCode != "SA")
 					{
-						_tbSpecifics.Text = _dsObs.Tables["Codes"].Rows.Find(sExt)["Comments"].ToString();
+						_tbSpecifics.Text = _dsObs.Tables["Codes"].Rows.Find(sCode)["Comments"].ToString();
 					}
 
-					if (sExt == "SA" && _sOldCode != "SA")
+					if (sCode == "SA" && _sOldCode != "SA")
 					{
 						_tbSpecifics.Text = "";
 					}
@@ -1907,7 +1906,7 @@ namespace Lorvolia
 					_err.SetError(_tbMm1Value, "");
 					_err.SetError(_tbMm2Value, "");
 
-					_tbQuickCode.Text = sExt;
+					_tbQuickCode.Text = sCode;
 				}
 				catch (Exception ex)
 				{
@@ -2548,17 +2547,17 @@ namespace Lorvolia
 			{
 				// A start or finish that does not parse falls to the message below. A blank finish
 				// is passed as -1.
-				var To = Convert.ToDecimal(_tbPos.Text);
-				var From = -1.00m;
+				var startPos = Convert.ToDecimal(_tbPos.Text);
+				var endPos = -1.00m;
 				if (_tbFinishM.Text != "")
 				{
-					From = Convert.ToDecimal(_tbFinishM.Text);
+					endPos = Convert.ToDecimal(_tbFinishM.Text);
 				}
 
 				_cbIsContinous.Checked = true;
 
-				var dr = new FrmObservation(370, 100, ref _dsMain, _nHeaderIndex, NObservationIndex, true, _prj, _sOcr, _changeStartCode, To, From, _cBoxJoint.Checked, false);
-				dr.ShowDialog(this);
+				var frmObservation = new FrmObservation(370, 100, ref _dsMain, _nHeaderIndex, NObservationIndex, true, _prj, _sOcr, _changeStartCode, startPos, endPos, _cBoxJoint.Checked, false);
+				frmObservation.ShowDialog(this);
 			}
 			catch
 			{

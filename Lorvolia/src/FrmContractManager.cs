@@ -616,13 +616,13 @@ namespace Lorvolia
 
 			if ( frmGetValue.DialogResult == DialogResult.OK )
 			{
-				var nnIndex = DataManager.SetContractor( frmGetValue.StrVal );
+				var nIndex = DataManager.SetContractor( frmGetValue.StrVal );
 
 				// SetContractor returns -1 when the contractor could not be stored. Any other
 				// value becomes the item's nIndex.
-				if ( nnIndex != -1 )
+				if ( nIndex != -1 )
 				{
-					_alContractors.Add( new Utils.Contractor( frmGetValue.StrVal, nnIndex ) );
+					_alContractors.Add( new Utils.Contractor( frmGetValue.StrVal, nIndex ) );
 
 					if ( !_bArrayRaw )
 					{

@@ -32,26 +32,26 @@ namespace Lorvolia
 
         private void but_xmlOpen_Click(object sender, EventArgs e)
         {
-            var OpenFileDialog = new OpenFileDialog
+            var openFileDialog = new OpenFileDialog
             {
                 Filter = "XML Files (*.xml)|*.xml",
                 FilterIndex = 2,
                 RestoreDirectory = true
             };
 
-            if (OpenFileDialog.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 var xmlDocument = new XmlDocument();
                 try
                 {
-                    xmlDocument.Load(OpenFileDialog.FileName);
+                    xmlDocument.Load(openFileDialog.FileName);
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
                     return;
                 }
-                this._file = OpenFileDialog.FileName;
+                this._file = openFileDialog.FileName;
                 // The tree view is built before deserialization, so a file that is valid XML but
                 // does not fit the projects schema still shows its tree. Its section list stays
                 // empty and the error appears in the message box below.
@@ -80,41 +80,41 @@ namespace Lorvolia
                     // These carry over between entries, including across cards. Each "general"
                     // entry sets the start node and node type for the pipe entries that follow it,
                     // so the order of entries in the file matters.
-                    string text = "";
-                    string text2 = "";
+                    string startNode = "";
+                    string nodeType = "";
 
                     foreach (var projectsProjectCardData in project.cardsData)
                     {
                         foreach (var projectsProjectCardDataData in projectsProjectCardData.data)
                         {
-                            var getValueFor = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.type).ToString();
+                            var entryType = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.type).ToString();
 
-                            if (getValueFor == "general")
+                            if (entryType == "general")
                             {
-                                text = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.manholeRef).ToString();
-                                text2 = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.nodeType).ToString().Truncate(2);
+                                startNode = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.manholeRef).ToString();
+                                nodeType = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.nodeType).ToString().Truncate(2);
                             }
 
                             // An outgoing row is added only after an earlier "general" entry has
                             // supplied a start node.
-                            if (getValueFor == "outgoing pipes" && text != string.Empty)
+                            if (entryType == "outgoing pipes" && startNode != string.Empty)
                             {
-                                var listViewItem = lvSections.Items.Add(text);
+                                var listViewItem = lvSections.Items.Add(startNode);
 
-                                listViewItem.SubItems.Add(text2.Truncate(2));
+                                listViewItem.SubItems.Add(nodeType.Truncate(2));
                                 // "D" means flow runs from the start node to the downstream
                                 // reference. Incoming rows use "U" with the upstream reference.
                                 listViewItem.SubItems.Add("D");
 
-                                var text3 = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.downStreamRef).ToString().Truncate(20);
+                                var downstreamRef = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.downStreamRef).ToString().Truncate(20);
 
                                 // An empty downstream reference is shown as "unknown".
-                                if (string.IsNullOrEmpty(text3))
+                                if (string.IsNullOrEmpty(downstreamRef))
                                 {
-                                    text3 = "unknown";
+                                    downstreamRef = "unknown";
                                 }
 
-                                listViewItem.SubItems.Add(text3);
+                                listViewItem.SubItems.Add(downstreamRef);
 
                                 // This tests the first two characters of the start node reference.
                                 if (!isValidNode(listViewItem.SubItems[0].Text))
@@ -126,15 +126,15 @@ namespace Lorvolia
                                 }
                             }
 
-                            if (getValueFor == "incoming pipes")
+                            if (entryType == "incoming pipes")
                             {
-                                var listViewItem2 = lvSections.Items.Add(text);
-                                listViewItem2.SubItems.Add(text2);
+                                var listViewItem2 = lvSections.Items.Add(startNode);
+                                listViewItem2.SubItems.Add(nodeType);
                                 listViewItem2.SubItems.Add("U");
 
-                                var text4 = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.upStreamRef).ToString().Truncate(20);
+                                var upstreamRef = projectsProjectCardDataData.GetValueFor(AssetSurveyXML.ItemsChoiceType.upStreamRef).ToString().Truncate(20);
 
-                                listViewItem2.SubItems.Add(text4);
+                                listViewItem2.SubItems.Add(upstreamRef);
 
                                 if (!isValidNode(listViewItem2.SubItems[0].Text))
                                 {

@@ -37,9 +37,8 @@ namespace Lorvolia
             // Each button sits 100 px right of its label on the same row. The label is 56 wide at
             // X 8, so the button spans 108 to 208 inside the 368-wide panel.
             _clb1.Location = new System.Drawing.Point(_label2.Location.X + 100, _label2.Location.Y);
-            // All five buttons share this handler, which works only from sender, so it must not
-            // assume _clb1 despite its name.
-            _clb1.Click +=new EventHandler(clb1_Click);
+            // All five buttons share this handler, which works only from sender.
+            _clb1.Click +=new EventHandler(colorButton_Click);
             _clb1.BackColor = SystemColors.Control;
             _clb1.CenterColor = DataManager.GetGradeColour(1);
             // The name is the severity number as text; the click handler goes by sender, not by
@@ -49,7 +48,7 @@ namespace Lorvolia
 
             _clb2.Size = new Size(100, 21);
             _clb2.Location = new System.Drawing.Point(_label3.Location.X + 100, _label3.Location.Y);
-            _clb2.Click += new EventHandler(clb1_Click);
+            _clb2.Click += new EventHandler(colorButton_Click);
             _clb2.BackColor = SystemColors.Control;
             _clb2.CenterColor = DataManager.GetGradeColour(2);
             _clb2.Name = "2";
@@ -57,7 +56,7 @@ namespace Lorvolia
 
             _clb3.Size = new Size(100, 21);
             _clb3.Location = new System.Drawing.Point(_label4.Location.X + 100, _label4.Location.Y);
-            _clb3.Click += new EventHandler(clb1_Click);
+            _clb3.Click += new EventHandler(colorButton_Click);
             _clb3.BackColor = SystemColors.Control;
             _clb3.CenterColor = DataManager.GetGradeColour(3);
             _clb3.Name = "3";
@@ -65,7 +64,7 @@ namespace Lorvolia
 
             _clb4.Size = new Size(100, 21);
             _clb4.Location = new System.Drawing.Point(_label5.Location.X + 100, _label5.Location.Y);
-            _clb4.Click += new EventHandler(clb1_Click);
+            _clb4.Click += new EventHandler(colorButton_Click);
             _clb4.BackColor = SystemColors.Control;
             _clb4.CenterColor = DataManager.GetGradeColour(4);
             _clb4.Name = "4";
@@ -73,7 +72,7 @@ namespace Lorvolia
 
             _clb5.Size = new Size(100, 21);
             _clb5.Location = new System.Drawing.Point(_label6.Location.X + 100, _label6.Location.Y);
-            _clb5.Click += new EventHandler(clb1_Click);
+            _clb5.Click += new EventHandler(colorButton_Click);
             _clb5.BackColor = SystemColors.Control;
             _clb5.CenterColor = DataManager.GetGradeColour(5);
             _clb5.Name = "5";
@@ -234,7 +233,7 @@ namespace Lorvolia
 
 		}
 
-        private void clb1_Click(object sender, EventArgs e)
+        private void colorButton_Click(object sender, EventArgs e)
         {
             ColorButton cb = (ColorButton)sender;
 

@@ -1754,9 +1754,9 @@ namespace Lorvolia
                 return null;
             }
         }
-        private void LogError(string messsage)
+        private void LogError(string message)
         {
-            System.Console.WriteLine("Error: " + messsage);
+            System.Console.WriteLine("Error: " + message);
         }
         private readonly Dictionary<int, Color> _gradeColourCache = new Dictionary<int, Color>();
         private Color GetGradeColour(int grade)
@@ -1803,7 +1803,7 @@ namespace Lorvolia
             double lastPos = 0.0;
             int outCount = 0;
             int count = 0;
-            int tatalCount = 0;
+            int totalCount = 0;
             int thisPageCount = firstPageCount;
             do
             {
@@ -1831,7 +1831,7 @@ namespace Lorvolia
                     numLines = totalObs - firstPageCount - ((outCount - 1) * thisPageCount);
                 }
 
-                int lastCount = tatalCount + numLines;
+                int lastCount = totalCount + numLines;
 
                 // Each observation line takes 74 px, there is a floor of 600 px, and 80 px of
                 // margin is added. For example, 10 lines give 740 + 80 = 820 px and 3 lines give
@@ -1866,9 +1866,9 @@ namespace Lorvolia
                         continue;
                     }
                     // Every image walks the full sorted list from the start. count skips the rows
-                    // already drawn on earlier images (tatalCount of them), so page two starts at
+                    // already drawn on earlier images (totalCount of them), so page two starts at
                     // row 25.
-                    if (count != tatalCount)
+                    if (count != totalCount)
                     {
                         count++;
                         continue;
@@ -1967,7 +1967,7 @@ namespace Lorvolia
 
                     count++;
                     pipeXLine++;
-                    tatalCount++;
+                    totalCount++;
                     // When an image is full, its last position becomes the top of the next image's
                     // scale, and the loop stops so the do-while can start a new bitmap.
                     if (pipeXLine == thisPageCount)

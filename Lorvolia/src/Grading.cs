@@ -1081,20 +1081,20 @@ namespace Lorvolia
 						{
 							// For example, a start at 10 m scoring 4, a continuation at 15 m
 							// scoring 2, and an end at 30 m give 5 × 4 + 15 × 2 = 50.
-							double hkk = contRow.Posistion - strPos;
-							if (hkk < 1)
-								hkk = 1;
-							lineIntego = lineIntego + (hkk * score);
+							double segmentLength = contRow.Posistion - strPos;
+							if (segmentLength < 1)
+								segmentLength = 1;
+							lineIntego = lineIntego + (segmentLength * score);
 						}
 						strPos = contRow.Posistion;
-						score = (int)contRow.OPScore;
+						score = contRow.OPScore;
 					}
 					if (score > 0)
 					{
-						double hr = obsRow.DefectEnd - strPos;
-						if (hr < 1)
-							hr = 1;
-						lineIntego = lineIntego + (hr * score);
+						double lastSegmentLength = obsRow.DefectEnd - strPos;
+						if (lastSegmentLength < 1)
+							lastSegmentLength = 1;
+						lineIntego = lineIntego + (lastSegmentLength * score);
 					}
 				}
 				else if (!obsRow.IsOPScoreNull() && !obsRow.CodeExtension.StartsWith("C"))

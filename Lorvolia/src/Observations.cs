@@ -79,7 +79,7 @@ namespace Lorvolia
                 // For example, S2 becomes C2 for the continuation rows, and F2 is then looked up
                 // in the list.
                 string endExt = drc["CodeExtension"].ToString().Replace("S", "C");
-                bool bFidFirstank = false;
+                bool bEndFilled = false;
                 string endExtO = endExt.Replace("C", "F");
                 IEnumerable<DataRow> dquery = from row in lst
                     where row["CodeExtension"].Equals(endExtO)
@@ -92,7 +92,7 @@ namespace Lorvolia
                 foreach (DataRow instanceDrc in dtProjectObservations.Select("HeaderIndex = " + nHeaderIndex + " AND Specifics = '" + drc["ObservationIndex"] + "'", "Posistion DESC"))
                 {
                     instanceDrc["CodeExtension"] = endExt; 
-                    if (!bFidFirstank && drEnd != null)
+                    if (!bEndFilled && drEnd != null)
                     {
                         drEnd["Code"] = instanceDrc["Code"];
                         drEnd["ClockFromAt"] = instanceDrc["ClockFromAt"];
@@ -100,7 +100,7 @@ namespace Lorvolia
                         drEnd["Percentage"] = instanceDrc["Percentage"];
                         drEnd["mm1"] = instanceDrc["mm1"];
                         drEnd["mm2"] = instanceDrc["mm2"];
-                        bFidFirstank = true;
+                        bEndFilled = true;
                     }
                 }
 
