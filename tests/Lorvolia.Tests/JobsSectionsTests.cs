@@ -84,10 +84,13 @@ namespace Lorvolia.Tests
                 Field<Button>(frmMain, "_cbNewHeader").PerformClick();
                 Assert.Contains(closer.Seen, s => s.Contains("You must complete the open survey before creating a new section."));
 
+                // A new section takes the details of the one before it, the inspection method among them.
                 finishSurveys();
+                foreach (DataRow r in frmMain.DsMain.Tables["Headers"].Rows) r["InspectionMethod"] = "[B]:CCTV";
                 closer.Answer = Once(f => SaveHeader(f, "S1", "F1"));
                 Field<Button>(frmMain, "_cbNewHeader").PerformClick();
                 Assert.Equal("S1", headers.SelectedItems[0].SubItems[1].Text);
+                Assert.Equal("[B]:CCTV", Saved(frmMain).Tables["Headers"].Select("StartRef = 'S1'").Single()["InspectionMethod"]);
                 Assert.Equal("0,1,9999", Column(observations, 0));
 
                 finishSurveys();
