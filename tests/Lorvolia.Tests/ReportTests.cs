@@ -132,6 +132,16 @@ namespace Lorvolia.Tests
             Assert.Contains(@"{\pict\jpegblip", text);
             Assert.DoesNotContain("ClientAddress", text);
             Assert.DoesNotContain("Details", text);
+
+            // Grades 3 to 5 only: the crack (grade 1) goes, the sections still name their manholes.
+            File.Delete(doc);
+            thread = new Thread(() => new BuildDoc(prj, 0, 1, "Header Order", "Position", 3, 5, true, true, true, new Progress<string>()).Work());
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            for (int i = 0; i < 50 && !(text = File.Exists(doc) ? File.ReadAllText(doc) : "").Contains("Fracture"); i++, Thread.Sleep(100)) { }
+            Assert.Contains("Section 2 - MH MH2", text);
+            Assert.DoesNotContain("Crack", text);
         }
 
         private static string Rtf(Telerik.WinControls.UI.RadRichTextEditor editor)
