@@ -85,6 +85,20 @@ namespace Lorvolia.Tests
             Assert.Contains("ObservationDescription=Fracture longitudinal at 12 o'clock - Severity 3", text);
             Assert.DoesNotContain("Subreport CustomPages", text);
 
+            // A range of the second section only: the first section and its observations stay out.
+            string ranged = Path.Combine(frmMain.ActiveProject.StrLocation, "Ranged.pdf");
+            using (ModalCloser closer = new ModalCloser())
+            {
+                new FrmReport(frmMain.ActiveProject, "UK English", 0, 5, 1, 1, false, false, false, "Position", "Header Order", true, false, false, false).RunHidden(ranged);
+                Assert.Empty(closer.Seen);
+            }
+            p = Process.Start(new ProcessStartInfo("pdftotext", $"\"{ranged}\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            Assert.Contains("StartRef=MH02; EndRef=MH03", text);
+            Assert.DoesNotContain("StartRef=MH01", text);
+            Assert.DoesNotContain("Fracture longitudinal", text);
+
             frmMain.Close();
             PumpUntil(() => frmMain.IsDisposed);
         }
