@@ -152,6 +152,9 @@ namespace Lorvolia.Tests
                 Assert.Equal(sectionVideo, project.Tables["Headers"].Rows.Find(frmMain.ActiveHeaderIndex)["Video"]);
                 Assert.Equal(2, DataManager.GetVideoRef(sectionVideo, frmMain.ActiveProject));
 
+                // A file of the same name already in the folder: the video is stored beside it as _spare.avi.
+                string other = Path.Combine(frmMain.ActiveProject.StrLocation, "spare.avi");
+                File.WriteAllText(other, "not a video");
                 Assert.True(DataManager.AddVideo(frmMain.ActiveProject, saved, "spare.avi", out string unused));
                 // Delete on this section leaves the shared recording to the first.
                 Find<Button>(video, "cbDeleteVideo").PerformClick();
@@ -164,7 +167,8 @@ namespace Lorvolia.Tests
                 System.Data.DataSet videos = new System.Data.DataSet();
                 DataManager.GetVideos(frmMain.ActiveProject, ref videos);
                 Assert.Empty(videos.Tables["Videos"].Select("VideoId = 'spare.avi'"));
-                Assert.False(File.Exists(DataManager.GetVideo(frmMain.ActiveProject, "spare.avi")));
+                Assert.False(File.Exists(Path.Combine(frmMain.ActiveProject.StrLocation, "_spare.avi")));
+                Assert.True(File.Exists(other));
 
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
