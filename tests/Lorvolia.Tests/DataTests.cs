@@ -268,10 +268,11 @@ namespace Lorvolia.Tests
             Assert.Equal('B', Grading.GetDRBGrade(1, ds, dsObs));
             // The line grades copy the header into ProjectDS.Headers by ItemArray, so the typed table must match the file.
             ds.Tables["Observations"].Rows.Find(new object[] { 3, 1 })["OPScore"] = 6;
+            ds.Tables["Observations"].Rows.Find(new object[] { 3, 1 })["STRScore"] = 120;
             int str = 0, op = 0, meanOp = 0, peakOp = 0, peakStr = 0, peakOpScore = 0;
             double meanScore = 0;
             Assert.Equal("C", Grading.GetDrbGradeForLine(ds.Tables["Headers"].Rows[0], ds, ref str, ref op, ref meanOp, ref peakOp, ref meanScore, ref peakStr, ref peakOpScore));
-            Assert.Equal(4, peakOp);
+            Assert.Equal("4|4|120", peakOp + "|" + str + "|" + peakStr);
 
             DataRow fl = ds.Tables["Observations"].Rows.Find(new object[] { 3, 1 });
             Grading.GetGrade(ref fl, dsObs.Tables["Codes"].Rows.Find("FL"), ds.Tables["Headers"].Rows[0], ds);
