@@ -29,6 +29,7 @@ namespace Lorvolia.Tests
         public void Distance_ProfileMadeInToolsDistanceReader_GivesDistanceAndSpeed_ResetOffsetClearOffsetDirectionAndZero()
         {
             var answer = new Timer { Interval = 200 };
+            int offsets = 0;
             answer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmBusy)).ToList())
@@ -46,7 +47,8 @@ namespace Lorvolia.Tests
                     }
                     else if (f is FrmGetValue)
                     {
-                        Find<TextBox>(f, "_tbData").Text = "5";
+                        // The first offset is typed; the second time the shown offset is taken as it is.
+                        if (offsets++ == 0) Find<TextBox>(f, "_tbData").Text = "5.25";
                         Find<Button>(f, "_cbOk").PerformClick();
                         continue;
                     }
@@ -81,7 +83,9 @@ namespace Lorvolia.Tests
                 Field<Button>(frmMain, "butResetDistance").PerformClick();
                 Assert.InRange(After(frmMain, 300), 0, 0.2);
                 Click(frmMain, "offsetToolStripMenuItem");
-                Assert.InRange(After(frmMain, 600), 5, 5.4);
+                Assert.InRange(After(frmMain, 600), 5.25, 5.65);
+                Click(frmMain, "offsetToolStripMenuItem");
+                Assert.Equal(525, Field<IDistanceReader>(frmMain, "_distance").Offset);
                 Click(frmMain, "clearOffsetToolStripMenuItem");
                 Assert.InRange(After(frmMain, 300), 0, 0.5);
                 Click(frmMain, "changeDirectionToolStripMenuItem");
