@@ -565,10 +565,7 @@ namespace Lorvolia
 
                 using (var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
-                    using (var loaded = new Bitmap(stream))
-                    {
-                        return new Bitmap(loaded);
-                    }
+                    return DetachedBitmap(stream);
                 }
             }
             catch (Exception ex)
@@ -1371,6 +1368,18 @@ namespace Lorvolia
             }
         }
 
+        /// <summary>
+        /// A copy of the picture in the stream that no longer needs the stream, so it can still be
+        /// drawn or saved after the stream is closed.
+        /// </summary>
+        private static Bitmap DetachedBitmap(Stream stream)
+        {
+            using (var loaded = new Bitmap(stream))
+            {
+                return new Bitmap(loaded);
+            }
+        }
+
         private static Bitmap DecompressImage(byte[] imageData)
         {
             if (imageData == null || imageData.Length == 0)
@@ -1393,10 +1402,7 @@ namespace Lorvolia
 
                     using (MemoryStream ms = new MemoryStream(actualData))
                     {
-                        using (Bitmap loaded = new Bitmap(ms))
-                        {
-                            return new Bitmap(loaded);
-                        }
+                        return DetachedBitmap(ms);
                     }
                 }
                 else
@@ -1410,10 +1416,7 @@ namespace Lorvolia
 
                     using (MemoryStream ms = new MemoryStream(imageData))
                     {
-                        using (Bitmap loaded = new Bitmap(ms))
-                        {
-                            return new Bitmap(loaded);
-                        }
+                        return DetachedBitmap(ms);
                     }
                 }
             }
@@ -1453,10 +1456,7 @@ namespace Lorvolia
                 {
                     using (MemoryStream ms = new MemoryStream(data, i + 10, length))
                     {
-                        using (Bitmap loaded = new Bitmap(ms))
-                        {
-                            return new Bitmap(loaded);
-                        }
+                        return DetachedBitmap(ms);
                     }
                 }
             }
