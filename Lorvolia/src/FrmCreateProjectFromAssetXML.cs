@@ -116,8 +116,8 @@ namespace Lorvolia
 
                                 listViewItem.SubItems.Add(downstreamRef);
 
-                                // This tests the first two characters of the start node reference.
-                                if (!isValidNode(listViewItem.SubItems[0].Text))
+                                // This tests the node type column, not the start node reference.
+                                if (!isValidNode(listViewItem.SubItems[1].Text))
                                 {
                                     // The "bad" tag makes the import skip this row, even when it
                                     // is checked.
@@ -136,7 +136,7 @@ namespace Lorvolia
 
                                 listViewItem2.SubItems.Add(upstreamRef);
 
-                                if (!isValidNode(listViewItem2.SubItems[0].Text))
+                                if (!isValidNode(listViewItem2.SubItems[1].Text))
                                 {
                                     listViewItem2.Tag = "bad";
                                     listViewItem2.BackColor = Color.LightPink;

@@ -89,7 +89,8 @@ namespace Lorvolia.Tests
             Assert.Equal("MH,WL,MHF", codes(frmMain.DsMain.Tables["Headers"].Select("EndRef = 'MH002'").Single()));
             Assert.Equal(2, frmMain.DsMain.Tables["Headers"].Select("StartRef = 'MH001'").Length);
             Assert.Null(header("ZZ100"));
-            Assert.Equal(9, Field<ListView>(frmMain, "_lvxHeaders").Items.Count);
+            Assert.NotNull(header("SW300"));
+            Assert.Equal(10, Field<ListView>(frmMain, "_lvxHeaders").Items.Count);
             using (new ModalCloser())
             {
                 frmMain.Close();

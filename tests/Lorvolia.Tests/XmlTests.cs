@@ -140,7 +140,7 @@ namespace Lorvolia.Tests
                 Assert.Equal("Harbour Estates|Harbourton", form.Controls["textBox_Client"].Text + "|" + form.Controls["textBox_SiteTown"].Text);
                 var rows = ((ListView)form.Controls["lvSections"]).Items.Cast<ListViewItem>()
                     .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)) + "|" + i.Tag);
-                Assert.Equal(new[] { "MH001|MH|D|MH002|", "MH001|MH|U|XX009|", "ZZ100|ZZ|D|unknown|bad" }, rows);
+                Assert.Equal(new[] { "MH001|MH|D|MH002|", "MH001|MH|U|XX009|", "ZZ100|ZZ|D|unknown|bad", "SW300|MH|D|SW301|" }, rows);
                 Assert.Equal("projects", ((TreeView)form.Controls["treeView1"]).Nodes[0].Text);
             }
         }
