@@ -76,13 +76,13 @@ namespace Lorvolia
             /// True marks an icon, false a cursor. The hotspot fields apply only to cursors.
             /// </summary>
             public bool fIcon;
-            /// <summary>
-            /// Handles to the colour and mask bitmaps of the icon.
-            /// </summary>
-            public IntPtr hbmColor;
-            public IntPtr hbmMask;
             public int xHotspot;
             public int yHotspot;
+            /// <summary>
+            /// Handles to the mask and colour bitmaps of the icon, in the native ICONINFO order.
+            /// </summary>
+            public IntPtr hbmMask;
+            public IntPtr hbmColor;
         }
     }
 }

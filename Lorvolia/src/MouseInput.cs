@@ -17,8 +17,8 @@ namespace Lorvolia
 		{
 			public int CbSize;
 			public int DwFlags;
-			public int DwHoverTime;
 			public IntPtr HwndTrack;
+			public int DwHoverTime;
 
 			public Trackmouseevent(IntPtr hWnd)
 			{

@@ -22,13 +22,13 @@ namespace Lorvolia
         public class Browseinfo
         {
             public IntPtr hwndOwner;
-            public int iImage;
-            public IntPtr lParam;
-            public IntPtr lpfn;
-            public string lpszTitle;
             public IntPtr pidlRoot;
             public IntPtr pszDisplayName;
+            public string lpszTitle;
             public int ulFlags;
+            public IntPtr lpfn;
+            public IntPtr lParam;
+            public int iImage;
         }
 
         /// <summary>
