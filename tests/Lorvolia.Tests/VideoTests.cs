@@ -62,6 +62,16 @@ namespace Lorvolia.Tests
                 Assert.False(video.Active);
                 Assert.False(video.CanCapture());
                 Assert.Equal("0:00:00", video.GetMediaPosition());
+
+                // Back from the capture tab with no video loaded, nothing can be captured.
+                CompressorList();
+                bool capable = true;
+                ((UCtrlVideo)video).CapCapable += b => capable = b;
+                video.ActiveTab = 1;
+                Pump(300);
+                video.ActiveTab = 0;
+                Assert.False(capable);
+                ((UCtrlVideo)video).CaptureRelease();
             }
         }
 
@@ -87,8 +97,8 @@ namespace Lorvolia.Tests
                 Assert.False(video.Active);
                 Assert.Equal("0:00:00", video.GetMediaPosition());
 
-                // Frame 50 is 2 s in: blue.
-                Find<NumericUpDown>(video, "nudFrame").Value = 50;
+                // Frame 53 is 2.12 s in: blue. The bar follows to 2,120 ms and seeks there, not to the whole second.
+                Find<NumericUpDown>(video, "nudFrame").Value = 53;
                 Bitmap grabbed = null;
                 long frame = 0;
                 string pos = null;
@@ -96,7 +106,7 @@ namespace Lorvolia.Tests
                 int q = 0;
                 video.CaptureImage(0, ref q);
                 Pump(2000, () => grabbed != null);
-                Assert.Equal(50, frame);
+                Assert.Equal(53, frame);
                 Assert.Equal("0:00:02", pos);
                 Assert.Equal(new Size(320, 240), grabbed.Size);
                 Color c = grabbed.GetPixel(160, 120);

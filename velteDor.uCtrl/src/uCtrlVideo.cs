@@ -419,7 +419,7 @@ namespace velteDor.uCtrl
                 // raises this handler once more with the tab at index 1.
                 tabVidContext.SelectedIndex = 1;
             }
-            else if (sActiveVideo == "")
+            else if (string.IsNullOrEmpty(sActiveVideo))
                 CapCapable(false);
             else
                 CapCapable(true);
@@ -787,9 +787,8 @@ namespace velteDor.uCtrl
                 // player back.
                 if (Math.Abs(ctbVid.Value - nTrackPrevious) > 1000)
                 {
-                    // The bar holds milliseconds. Integer division makes this whole seconds, so a
-                    // drag to 12,750 ms seeks to 12 s.
-                    _video.SetPosition(ctbVid.Value / 1000);
+                    // The bar holds milliseconds, so a drag to 12,750 ms seeks to 12.75 s.
+                    _video.SetPosition(ctbVid.Value / 1000.0);
                     nudFrame.Value = nudFrame.Value = System.Convert.ToDecimal(_video.CurrentPublishedFrame);
                 }
                 // This is stored even when no seek happened, so the next comparison is against the
