@@ -232,6 +232,9 @@ namespace Lorvolia.Tests
         private static bool ChooseFile(Form f, string path, string button)
         {
             if (f.Text != "Select Image File" && !(f.Controls.OfType<Button>().Any(b => b.Text.Replace("&", "") == "Save"))) return false;
+            // Mono's file dialog makes the folder's picture thumbnails on a thread that waits for this one; pressing a
+            // button before they are made deadlocks the two, so the dialog gets time to finish them first.
+            for (int i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
             Label name = f.Controls.OfType<Label>().First(l => l.Text == "File name:");
             f.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - name.Top)).First().Text = path;
             return Press(f, button);
