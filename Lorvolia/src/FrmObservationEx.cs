@@ -20,6 +20,11 @@ namespace Lorvolia
         private IContainer components;
 
         /// <summary>
+        /// The code NEXT NEW last offered in the quick code field; null until NEXT NEW is used
+        /// </summary>
+        private string _sOfferedCode;
+
+        /// <summary>
         /// Event raised when the NEXT NEW button is clicked and the observation is processed
         /// </summary>
         public event EventHandler NextObservationRequested;
@@ -233,8 +238,9 @@ namespace Lorvolia
 
             // Reset edit state
             _commentEdited = false;
-            // The quick code field now holds the previous code while _sOldCode is empty, so
-            // HasUnsavedChanges is true until that field is cleared.
+            // The quick code field now holds the previous code as an offer, so HasUnsavedChanges
+            // compares against that offer instead of the empty _sOldCode of a new row.
+            _sOfferedCode = _tbQuickCode.Text;
             _sOldCode = "";
             _bNew = true;
 
@@ -361,8 +367,8 @@ namespace Lorvolia
         private bool HasUnsavedChanges()
         {
             // Changes count as unsaved when the comment was edited or the quick code differs from
-            // the code loaded at start.
-            return _commentEdited || (_tbQuickCode.Text != _sOldCode);
+            // the code loaded at start, or after NEXT NEW from the code it offered.
+            return _commentEdited || (_tbQuickCode.Text != (_sOfferedCode ?? _sOldCode));
         }
 
         /// <summary>

@@ -223,6 +223,24 @@ namespace Lorvolia.Tests
                 Assert.Equal("Behind the junction", saved(3)["Comments"]);
                 Assert.Equal(highBefore + "|" + totalBefore + "|0", high.Text + "|" + total.Text + "|" + headers.SelectedItems[0].SubItems[9].Text);
 
+                // The enhanced form: NEXT NEW saves the observation and offers its code again; closing then asks nothing.
+                Field<CheckBox>(frmMain, "_cBoxEnhanceObs").Checked = true;
+                int rows = frmMain.DsMain.Tables["Observations"].Rows.Count;
+                bool nextNew = false;
+                closer.Answer = f =>
+                {
+                    if (f.Text == "Unsaved Changes") return Press(f, "No");
+                    if (!(f is FrmObservationEx) || nextNew) return false;
+                    nextNew = true;
+                    Field<Button>(f, "_cbNextNew").PerformClick();
+                    f.BeginInvoke((Action)f.Close);
+                    return true;
+                };
+                Field<Button>(frmMain, "_cbObsNew").PerformClick();
+                PumpUntil(() => nextNew && !Application.OpenForms.OfType<FrmObservationEx>().Any());
+                Assert.DoesNotContain(closer.Seen, s => s.Contains("|Unsaved Changes|"));
+                Assert.Equal(rows + 1, frmMain.DsMain.Tables["Observations"].Rows.Count);
+
                 frmMain.Close();
                 PumpUntil(() => frmMain.IsDisposed);
             }
