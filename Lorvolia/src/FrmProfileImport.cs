@@ -436,11 +436,12 @@ namespace Lorvolia
 		}
 
 		/// <summary>
-		/// Replaces a local group with the import copy. The links from every local profile to this
-		/// group are dropped, not only those from the profile being imported.
+		/// Replaces a local group with the import copy. The links from other local profiles to this
+		/// group are dropped with it and restored once the import copy is in.
 		/// </summary>
 		private void ImportGroup(string sGroup)
 		{
+			var linkedProfiles = new System.Collections.Generic.List<string>();
 			if (_dsLocal.Tables["Groups"].Rows.Find(sGroup) != null)
 			{
 				foreach (DataRow drMatch in _dsLocal.Tables["GroupMembership"].Select())
@@ -459,6 +460,7 @@ namespace Lorvolia
 					{
 						if (drMatch["GroupName"].ToString() == sGroup)
 						{
+							linkedProfiles.Add(drMatch["ProfileName"].ToString());
 							drMatch.Delete();
 						}
 					}
@@ -474,6 +476,10 @@ namespace Lorvolia
 			_dsLocal.Tables["Groups"].BeginLoadData();
 			_dsLocal.Tables["Groups"].LoadDataRow(oGroups, false);
 			_dsLocal.Tables["Groups"].EndLoadData();
+			foreach (string sProfile in linkedProfiles)
+			{
+				_dsLocal.Tables["ProfileMembership"].LoadDataRow(new object[] {sProfile, sGroup}, false);
+			}
 			ImportsCodes(sGroup);
 			DataManager.UpdateObservationSpecifics(_dsLocal);
 			_dsLocal.AcceptChanges();

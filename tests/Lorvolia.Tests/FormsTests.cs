@@ -200,6 +200,35 @@ namespace Lorvolia.Tests
         }
 
         [Fact]
+        public void ProfileImportKeepsTheLinkOfAnotherProfileToAGroupItReplaces()
+        {
+            DataSet dsLocal = null;
+            DataManager.GetObservationSpecifics(ref dsLocal);
+            // The import set: the local one with a profile of its own that shares the Standard profile's Structural group.
+            DataSet dsImport = dsLocal.Copy();
+            DataRow profile = dsImport.Tables["Profiles"].NewRow();
+            profile["Name"] = "Drainage";
+            profile["System"] = false;
+            profile["Active"] = false;
+            profile["Description"] = "Drainage defects";
+            dsImport.Tables["Profiles"].Rows.Add(profile);
+            dsImport.Tables["ProfileMembership"].Rows.Add("Drainage", "Structural");
+
+            var form = new FrmProfileImport(ref dsLocal, dsImport);
+            WhenOpen(f => f == form, f =>
+            {
+                Get<ListView>(f, "_lvCodes").Items.Cast<ListViewItem>().Single(i => i.Text == "Drainage").Checked = true;
+                WhenOpen(m => m.GetType().Name == "MessageBoxForm", m => m.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+                Get<Button>(f, "_cbImport").PerformClick();
+            });
+            form.ShowDialog();
+
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            Assert.Equal(new[] { "Drainage", "Standard" }, dsLocal.Tables["ProfileMembership"].Select("GroupName = 'Structural'", "ProfileName")
+                .Select(r => r["ProfileName"].ToString()).ToArray());
+        }
+
+        [Fact]
         public void CodingCheckFindsACodeTheStandardLacks()
         {
             Utils.ProjectDetails prj = NewProject("Elm Street");
