@@ -161,6 +161,7 @@ namespace SELRABEX.raldaZo
                     pBuffer = IntPtr.Zero;
                     if (hDib != IntPtr.Zero)
                     {
+                        Win32.DeleteObject(hDib);
                         hDib = IntPtr.Zero;
                     }
                     if (hdc != IntPtr.Zero)
@@ -532,7 +533,10 @@ namespace SELRABEX.raldaZo
                     return Convert.ToInt64(this.mFrameRate);
                 }
                 int pAvgFrameRate = 0;
-                ((IQualProp) this.videoWindow).get_AvgFrameRate(out pAvgFrameRate);
+                // IQualProp is on the video renderer that Render added, not on the graph manager.
+                IBaseFilter renderer;
+                this.graphBuilder.FindFilterByName("Video Renderer", out renderer);
+                ((IQualProp) renderer).get_AvgFrameRate(out pAvgFrameRate);
                 // IQualProp reports frames per second times 100, and integer division drops the
                 // fraction, so 2997 gives 29. Without a graph the MediaDet rate is rounded
                 // instead, so 29.97 gives 30.
@@ -549,7 +553,9 @@ namespace SELRABEX.raldaZo
                     return 0L;
                 }
                 int pFramesDrawn = 0;
-                ((IQualProp) this.videoWindow).get_FramesDrawn(out pFramesDrawn);
+                IBaseFilter renderer;
+                this.graphBuilder.FindFilterByName("Video Renderer", out renderer);
+                ((IQualProp) renderer).get_FramesDrawn(out pFramesDrawn);
                 return pFramesDrawn;
             }
         }

@@ -64,6 +64,12 @@ namespace SELRABEX.raldaZo
             return IntPtr.Zero;
         }
 
+        /// <summary>Frees a GDI object. CreateDIBitmap makes none here, so there is nothing to free.</summary>
+        public static bool DeleteObject(IntPtr hObject)
+        {
+            return false;
+        }
+
         /// <summary>No OLE property frames exist here: returns E_NOTIMPL.</summary>
         public static int OleCreatePropertyFrame(IntPtr hwndOwner, int x, int y, string lpszCaption, int cObjects, ref object ppUnk, int cPages, IntPtr lpPageClsID, int lcid, int dwReserved, IntPtr lpvReserved)
         {

@@ -134,6 +134,7 @@ namespace DirectShowLib
     public class FilterGraph : IGraphBuilder, IMediaControl, IMediaPosition
     {
         readonly List<IBaseFilter> filters = new List<IBaseFilter>();
+        readonly Dictionary<string, IBaseFilter> names = new Dictionary<string, IBaseFilter>();
         readonly Stopwatch clock = new Stopwatch();
         FilterState state;
 
@@ -141,8 +142,11 @@ namespace DirectShowLib
         {
             if (filter == null) return HR.E_FAIL;
             if (!filters.Contains(filter)) filters.Add(filter);
+            if (name != null) names[name] = filter;
             return 0;
         }
+
+        public int FindFilterByName(string name, out IBaseFilter filter) { return names.TryGetValue(name, out filter) ? 0 : HR.VFW_E_NOT_FOUND; }
 
         public int RenderFile(string file, string playList)
         {
@@ -184,6 +188,7 @@ namespace DirectShowLib
             SetState(FilterState.Stopped);
             foreach (IGraphFilter f in filters.OfType<IGraphFilter>()) f.Release();
             filters.Clear();
+            names.Clear();
         }
     }
 

@@ -87,7 +87,7 @@ namespace DirectShowLib
     public struct FilterInfo { public string achName; public IFilterGraph pGraph; }
     public struct DsCAUUID { public int cElems; public IntPtr pElems; }
 
-    public interface IFilterGraph { int AddFilter(IBaseFilter filter, string name); }
+    public interface IFilterGraph { int AddFilter(IBaseFilter filter, string name); int FindFilterByName(string name, out IBaseFilter filter); }
     public interface IGraphBuilder : IFilterGraph
     {
         int RenderFile(string file, string playList);
