@@ -1603,8 +1603,9 @@ namespace SELRABEX.raldaZo
 				if (fsiSink != null) Marshal.ReleaseComObject(fsiSink);
 				fsiSink = null;
 				GC.Collect();
-				// Every failure path above destroyed the graphs, so the preview is rebuilt here
-				// whenever a device is still available.
+				// Every failure path above destroyed the graphs and released the device, so the
+				// saved device is reloaded and the preview rebuilt whenever it is still available.
+				if (!previewing && theDevice == null) Load();
 				if (!previewing && theDevice != null) 
 				{
 					Preview();
